@@ -1,0 +1,13 @@
+using System;
+using GooglePlayGames.BasicApi;
+
+/// <summary>
+/// Reports the progress of an achievement.
+/// </summary>
+namespace GooglePlayGames
+{
+    /// <summary>
+    /// Asynchronous: the outcome arrives through the bool callback, not as a return value.
+    /// </summary>
+    delegate void ReportProgress(string id, double progress, Action<bool> callback);
+}

@@ -1,0 +1,1 @@
+using System;using System.Collections;public enum SoundDuckingSetting {DoNotDuck,OnlyDuckSFX,OnlyDuckMusic,DuckAll}

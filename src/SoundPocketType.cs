@@ -1,0 +1,1 @@
+using System;using System.Collections;public enum SoundPocketType {Additive,Subtractive}
