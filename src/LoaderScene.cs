@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine.UI;
 using Transform = UnityEngine.Transform;
 

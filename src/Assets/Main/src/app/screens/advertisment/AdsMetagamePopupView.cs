@@ -4,8 +4,6 @@ using Assets.Main.src.app.components;
 using Assets.Main.src.app.model;
 using Assets.External_Assets.Utils;
 using DG.Tweening;
-using strange.extensions.injector.impl;
-using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using strange.extensions.mediation.impl;
 using Assets.Main.src.app.model;
 
 namespace Assets.Main.src.app.screens.advertisment

@@ -2,7 +2,6 @@ using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game;
 using DG.Tweening;
-using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;
 

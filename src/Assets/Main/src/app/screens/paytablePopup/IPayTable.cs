@@ -1,4 +1,3 @@
-using strange.extensions.mediation.impl;
 
 namespace Assets.Main.src.app.screens.paytablePopup
 {

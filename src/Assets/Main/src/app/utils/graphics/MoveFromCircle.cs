@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using Assets.External_Assets.Utils.pool.gameObject;
 using strange.extensions.signal.impl;
 

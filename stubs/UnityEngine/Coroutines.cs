@@ -1,0 +1,93 @@
+// Stand-in for Unity's coroutines and yield instructions: yield return null (next frame),
+// WaitForSeconds (game time), CustomYieldInstruction, AsyncOperation, a nested IEnumerator or
+// Coroutine (waits for it to finish).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly MonoBehaviour m_owner;
+        internal readonly IEnumerator m_root;
+        readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
+        object m_wait;
+        float m_resumeAt;
+        int m_frame;
+        internal bool m_done;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            m_owner = owner; m_root = routine;
+            m_stack.Push(routine);
+        }
+
+        internal void Resume()
+        {
+            if (m_done) return;
+            if (m_owner == null) { m_done = true; return; }
+            if (Time.frameCount == m_frame) return;
+            bool ready = m_wait switch
+            {
+                WaitForSeconds w => Time.time >= m_resumeAt - 1e-5f,
+                WaitForSecondsRealtime w => Time.unscaledTime >= m_resumeAt - 1e-5f,
+                CustomYieldInstruction c => !c.keepWaiting,
+                AsyncOperation a => a.isDone,
+                Coroutine c => c.m_done,
+                _ => true,
+            };
+            if (ready) Advance();
+        }
+
+        internal void Advance()
+        {
+            while (!m_done)
+            {
+                if (m_stack.Count == 0) { m_done = true; return; }
+                var top = m_stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (System.Exception e) { Debug.LogException(e); m_done = true; return; }
+                if (m_done) return;
+                if (!more) { m_stack.Pop(); continue; }
+                var cur = top.Current;
+                if (cur is IEnumerator nested && !(cur is CustomYieldInstruction)) { m_stack.Push(nested); continue; }
+                m_wait = cur;
+                m_frame = Time.frameCount;
+                if (cur is WaitForSeconds w) m_resumeAt = Time.time + w.m_seconds;
+                if (cur is WaitForSecondsRealtime r) m_resumeAt = Time.unscaledTime + r.m_seconds;
+                return;
+            }
+        }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float m_seconds;
+        public WaitForSeconds(float seconds) { m_seconds = seconds; }
+    }
+
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float m_seconds;
+        public WaitForSecondsRealtime(float seconds) { m_seconds = seconds; }
+    }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() => keepWaiting;
+        public void Reset() { }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        internal string SceneName;
+        public bool allowSceneActivation = true;
+        public float progress { get; internal set; }
+        public bool isDone { get; internal set; }
+    }
+}

@@ -1,0 +1,99 @@
+// Stand-in for Unity UI (UnityEngine.UI): the components keep state only (sprite, colour, text,
+// fill, interactable) and a Button's onClick listeners, which the host invokes on a click.
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+        public Material material;
+        public bool raycastTarget = true;
+    }
+
+    public class MaskableGraphic : Graphic { }
+
+    public class Image : MaskableGraphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1;
+        public bool preserveAspect;
+    }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public class Text : MaskableGraphic
+    {
+        public string text = "";
+        public int fontSize = 14;
+        public TextAnchor alignment;
+        public Font font;
+    }
+
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+    }
+
+    public class Button : Selectable
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public float value;
+    }
+
+    public class CanvasScaler : MonoBehaviour
+    {
+        public Vector2 referenceResolution = new Vector2(1280, 720);
+        public float matchWidthOrHeight;
+    }
+
+    public class GraphicRaycaster : MonoBehaviour { }
+}
+
+namespace UnityEngine
+{
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder;
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1;
+        public bool blocksRaycasts = true, interactable = true;
+    }
+
+    public class BoxCollider2D : Behaviour { }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEvent
+    {
+        [System.NonSerialized] System.Collections.Generic.List<UnityAction> m_listeners = new System.Collections.Generic.List<UnityAction>();
+        public void AddListener(UnityAction call) => m_listeners.Add(call);
+        public void RemoveListener(UnityAction call) => m_listeners.Remove(call);
+        public void RemoveAllListeners() => m_listeners.Clear();
+        public void Invoke() { foreach (var l in m_listeners.ToArray()) l(); }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData { }
+    public class PointerEventData : BaseEventData
+    {
+        public Vector2 position;
+    }
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+}
