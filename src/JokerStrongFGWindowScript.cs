@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Main.src.app.context;
 using Assets.External_Assets.DORDELIX.core;
 using Assets.External_Assets.Utils.screenshot;
 using DG.Tweening;

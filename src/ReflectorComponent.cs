@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.External_Assets.Utils.math;
 
 public class ReflectorComponent : UpdateInEditor
 {

@@ -1,5 +1,4 @@
 using System;
-using Assets.External_Assets.Utils.math;
 using UnityEngine;
 
 public class ScaleComponent : UpdateInEditor

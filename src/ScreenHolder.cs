@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Main.src.app.screens;
-using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Main.src.app.model;

@@ -89,3 +89,17 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position) => position;
     }
 }
+
+namespace UnityEngine
+{
+    /// A particle system emits nothing headless: it plays from creation (or Play) for its duration.
+    public class ParticleSystem : Component
+    {
+        public float duration = 1, playbackSpeed = 1;
+        public Color startColor = Color.white;
+        float m_playedAt = Time.time;
+        public void Play() => m_playedAt = Time.time;
+        public void Clear() { }
+        public bool IsAlive() => (Time.time - m_playedAt) * playbackSpeed < duration;
+    }
+}

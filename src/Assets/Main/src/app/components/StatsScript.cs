@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Assets.External_Assets.Utils.debug;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
-using Assets.Main.src.config;
 using Assets.Main.src.game.common;
 using UnityEngine;
 

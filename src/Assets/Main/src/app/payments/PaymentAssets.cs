@@ -1,4 +1,3 @@
-using Assets.Main.src.app.core.Settings;
 using Soomla.Store;
 
 namespace Assets.Main.src.app.payments

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Assets.External_Assets.Utils.timer;
-using Assets.Main.src.app.context.events;
 using Assets.Main.src.app.model;
 using UnityEngine;
 using UnityEngine.UI;

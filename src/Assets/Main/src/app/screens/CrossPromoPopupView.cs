@@ -1,5 +1,4 @@
 using Assets.External_Assets.Utils;
-using Assets.Main.src.app.context.events;
 using Assets.Main.src.app.model;
 using DG.Tweening;
 using UnityEngine;

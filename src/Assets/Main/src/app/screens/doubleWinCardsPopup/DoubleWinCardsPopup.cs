@@ -4,7 +4,6 @@ using DG.Tweening;
 using UnityEngine.UI;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game;
-using Assets.Main.src.app.manager;
 using System.Collections.Generic;
 using Assets.Main.src.app.model;
 

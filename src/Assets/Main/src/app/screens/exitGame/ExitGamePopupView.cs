@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Main.src.app.plugins;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.utils;
 using DG.Tweening;

@@ -4,8 +4,6 @@ using Assets.Main.src.app.model;
 using UnityEngine;
 using Assets.Main.src.game;
 using DG.Tweening;
-using Assets.Main.src.app.manager;
-using Assets.Main.src.app.screens.megaWinPopupView;
 
 namespace Assets.Main.src.app.screens.kolesoStastia
 {

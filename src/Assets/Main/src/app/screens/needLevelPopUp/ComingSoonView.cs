@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Assets.Main.src.app.model;
-using UnityEngine.Serialization;
 
 namespace Assets.Main.src.app.screens.needLevelPopUp
 {

@@ -1,13 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Assets.Main.src.app.screens.techBreaks;
-using Assets.Main.src.app.screens.login;
 using Assets.Main.src.app.screens.dailyBonus;
-using Assets.Main.src.app.screens.overtime;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.specialOffer;
-using Assets.Main.src.app.socialMediaLogin;
 using Assets.External_Assets.Utils;
 using Assets.Main.src.app.model;
 

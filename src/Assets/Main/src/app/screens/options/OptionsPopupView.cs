@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Assets.Main.src.app.screens.recordsPopup;
 using Assets.Main.src.app.screens.components;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;

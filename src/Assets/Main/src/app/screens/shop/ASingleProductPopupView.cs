@@ -1,7 +1,5 @@
 using Assets.External_Assets.Utils;
-using Assets.External_Assets.Utils.Advertisements;
 using Assets.Main.src.app.model;
-using Assets.Main.src.app.state;
 using DG.Tweening;
 using Soomla.Store;
 using System;

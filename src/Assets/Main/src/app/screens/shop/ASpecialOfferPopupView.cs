@@ -1,9 +1,7 @@
 using Assets.External_Assets.Utils;
-using Assets.External_Assets.Utils.Advertisements;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.specialOffer;
-using Assets.Main.src.app.state;
 using DG.Tweening;
 using Soomla.Store;
 using System.Globalization;

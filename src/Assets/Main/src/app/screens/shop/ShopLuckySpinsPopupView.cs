@@ -1,4 +1,3 @@
-using Assets.Main.src.app.controller;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.Events;

@@ -10,8 +10,6 @@ using Assets.Main.src.app.model;
 using Assets.External_Assets.Utils;
 using Assets.Main.src.game.common;
 using DG.Tweening;
-using Assets.Main.src.app.model.rulesets;
-using Assets.Main.src.logger;
 
 namespace Assets.Main.src.game.engines.jokerPlus2
 {		

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using Assets.External_Assets.k1.api;
 using Assets.Main.src.app.model;
 
 namespace Assets.Main.src.game.engines.jokerStrong

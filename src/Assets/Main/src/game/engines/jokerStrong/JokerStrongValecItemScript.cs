@@ -2,12 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Assets.Main.src.app.context;
 using Assets.Main.src.app.model;
 using Assets.External_Assets;
-using Assets.External_Assets.Utils.graphic;
 using Assets.External_Assets.Utils;
-using Assets.External_Assets.k1.api;
 using Assets.Main.src.app.components;
 
 namespace Assets.Main.src.game.engines.jokerStrong

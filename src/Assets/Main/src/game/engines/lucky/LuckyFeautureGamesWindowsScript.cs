@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Linq;
 using System;
-using Assets.Main.src.game.engines.common_scripts;
 using Assets.External_Assets.Utils.screenshot;
 using Assets.Main.src.app.model;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.Main.src.game.engines.common_scripts;
 using Assets.Main.src.app.model;
 using DG.Tweening;
 using Assets.Main.src.app.components;
