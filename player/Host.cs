@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -110,19 +111,21 @@ namespace Player
             return true;
         }
 
+        /// The active scene as a tree, pruned to what a person would read or press: texts, buttons,
+        /// pressable objects and sprites shown.
         public static string Show()
         {
             var sb = new StringBuilder();
             sb.AppendLine($"scene: {Engine.ActiveScene}");
-            foreach (var root in Engine.RootObjects.ToList()) Describe(root.transform, 0, sb);
+            foreach (var root in Engine.RootObjects.ToList()) sb.Append(Describe(root.transform, 0));
             if (GUI.Buttons.Count > 0) sb.AppendLine("GUI buttons: " + string.Join(", ", GUI.Buttons.Select(b => $"[{b}]")));
             return sb.ToString();
         }
 
-        static void Describe(Transform t, int depth, StringBuilder sb)
+        static string Describe(Transform t, int depth)
         {
             var go = t.gameObject;
-            if (!go.activeInHierarchy) return;
+            if (!go.activeInHierarchy) return "";
             var details = new List<string>();
             foreach (var c in go.GetComponents<Component>())
             {
@@ -130,15 +133,21 @@ namespace Player
                 {
                     case Text text when text.enabled: details.Add($"\"{text.text}\""); break;
                     case Button button: details.Add(button.interactable ? "[button]" : "[button (off)]"); break;
-                    case Image image when image.color.a < 1: details.Add($"alpha {image.color.a:F2}"); break;
-                    case SpriteRenderer sr when sr.color.a < 1: details.Add($"alpha {sr.color.a:F2}"); break;
-                    case Renderer r when r.material != null && r.material.color.a < 1: details.Add($"alpha {r.material.color.a:F2}"); break;
+                    case Image image when image.enabled && image.sprite != null: details.Add($"sprite {image.sprite.name}"); break;
+                    case SpriteRenderer sr when sr.enabled && sr.sprite != null: details.Add($"sprite {sr.sprite.name}"); break;
                 }
+                if (Pressable(c)) details.Add("[press]");
+                if (c is MeshRenderer m) details.Add($"alpha {m.material.color.a:F2}");
+                else if ((c is Image i ? i.color.a : c is SpriteRenderer r ? r.color.a : 1) is var a && a < 1) details.Add($"alpha {a:F2}");
             }
-            sb.Append(' ', depth * 2).Append(go.name);
-            if (details.Count > 0) sb.Append("  ").Append(string.Join(" ", details));
-            sb.AppendLine();
-            foreach (Transform child in t) Describe(child, depth + 1, sb);
+            var children = string.Concat(t.Cast<Transform>().Select(child => Describe(child, depth + 1)));
+            if (details.Count == 0 && children.Length == 0) return "";
+            var line = new string(' ', depth * 2) + go.name + (details.Count > 0 ? "  " + string.Join(" ", details.Distinct()) : "");
+            return line + "\n" + children;
         }
+
+        static bool Pressable(Component c) =>
+            c is IPointerDownHandler || c is IPointerUpHandler
+            || c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
     }
 }

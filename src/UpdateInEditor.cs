@@ -22,6 +22,14 @@ public class UpdateInEditor : MonoBehaviour
         return Time.deltaTime;
     }
 
+    /// <summary>
+    /// The game time in seconds, for effects whose frame follows the clock.
+    /// </summary>
+    protected float GetTime()
+    {
+        return Time.time;
+    }
+
     private void Update()
     {
         Update2();

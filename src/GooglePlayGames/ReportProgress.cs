@@ -1,5 +1,4 @@
 using System;
-using GooglePlayGames.BasicApi;
 
 /// <summary>
 /// Reports the progress of an achievement.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GooglePlayGames.Android;
 using GooglePlayGames;
 
 namespace GooglePlayGames

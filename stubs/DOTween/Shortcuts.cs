@@ -102,20 +102,22 @@ namespace DG.Tweening
         readonly Vector3 m_strength;
         readonly int m_vibrato;
         readonly float m_randomness;
-        readonly bool m_snapping, m_fadeOut;
+        readonly bool m_snapping, m_fadeOut, m_rotation;
         Vector3 m_origin;
         Vector3[] m_points;
 
-        public ShakeTweener(Transform t, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut)
+        /// Shakes the local position, or with rotation the local euler angles.
+        public ShakeTweener(Transform t, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut,
+            bool rotation = false)
             : base(t, duration)
         {
             m_t = t; m_strength = strength; m_vibrato = vibrato; m_randomness = randomness;
-            m_snapping = snapping; m_fadeOut = fadeOut;
+            m_snapping = snapping; m_fadeOut = fadeOut; m_rotation = rotation;
         }
 
         internal override void Capture()
         {
-            m_origin = m_t.localPosition;
+            m_origin = m_rotation ? m_t.localEulerAngles : m_t.localPosition;
             int n = Math.Max(2, (int)Math.Round(m_vibrato * duration));
             m_points = new Vector3[n + 1];
             float angle = UnityEngine.Random.Range(0f, 360f);
@@ -139,7 +141,8 @@ namespace DG.Tweening
             int n = m_points.Length - 1;
             float x = Mathf.Clamp01(t) * n;
             int i = Math.Min((int)x, n - 1);
-            m_t.localPosition = m_origin + Vector3.LerpUnclamped(m_points[i], m_points[i + 1], x - i);
+            var v = m_origin + Vector3.LerpUnclamped(m_points[i], m_points[i + 1], x - i);
+            if (m_rotation) m_t.localEulerAngles = v; else m_t.localPosition = v;
         }
     }
 
@@ -225,6 +228,10 @@ namespace DG.Tweening
         public static Tweener DOShakePosition(this Transform t, float duration, Vector3 strength, int vibrato = 10,
             float randomness = 90, bool snapping = false, bool fadeOut = true) =>
             DOTween.Register(new ShakeTweener(t, duration, strength, vibrato, randomness, snapping, fadeOut));
+
+        public static Tweener DOShakeRotation(this Transform t, float duration, Vector3 strength, int vibrato = 10,
+            float randomness = 90, bool fadeOut = true) =>
+            DOTween.Register(new ShakeTweener(t, duration, strength, vibrato, randomness, false, fadeOut, true));
 
         public static Tweener DOJump(this Transform t, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false) =>
             DOTween.Register(new JumpTweener(t, endValue, jumpPower, numJumps, duration, snapping));

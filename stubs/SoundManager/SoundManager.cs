@@ -19,7 +19,8 @@ public static class SoundManager
     }
 
     public static void PlaySFX(GameObject source, AudioClip clip, bool loop = false, float delay = 0,
-        float volume = float.MaxValue, float pitch = float.MaxValue)
+        float volume = float.MaxValue, float pitch = float.MaxValue, Action runOnEndFunction = null,
+        Enum duckingSetting = null)
     {
         if (!s_muted && !s_sfxMuted) Debug.Output($"[sound] sfx {Name(clip)} on {source?.name}{(loop ? " (loop)" : "")}");
     }

@@ -91,3 +91,41 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
     }
 }
+
+namespace UnityEngine
+{
+    /// Unity's WWW on .NET's HTTP client. There is no network here: the URL's scheme and host are
+    /// replaced by $GAME_SERVER_URL (a server on this machine); when that is unset the request
+    /// fails at once with an error, as it would offline.
+    public class WWW : CustomYieldInstruction
+    {
+        static readonly System.Net.Http.HttpClient s_client = new System.Net.Http.HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
+        readonly System.Threading.Tasks.Task<string> m_request;
+
+        readonly string m_url;
+
+        public WWW(string url)
+        {
+            m_url = url;
+            var server = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            if (string.IsNullOrEmpty(server)) { error = "no network"; return; }
+            var uri = new System.Uri(url);
+            m_request = s_client.GetStringAsync(server.TrimEnd('/') + uri.PathAndQuery);
+        }
+
+        public string error { get; private set; }
+        public string text => m_request != null && m_request.IsCompletedSuccessfully ? m_request.Result : "";
+        /// The downloaded picture, as a blank placeholder named after the URL; null until a download succeeded.
+        public Texture2D texture => m_request != null && m_request.IsCompletedSuccessfully ? new Texture2D { name = m_url } : null;
+        public bool isDone => m_request == null || m_request.IsCompleted;
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (m_request != null && m_request.IsCompleted && !m_request.IsCompletedSuccessfully && error == null)
+                    error = m_request.Exception?.GetBaseException().Message ?? "cancelled";
+                return !isDone;
+            }
+        }
+    }
+}

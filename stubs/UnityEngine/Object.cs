@@ -128,6 +128,8 @@ namespace UnityEngine
                 return rt;
             }
             var c = (Component)Activator.CreateInstance(type);
+            // A UI graphic lives on a RectTransform, as Unity's own components require.
+            if (c is UI.Graphic && !(transform is RectTransform)) AddComponent(typeof(RectTransform));
             Attach(c);
             if (c is Behaviour b && activeInHierarchy) b.Activate();
             return c;

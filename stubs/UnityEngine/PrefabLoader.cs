@@ -9,7 +9,9 @@
 // the GameObject or its component of the field's type), @Path (another prefab, as a template),
 // Sprite*12 (a list of 12 blank art placeholders).
 // A reference field left unset binds to the nearest descendant named like the field (the GameObject,
-// or its component of the field's type); an art field left unset gets a blank placeholder named after it.
+// or its component of the field's type); an art field left unset gets a blank placeholder named after it;
+// any other serialized field left null gets what Unity's serializer gives (empty string, list, array,
+// or a [Serializable] object).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -155,17 +157,40 @@ namespace UnityEngine
             return art;
         }
 
-        static void Bind(Component c)
+        /// Binds a component's unset references and art, as the loader does for a view's components
+        /// (the host uses it for the objects of the scenes it builds).
+        public static void Bind(Component c)
         {
             foreach (var f in SerializedFields(c.GetType()))
             {
                 var current = f.GetValue(c);
                 if (current is Object o ? o : current != null) continue;
                 if (IsArt(f.FieldType)) { f.SetValue(c, Art(f.FieldType, f.Name)); continue; }
-                if (f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType)) continue;
+                if (f.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(f.FieldType))
+                {
+                    f.SetValue(c, Empty(f.FieldType, 0));
+                    continue;
+                }
                 var found = Nearest(c.transform, f.Name, f.FieldType);
                 if (found != null) f.SetValue(c, found);
             }
+        }
+
+        // What Unity's serializer leaves in a serialized field that holds nothing: an empty string,
+        // list or array, and a [Serializable] class with its own fields so filled (to a depth of 7).
+        static object Empty(Type type, int depth)
+        {
+            if (type == typeof(string)) return "";
+            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            if (!type.IsClass || !type.IsSerializable || typeof(Object).IsAssignableFrom(type) || typeof(Delegate).IsAssignableFrom(type)
+                || depth >= 7 || type.Assembly == typeof(object).Assembly) return null;
+            var value = type.GetConstructor(Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.GetValue(value) == null) f.SetValue(value, Empty(f.FieldType, depth + 1));
+            return value;
         }
 
         static object Nearest(Transform from, string field, Type type)

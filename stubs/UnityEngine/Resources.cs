@@ -1,6 +1,7 @@
 // Stand-in for Unity's Resources: reads the build output's Assets/Resources/ folder.
 // "<path>.prefab" is a view, built once by PrefabLoader into a template GameObject (never alive;
-// Instantiate makes live copies); any other file is a TextAsset. Missing -> null.
+// Instantiate makes live copies); a picture (.png, .jpg) is a blank Texture2D placeholder with its
+// name; any other file is a TextAsset. Missing -> null.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +28,9 @@ namespace UnityEngine
                 var file = Directory.Exists(dir)
                     ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault(f => !f.EndsWith(".prefab"))
                     : null;
-                if (file != null)
+                if (file != null && IsPicture(file))
+                    result = new Texture2D { name = Path.GetFileName(path) };
+                else if (file != null)
                 {
                     var bytes = File.ReadAllBytes(file);
                     result = new TextAsset { name = Path.GetFileName(path), bytes = bytes, text = System.Text.Encoding.UTF8.GetString(bytes) };
@@ -37,5 +40,7 @@ namespace UnityEngine
             s_cache[path] = result;
             return type.IsInstanceOfType(result) ? result : null;
         }
+
+        static bool IsPicture(string file) => Path.GetExtension(file).ToLowerInvariant() is ".png" or ".jpg";
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's static services: Time (fixed step, driven by Engine), Random (System.Random,
-// InitState makes a run repeatable), Debug (one printed line each), Application, Screen, Input
+// InitState makes a run repeatable), Debug (one printed line each), Application, Physics (the gravity
+// setting only), Screen, Input
 // (keys and mouse set by the host), Camera and the immediate-mode GUI (buttons listed and clicked by
 // label).
 using System;
@@ -60,9 +61,13 @@ namespace UnityEngine
 
     public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, WindowsEditor, OSXEditor }
 
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
     public static class Application
     {
         public static bool runInBackground;
+        /// No network here but the package registries: the internet is never reachable.
+        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static bool isEditor => false;
         public static string version = "1.0";
@@ -84,6 +89,12 @@ namespace UnityEngine
             Debug.Log("[Application] Quit");
             Engine.QuitRequested = true;
         }
+    }
+
+    /// Only the gravity setting; nothing simulates here.
+    public static class Physics
+    {
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
@@ -112,7 +123,19 @@ namespace UnityEngine
         internal static void EndFrame() { if (Time.frameCount >= s_frame) s_down.Clear(); }
     }
 
-    public class GUIStyle { }
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public class GUIStyleState
+    {
+        public Color textColor;
+    }
+
+    public class GUIStyle
+    {
+        public GUIStyleState normal = new GUIStyleState();
+        public TextAnchor alignment;
+        public int fontSize;
+    }
 
     public static class GUI
     {
@@ -132,5 +155,6 @@ namespace UnityEngine
             s_click = null;
             return true;
         }
+        public static bool Button(Rect position, string text, GUIStyle style) => Button(position, text);
     }
 }

@@ -20,8 +20,6 @@ namespace UnityEngine.UI
         public bool preserveAspect;
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
     public class Text : MaskableGraphic
     {
         public string text = "";
@@ -57,9 +55,12 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
+    public enum RenderMode { ScreenSpaceOverlay }
+
     public class Canvas : Behaviour
     {
         public int sortingOrder;
+        public RenderMode renderMode;
     }
 
     public class CanvasGroup : Behaviour

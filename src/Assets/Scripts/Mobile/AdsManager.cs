@@ -1,5 +1,4 @@
 using DorlaVia.Adverts.Managers;
-using QMGE;
 using UnityEngine;
 
 namespace Assets.Scripts.Mobile

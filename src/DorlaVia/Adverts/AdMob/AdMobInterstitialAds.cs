@@ -1,6 +1,5 @@
 using System.Collections;
 using System;
-using DorlaVia.Adverts.Interstitial;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.Events;

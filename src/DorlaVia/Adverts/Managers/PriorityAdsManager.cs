@@ -64,6 +64,11 @@ namespace DorlaVia.Adverts.Managers
 			}
 		}
 
+		public override bool IsBannerReady
+		{
+			get { return GetHighestPriorityLoadedBanner() != null; }
+		}
+
 		private void Start()
 		{
 			// Signals are linked once here; an advert added to a tier after Start is never

@@ -46,7 +46,7 @@ namespace Assets.Main.src.app.components
 
 
 		public bool IsUnityVideoReady(){
-            return DorlaVia.Utils.Singleton<AAdsManager>.Instance.IsRewardedVideoReady;
+            return Singleton<AAdsManager>.Instance.IsRewardedVideoReady;
 
 		}
 

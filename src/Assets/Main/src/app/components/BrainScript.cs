@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Soomla.Store;
 
-using frame8.Logic.Misc.Other.Extensions;
 
 using Assets.Main.src.app.specialOffer;
 using Assets.Main.src.app.model;

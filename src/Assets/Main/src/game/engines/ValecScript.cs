@@ -42,7 +42,7 @@ namespace Assets.Main.src.game.engines
 
     #region Methods
 
-    public void Init(string prefabId, int itemHeight, int valecHeight, bool createStaticItems)
+    public void Init(string prefabId, int itemHeight, int valecHeight, bool createStaticItems = false)
     {
       _prefabId = prefabId;
       _itemHeight = itemHeight;

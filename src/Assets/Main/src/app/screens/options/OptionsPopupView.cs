@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using Assets.Main.src.app.screens.components;
 using Assets.Main.src.app.model;
+using Assets.Main.src.app.popup.options;
 using Assets.Main.src.app.screen.levelScreen;
 
 namespace Assets.Main.src.app.screens.options

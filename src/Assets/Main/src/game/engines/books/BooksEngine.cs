@@ -10,7 +10,6 @@ using Assets.Main.src.game.components;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using SampleClassLibrary;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.External_Assets.Utils;
 using Assets.Main.src.app.screens.startScreen;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Com.Google.Android.Gms.Common.Api;
-using Com.Google.Android.Gms.Common.Images;
 
 namespace Com.Google.Android.Gms.Common.Api
 {

@@ -6,7 +6,7 @@ namespace Assets.Main.src.app.popup.options
     /// <summary>
     /// Image button that swaps between two sprites; the first sprite is assumed at start.
     /// </summary>
-    public class ToggleButton : MonoBehaviour
+    public class ToggleButtonBezec : MonoBehaviour
     {
 
         public Sprite FirstSprite;
@@ -44,6 +44,15 @@ namespace Assets.Main.src.app.popup.options
                 _firstStateActive = false;
                 gameObject.GetComponent<Image>().sprite = SecondSprite;
             }
+        }
+
+        /// <summary>
+        /// Shows the on (first sprite) or off state; animated marks a change made by a click rather
+        /// than the initial display, and a sprite swap has nothing to animate.
+        /// </summary>
+        public void SetState(bool isOn, bool animated)
+        {
+            SetIsFirstStateActive(isOn);
         }
     }
 }
