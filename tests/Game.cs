@@ -1,7 +1,14 @@
 // Starts the game as the player does, in a fresh data folder and at a fixed seed.
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using Assets.Main.src.app.model;
+using DorlaVia.Adverts;
+using DorlaVia.Utils;
 using Player;
+using Soomla.Store;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,6 +21,8 @@ namespace Tests
         {
             dataDir ??= Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+            UnityEngine.Engine.Reset();
+            ForgetStatics();
             UnityEngine.Random.InitState(seed);
             Host.Boot();
             return dataDir;
@@ -24,6 +33,23 @@ namespace Tests
             var output = "";
             foreach (var c in commands) output += Host.Command(c);
             return output;
+        }
+
+        // One test process starts the game many times, and the game's static singletons, queues and
+        // store event handlers outlive a start; each start forgets them, as a new process would.
+        static void ForgetStatics()
+        {
+            var types = typeof(GameModel).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+                .Append(typeof(Singleton<AAdsManager>)).Append(typeof(StoreEvents));
+            foreach (var field in types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)))
+            {
+                if (field.IsLiteral) continue;
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
+                if (!field.IsInitOnly && field.Name.TrimStart('_').Replace("m_", "") is "instance" or "Instance" or "applicationIsQuitting")
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                else if (field.GetValue(null) is IList list && !list.IsReadOnly && !list.IsFixedSize) list.Clear();
+                else if (field.GetValue(null) is IDictionary map) map.Clear();
+            }
         }
     }
 }

@@ -34,6 +34,8 @@ namespace UnityEngine
         /// Clears the whole world: objects, coroutines, time (a test starts here).
         public static void Reset()
         {
+            // The old world ends as a quitting player's does: every object is destroyed.
+            foreach (var g in Roots.ToArray()) DestroyNow(g);
             Generation++;
             Roots.Clear(); Behaviours.Clear(); Coroutines.Clear(); s_destroyQueue.Clear();
             Time.Reset();
