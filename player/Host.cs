@@ -79,9 +79,16 @@ namespace Player
                 return "";
             }
             var button = go.GetComponent<Button>();
-            if (button != null && button.interactable) button.onClick.Invoke();
-            else if (button == null || !Press(go, true, false)) return $"{name} is not interactable\n";
-            else Press(go, false, false);
+            if (button != null)
+            {
+                if (!button.interactable) return $"{name} is not interactable\n";
+                button.onClick.Invoke();
+            }
+            else
+            {
+                Press(go, true);
+                Press(go, false);
+            }
             Engine.Frame();
             return "";
         }
@@ -90,15 +97,15 @@ namespace Player
         {
             var go = FindByPath(name);
             if (go == null) return $"no active object named {name}\n";
-            Press(go, true, true);
+            Press(go, true);
             Engine.RunSeconds(seconds);
-            Press(go, false, true);
+            Press(go, false);
             Engine.Frame();
             return "";
         }
 
         // The pointer messages that the code listens for: OnMouseDown/OnMouseUp and the pointer handlers.
-        static bool Press(GameObject go, bool down, bool any)
+        static void Press(GameObject go, bool down)
         {
             Engine.Send(go, down ? "OnMouseDown" : "OnMouseUp");
             var data = new PointerEventData();
@@ -107,8 +114,6 @@ namespace Player
                 if (down && c is IPointerDownHandler d) d.OnPointerDown(data);
                 if (!down && c is IPointerUpHandler u) u.OnPointerUp(data);
             }
-            if (!down && !any && go.GetComponent<Button>() is Button b && !b.interactable) return false;
-            return true;
         }
 
         /// The active scene as a tree, pruned to what a person would read or press: texts, buttons,
