@@ -122,15 +122,16 @@ namespace Player
         {
             var sb = new StringBuilder();
             sb.AppendLine($"scene: {Engine.ActiveScene}");
-            foreach (var root in Engine.RootObjects.ToList()) sb.Append(Describe(root.transform, 0));
+            foreach (var root in Engine.RootObjects.ToList()) sb.Append(Describe(root.transform, 0, null));
             if (GUI.Buttons.Count > 0) sb.AppendLine("GUI buttons: " + string.Join(", ", GUI.Buttons.Select(b => $"[{b}]")));
             return sb.ToString();
         }
 
-        static string Describe(Transform t, int depth)
+        static string Describe(Transform t, int depth, RectMask2D mask)
         {
             var go = t.gameObject;
-            if (!go.activeInHierarchy) return "";
+            if (!go.activeInHierarchy || Clipped(go, mask)) return "";
+            mask = go.GetComponent<RectMask2D>() ?? mask;
             var details = new List<string>();
             foreach (var c in go.GetComponents<Component>())
             {
@@ -145,10 +146,19 @@ namespace Player
                 if (c is MeshRenderer m) details.Add($"alpha {m.material.color.a:F2}");
                 else if ((c is Image i ? i.color.a : c is SpriteRenderer r ? r.color.a : 1) is var a && a < 1) details.Add($"alpha {a:F2}");
             }
-            var children = string.Concat(t.Cast<Transform>().Select(child => Describe(child, depth + 1)));
+            var children = string.Concat(t.Cast<Transform>().Select(child => Describe(child, depth + 1, mask)));
             if (details.Count == 0 && children.Length == 0) return "";
             var line = new string(' ', depth * 2) + go.name + (details.Count > 0 ? "  " + string.Join(" ", details.Distinct()) : "");
             return line + "\n" + children;
+        }
+
+        // A graphic outside its mask's rect is not seen.
+        static bool Clipped(GameObject go, RectMask2D mask)
+        {
+            if (mask == null || go.GetComponent<Graphic>() == null && go.GetComponent<SpriteRenderer>() == null) return false;
+            var rect = ((RectTransform)mask.transform).rect;
+            var p = mask.transform.InverseTransformPoint(go.transform.position);
+            return p.x < rect.x || p.x >= rect.x + rect.width || p.y < rect.y || p.y >= rect.y + rect.height;
         }
 
         static bool Pressable(Component c) =>

@@ -29,7 +29,7 @@ public static class SoundManager
 
     public static void Play(AudioClip clip, bool loop)
     {
-        if (!s_muted && !s_musicMuted) Debug.Output($"[sound] music {Name(clip)} at volume {s_musicVolume:F1}");
+        if (!s_muted && !s_musicMuted) Debug.Output($"[sound] music {Name(clip)}");
     }
 
     public static void SetVolumeMusic(float volume) => s_musicVolume = volume;

@@ -5,7 +5,8 @@
 //   StartScreen: StartScreenView              object "StartScreen" with that component
 //     PlayButton: MainMenuItem, SaveMouseDown  child with two components
 //       .someField = 3                         sets a field or property on the object's component that has it
-// Values: a number, true/false, "a string", an enum name, [A, B] (objects of this prefab by name:
+// Values: a number, true/false, "a string", an enum name, (x, y) or (x, y, z) for a vector,
+// [A, B] (objects of this prefab by name:
 // the GameObject or its component of the field's type), @Path (another prefab, as a template),
 // Sprite*12 (a list of 12 blank art placeholders).
 // A reference field left unset binds to the nearest descendant named like the field (the GameObject,
@@ -109,6 +110,11 @@ namespace UnityEngine
             if (value.StartsWith("\"")) return value.Substring(1, value.Length - 2);
             if (value.StartsWith("@")) return Ref(Resources.Load<GameObject>(value.Substring(1)), type);
             if (type == typeof(bool)) return bool.Parse(value);
+            if (value.StartsWith("("))
+            {
+                var n = value.Trim('(', ')').Split(',').Select(x => float.Parse(x, inv)).ToArray();
+                return type == typeof(Vector2) ? new Vector2(n[0], n[1]) : (object)new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0);
+            }
             if (type.IsEnum) return Enum.Parse(type, value);
             if (type.IsPrimitive) return System.Convert.ChangeType(double.Parse(value, inv), type, inv);
             var element = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : null;

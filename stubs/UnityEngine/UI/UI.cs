@@ -51,6 +51,10 @@ namespace UnityEngine.UI
     }
 
     public class GraphicRaycaster : MonoBehaviour { }
+
+    /// Clips its children's graphics to its RectTransform's rect (the host's show leaves out what
+    /// lies outside).
+    public class RectMask2D : MonoBehaviour { }
 }
 
 namespace UnityEngine

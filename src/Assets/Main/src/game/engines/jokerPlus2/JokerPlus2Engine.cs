@@ -118,6 +118,8 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 			ListaBot.RefreshWin(false, 0.4f);
 			ListaBot.RefreshBet();
 			RefreshButtons();
+			// The win data generator runs when the level starts in generator mode.
+			if (IS_GENERATOR_MODE) Generuj();
 		}		
 
 		public void BackButtonClick()

@@ -124,6 +124,8 @@ namespace Assets.Main.src.game.engines.multiplay81
             ListaBot.RefreshWin();
             ListaBot.RefreshBet();
             RefreshButtons();
+            // The win data generator runs when the level starts in generator mode.
+            if (IS_GENERATOR_MODE) Generuj();
         }
 
         public void BackButtonClick()

@@ -173,6 +173,8 @@ namespace Assets.Main.src.game.engines.sizzling
             ListaBot.RefreshWin();
             ListaBot.RefreshBet();
             RefreshButtons();
+            // The win data generator runs when the level starts in generator mode.
+            if (IS_GENERATOR_MODE) Generuj();
         }
 
         /// <summary>
