@@ -49,6 +49,12 @@ namespace Player
             {
                 return $"bad command: {line}\n";
             }
+            catch (Exception e)
+            {
+                // As Unity's player does, an exception in the game's code is logged and play goes on.
+                Debug.LogException(e);
+                return "";
+            }
         }
 
         static float Seconds(string s) => float.Parse(s, CultureInfo.InvariantCulture);
@@ -78,17 +84,12 @@ namespace Player
                 Engine.Frame();
                 return "";
             }
+            // As a touch does: pointer down and up, then the Button's click if it is interactable.
+            Press(go, true);
+            Press(go, false);
             var button = go.GetComponent<Button>();
-            if (button != null)
-            {
-                if (!button.interactable) return $"{name} is not interactable\n";
-                button.onClick.Invoke();
-            }
-            else
-            {
-                Press(go, true);
-                Press(go, false);
-            }
+            if (button != null && button.interactable) button.onClick.Invoke();
+            else if (button != null && !go.GetComponents<Component>().Any(Pressable)) return $"{name} is not interactable\n";
             Engine.Frame();
             return "";
         }

@@ -1,6 +1,7 @@
 // Starts the game as the player does, in a fresh data folder and at a fixed seed.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,8 +18,13 @@ namespace Tests
 {
     public static class Game
     {
+        /// What the game printed (Debug lines and sounds) since the last start.
+        public static readonly List<string> Log = new List<string>();
+
         public static string Start(int seed = 1, string dataDir = null)
         {
+            Log.Clear();
+            UnityEngine.Debug.Output = Log.Add;
             dataDir ??= Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             UnityEngine.Engine.Reset();

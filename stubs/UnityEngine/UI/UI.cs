@@ -87,7 +87,15 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => m_listeners.Add(call);
         public void RemoveListener(UnityAction call) => m_listeners.Remove(call);
         public void RemoveAllListeners() => m_listeners.Clear();
-        public void Invoke() { foreach (var l in m_listeners.ToArray()) l(); }
+        /// Calls each listener; one that throws is logged and the rest still run, as in Unity.
+        public void Invoke()
+        {
+            foreach (var l in m_listeners.ToArray())
+            {
+                try { l(); }
+                catch (System.Exception e) { Debug.LogException(e); }
+            }
+        }
     }
 }
 

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Assets.Main.src.app.model;
+using Assets.Main.src.app.screen.levelScreen;
+using Assets.Main.src.game;
+using Assets.Main.src.game.common;
+using Assets.Main.src.game.engines.multiplay81;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class Multiplay81Test
+    {
+        static ILevelEngine Engine() => LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>();
+
+        static T Private<T>(object o, string field) =>
+            (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        // The symbols in the three rows the reels show, reel by reel, bottom row first.
+        static List<int> Shown()
+        {
+            var reels = LevelScreenView.Instance._currentLevel.transform.Find("Reels");
+            return Enumerable.Range(1, 4).SelectMany(i => reels.Find("Valec" + i).GetComponentsInChildren<Multiplay81ValecItemScript>()
+                .Select(item => (y: reels.InverseTransformPoint(item.transform.position).y, item._type))
+                .Where(x => x.y >= 0 && x.y < 318).OrderBy(x => x.y).Select(x => x._type)).ToList();
+        }
+
+        static void OpenMachine1(int coins)
+        {
+            Game.Start();
+            Game.Do("wait 5");
+            if (coins > 0) PaymentsScript.Instance.AddSoftCurrency(coins);
+            Game.Do("click PlayButton", "wait 1");
+        }
+
+        [Fact]
+        public void ASpinChargesTheBetGivesXpLandsTheChosenPrototypeAndCollectCreditsTheWin()
+        {
+            OpenMachine1(1000);
+            var state = GameModel.Instance._GameState;
+            var engine = Engine();
+            int spins = 0;
+            do
+            {
+                int balance = state.SoftCurrency, xp = state.Experience, bet = engine._sazka;
+                Game.Do("click SpinButton", "wait 10", "click ContinueButton", "wait 1");
+                spins++;
+                Assert.Equal(balance - bet, state.SoftCurrency);
+                Assert.True(state.Experience > xp);
+                var prototype = Private<WinPrototypeVo>(engine, "LastPrototype");
+                Assert.Equal(prototype.SymbolTypes, Shown());
+                Assert.Equal((int)(bet * prototype.BetWinMultiplier), engine._vyhra);
+            } while (engine._vyhra == 0 && spins < 40);
+            Assert.True(engine._vyhra > 0, "no win in 40 spins");
+
+            int win = engine._vyhra, before = state.SoftCurrency + state.ActionGames * ProfileScript.AG_HODNOTA_V_KREDITOCH;
+            Game.Do("click SpinButton", "wait 3");
+            Assert.Equal(0, engine._vyhra);
+            Assert.Equal(before + win, state.SoftCurrency + state.ActionGames * ProfileScript.AG_HODNOTA_V_KREDITOCH);
+        }
+
+        [Fact]
+        public void TheBetStaysWithinTheLevelsMaxBet()
+        {
+            OpenMachine1(0);
+            Assert.Equal(10, Engine()._sazka);
+            Assert.Contains("SazkaPlusButton  [button (off)]", Game.Do("show"));
+
+            var profile = ProfileScript.Instance;
+            GameModel.Instance._GameState.CurrentLevel = profile.PlayerLevelList[3];
+            Game.Do("click BackButton", "wait 1", "click PlayButton", "wait 1");
+            int max = profile.PlayerLevelList[3].MaxBet;
+            for (int i = 0; i < 10; i++) Game.Do("click SazkaPlusButton");
+            Assert.Equal(max, Engine()._sazka);
+            Assert.Contains("SazkaPlusButton  [button (off)]", Game.Do("show"));
+            for (int i = 0; i < 10; i++) Game.Do("click SazkaMinusButton");
+            Assert.Equal(10, Engine()._sazka);
+            Assert.Contains("SazkaMinusButton  [button (off)]", Game.Do("show"));
+        }
+
+        [Fact]
+        public void ASpinWithoutCreditOpensNoCash()
+        {
+            OpenMachine1(0);
+            Game.Do("click SpinButton", "wait 1");
+            Assert.Equal("NoCashPopup", ScreenHolder.Instance._openedPopups.Last().ScreenId);
+            Assert.Equal(0, GameModel.Instance._GameState.SoftCurrency);
+        }
+    }
+}
