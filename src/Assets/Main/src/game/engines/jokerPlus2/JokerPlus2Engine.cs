@@ -103,6 +103,10 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 			
 			StatsScript.Instance.SlotPlayStart();
 			
+			// The win data generator runs when the level starts in generator mode, before the play
+			// fill: its five-symbol reels would read past the index that fill leaves.
+			if (IS_GENERATOR_MODE) Generuj();
+			
 			NaplnValce();
 			
 			InitValce();
@@ -118,8 +122,6 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 			ListaBot.RefreshWin(false, 0.4f);
 			ListaBot.RefreshBet();
 			RefreshButtons();
-			// The win data generator runs when the level starts in generator mode.
-			if (IS_GENERATOR_MODE) Generuj();
 		}		
 
 		public void BackButtonClick()
