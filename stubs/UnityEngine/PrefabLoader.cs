@@ -5,6 +5,7 @@
 //   StartScreen: StartScreenView              object "StartScreen" with that component
 //     PlayButton: MainMenuItem, SaveMouseDown  child with two components
 //       .someField = 3                         sets a field or property on the object's component that has it
+//       .activeSelf = false                    the object starts inactive (as unticked in Unity's editor)
 // Values: a number, true/false, "a string", an enum name, (x, y) or (x, y, z) for a vector,
 // [A, B] (objects of this prefab by name:
 // the GameObject or its component of the field's type), @Path (another prefab, as a template),
@@ -76,6 +77,7 @@ namespace UnityEngine
 
         static void Apply(GameObject root, GameObject go, string field, string value, string where)
         {
+            if (field == "activeSelf") { go.m_activeSelf = bool.Parse(value); return; }
             foreach (var c in go.m_components)
             {
                 var f = FindField(c.GetType(), field);

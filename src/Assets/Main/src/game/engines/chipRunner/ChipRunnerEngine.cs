@@ -293,13 +293,13 @@ namespace Assets.Main.src.game.engines.chipRunner {
         // offsets of 0.3, 0.4 and 0.5 s keep the stops staggered left to right and keep the stop
         // sounds.
         if (sequence1.Elapsed() < sequence1.Duration() - 0.3f) {
-          sequence1.Goto(sequence1.Duration() - 0.3f);
+          sequence1.Goto(sequence1.Duration() - 0.3f, true);
         }
         if (sequence2.Elapsed() < sequence2.Duration() - 0.4f) {
-          sequence2.Goto(sequence2.Duration() - 0.4f);
+          sequence2.Goto(sequence2.Duration() - 0.4f, true);
         }
         if (sequence3.Elapsed() < sequence3.Duration() - 0.5f) {
-          sequence3.Goto(sequence3.Duration() - 0.5f);
+          sequence3.Goto(sequence3.Duration() - 0.5f, true);
         }
         return;
       }

@@ -86,6 +86,9 @@ namespace Assets.Main.src.game.engines.jokerStrong
 
             StatsScript.Instance.SlotPlayStart();
 
+            // The win data generator runs when the level starts in generator mode, before the play
+            // fill: its five-symbol strips would read past the index that fill leaves.
+            if (IS_GENERATOR_MODE) Generuj();
             // Strips and last items must be assigned before InitValce builds the reel items.
             NaplnValce();
             InitValce();
@@ -100,8 +103,6 @@ namespace Assets.Main.src.game.engines.jokerStrong
             ListaBot.RefreshWin(false, 0.4f);
             ListaBot.RefreshBet();
             RefreshButtons();
-            // The win data generator runs when the level starts in generator mode.
-            if (IS_GENERATOR_MODE) Generuj();
         }
 
         public void BackButtonClick()
@@ -1753,6 +1754,21 @@ namespace Assets.Main.src.game.engines.jokerStrong
 
         private void Generuj()
         {
+            // This builds 20000 random boards and counts each one as a spin would, then offers it
+            // to VygenerujPrototype. The binary files are then written from those it kept.
+            for (int k = 0; k < 20000; k++)
+            {
+                NaplnValceDebug();
+                InitValce();
+                _vyherneKombinacie = new List<JokerStrongWinLineVo>();
+                SpocitajLines();
+                SpocitajScatters();
+                SpocitajWinX2();
+                SpocitajJokerBonus();
+                FixAndRecountMultipliers();
+                VygenerujPrototype();
+            }
+
             WinPrototypes.Instance.GenerateBinaryFilesByLevelId("Levels/JokerStrong");
             WinPrototypes.Instance.Logguj("Levels/JokerStrong");
         }
