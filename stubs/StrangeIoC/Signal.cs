@@ -1,5 +1,5 @@
 // Stand-in for StrangeIoC's signals (strange.extensions.signal.impl): a listener list that
-// Dispatch calls in order; AddOnce listeners are removed after their first call.
+// Dispatch calls in order.
 using System;
 using System.Collections.Generic;
 
@@ -7,18 +7,13 @@ namespace strange.extensions.signal.impl
 {
     public abstract class BaseSignal<TDelegate> where TDelegate : Delegate
     {
-        readonly List<(TDelegate call, bool once)> m_listeners = new List<(TDelegate, bool)>();
-        public void AddListener(TDelegate callback) { if (!m_listeners.Exists(l => l.call == callback)) m_listeners.Add((callback, false)); }
-        public void AddOnce(TDelegate callback) { if (!m_listeners.Exists(l => l.call == callback)) m_listeners.Add((callback, true)); }
-        public void RemoveListener(TDelegate callback) => m_listeners.RemoveAll(l => l.call == callback);
+        readonly List<TDelegate> m_listeners = new List<TDelegate>();
+        public void AddListener(TDelegate callback) { if (!m_listeners.Contains(callback)) m_listeners.Add(callback); }
+        public void RemoveListener(TDelegate callback) => m_listeners.Remove(callback);
         public void RemoveListenerAll() => m_listeners.Clear();
         protected void Each(Action<TDelegate> invoke)
         {
-            foreach (var l in m_listeners.ToArray())
-            {
-                if (l.once) m_listeners.Remove(l);
-                invoke(l.call);
-            }
+            foreach (var l in m_listeners.ToArray()) invoke(l);
         }
     }
 

@@ -93,7 +93,6 @@ namespace UnityEngine
         public void SetVector(string name, Vector4 value) => m_vectors[name] = value;
         public void SetTexture(string name, Texture value) => m_textures[name] = value;
         public void SetTextureOffset(string name, Vector2 value) => m_offsets[name] = value;
-        public Vector2 GetTextureOffset(string name) => m_offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
         public void SetTextureScale(string name, Vector2 value) => m_scales[name] = value;
     }
 
@@ -103,7 +102,6 @@ namespace UnityEngine
         [System.NonSerialized] Material m_instance;
         public bool enabled = true;
         public int sortingOrder, sortingLayerID;
-        public string sortingLayerName = "Default";
         public Material sharedMaterial { get => m_sharedMaterial; set { m_sharedMaterial = value; m_instance = null; } }
         /// Like Unity, the first read gives this renderer its own copy of the shared material.
         public Material material
@@ -125,7 +123,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
+        public bool flipX;
     }
 
     public class MeshRenderer : Renderer { }

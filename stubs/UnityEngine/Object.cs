@@ -18,7 +18,6 @@ namespace UnityEngine
         internal bool m_destroyed;
         public virtual string name { get; set; }
 
-        public int GetInstanceID() => m_id;
         public override string ToString() => name;
         public override bool Equals(object o) => o is Object other ? this == other : o == null && !IsAlive(this);
         public override int GetHashCode() => m_id;
@@ -35,7 +34,6 @@ namespace UnityEngine
 
         public static void Destroy(Object o) => Engine.QueueDestroy(o);
         public static void Destroy(Object o, float delay) => Engine.QueueDestroy(o, delay);
-        public static void DestroyImmediate(Object o) => Engine.DestroyNow(o);
         public static void DontDestroyOnLoad(Object o)
         {
             var go = o as GameObject ?? (o as Component)?.gameObject;
@@ -240,7 +238,6 @@ namespace UnityEngine
             Engine.Coroutines.Where(c => c.m_owner == this && c.m_root == routine).ToList().ForEach(c => c.m_done = true);
         public void StopAllCoroutines() =>
             Engine.Coroutines.Where(c => c.m_owner == this).ToList().ForEach(c => c.m_done = true);
-        public static void print(object message) => Debug.Log(message);
     }
 
     // Instantiate: deep copy of a GameObject tree and its components' serialized fields.

@@ -34,16 +34,12 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Put(key, value);
-        public static void SetFloat(string key, float value) => Put(key, value);
         public static void SetString(string key, string value) => Put(key, value);
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetInt32() : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) =>
-            Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() => File.WriteAllText(s_path ?? Path.Combine(Application.persistentDataPath, "playerprefs.json"),
             JsonSerializer.Serialize(Values));

@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float fixedTime => time;
-        public static float realtimeSinceStartup => unscaledTime;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float step)
@@ -59,7 +58,6 @@ namespace UnityEngine
         public static void LogException(Exception e) => Output($"Exception: {e}");
     }
 
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, WindowsEditor, OSXEditor }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
@@ -68,8 +66,6 @@ namespace UnityEngine
         public static bool runInBackground;
         /// No network here but the package registries: the internet is never reachable.
         public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
         public static string version = "1.0";
         public static string persistentDataPath
         {

@@ -68,7 +68,6 @@ namespace UnityEngine
             else if (!gameObject.m_isTemplate && !gameObject.m_destroyed) Engine.Roots.Add(gameObject);
         }
 
-        public int GetSiblingIndex() => m_parent == null ? Engine.Roots.IndexOf(gameObject) : m_parent.Children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) return;

@@ -17,7 +17,6 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public float fillAmount = 1;
-        public bool preserveAspect;
     }
 
     public class Text : MaskableGraphic
@@ -25,7 +24,6 @@ namespace UnityEngine.UI
         public string text = "";
         public int fontSize = 14;
         public TextAnchor alignment;
-        public Font font;
     }
 
     public class Selectable : MonoBehaviour
@@ -46,8 +44,6 @@ namespace UnityEngine.UI
 
     public class CanvasScaler : MonoBehaviour
     {
-        public Vector2 referenceResolution = new Vector2(1280, 720);
-        public float matchWidthOrHeight;
     }
 
     public class GraphicRaycaster : MonoBehaviour { }
@@ -86,7 +82,6 @@ namespace UnityEngine.Events
         [System.NonSerialized] System.Collections.Generic.List<UnityAction> m_listeners = new System.Collections.Generic.List<UnityAction>();
         public void AddListener(UnityAction call) => m_listeners.Add(call);
         public void RemoveListener(UnityAction call) => m_listeners.Remove(call);
-        public void RemoveAllListeners() => m_listeners.Clear();
         /// Calls each listener; one that throws is logged and the rest still run, as in Unity.
         public void Invoke()
         {

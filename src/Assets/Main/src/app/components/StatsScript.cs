@@ -338,8 +338,6 @@ namespace Assets.Main.src.app.components
 				{
                     MainContext.Instance.LogEvent("SLOT - play end endCredit", " 0-500", "(" + GameModel.Instance._GameState.UserId + ") " + sb.ToString(), EndCredit);
 				}
-
-				MainContext.Instance.LogEvent("SLOT - play end stats", GameModel.Instance._GameState.UserId, sb.ToString(), BallanceChange);
             }
         }
     }
