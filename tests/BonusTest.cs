@@ -1,5 +1,6 @@
 using System.Linq;
 using Assets.Main.src.app.model;
+using Assets.Main.src.app.utils.graphics;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game;
 using Xunit;
@@ -37,8 +38,16 @@ namespace Tests
             Assert.Equal(2, state.CurrentLevel.LevelID);
             Assert.Equal("LevelUpPopup", ScreenHolder.Instance._openedPopups.Last().ScreenId);
             int balance = state.SoftCurrency;
-            Game.Do("click ContinueButton", "wait 3");
+            Game.Do("click ContinueButton", "wait 0.6");
             Assert.Equal(balance + reward, state.SoftCurrency);
+            // The reward's coins fly from the popup to the balance, then go back to their pool.
+            var coins = UnityEngine.Object.FindObjectsOfType<MoveFromCircle>();
+            Assert.NotEmpty(coins);
+            var from = coins.Select(c => c.transform.position).ToList();
+            Game.Do("wait 0.2");
+            Assert.Contains(coins, c => c.transform.position != from[System.Array.IndexOf(coins, c)]);
+            Game.Do("wait 5");
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<MoveFromCircle>());
             Assert.Equal(state.CurrentLevel.MaxBet, LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>()._sazka);
         }
     }
