@@ -88,5 +88,18 @@ namespace Tests
             Assert.Equal("NoCashPopup", ScreenHolder.Instance._openedPopups.Last().ScreenId);
             Assert.Equal(0, GameModel.Instance._GameState.SoftCurrency);
         }
+
+        [Fact]
+        public void MenuAndBackOfAMachineOpenedAgainActOnce()
+        {
+            OpenMachine1(0);
+            Game.Do("click BackButton", "wait 1");
+            Assert.Equal("StartScreen", ScreenHolder.Instance._currentScreenItem.ScreenId);
+            Game.Do("click PlayButton", "wait 1", "click MenuButton", "wait 1");
+            Assert.Single(ScreenHolder.Instance._openedPopups, p => p.ScreenId == "OptionsPopup");
+            Game.Do("click CloseButton", "wait 1", "click BackButton", "wait 1");
+            Assert.Empty(ScreenHolder.Instance._openedPopups);
+            Assert.Equal("StartScreen", ScreenHolder.Instance._currentScreenItem.ScreenId);
+        }
     }
 }

@@ -82,11 +82,13 @@ namespace UnityEngine.Events
         [System.NonSerialized] System.Collections.Generic.List<UnityAction> m_listeners = new System.Collections.Generic.List<UnityAction>();
         public void AddListener(UnityAction call) => m_listeners.Add(call);
         public void RemoveListener(UnityAction call) => m_listeners.Remove(call);
-        /// Calls each listener; one that throws is logged and the rest still run, as in Unity.
+        /// Calls each listener; as in Unity, one whose target object was destroyed is skipped, and
+        /// one that throws is logged while the rest still run.
         public void Invoke()
         {
             foreach (var l in m_listeners.ToArray())
             {
+                if (l.Target is Object target && target == null) continue;
                 try { l(); }
                 catch (System.Exception e) { Debug.LogException(e); }
             }
