@@ -20,12 +20,18 @@ namespace Tests
     {
         /// What the game printed (Debug lines and sounds) since the last start.
         public static readonly List<string> Log = new List<string>();
+        static string s_fresh;
 
         public static string Start(int seed = 1, string dataDir = null)
         {
             Log.Clear();
             UnityEngine.Debug.Output = Log.Add;
-            dataDir ??= Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            if (dataDir == null)
+            {
+                // A fresh start forgets the data of the last fresh start.
+                if (s_fresh != null && Directory.Exists(s_fresh)) Directory.Delete(s_fresh, true);
+                dataDir = s_fresh = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            }
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             UnityEngine.Engine.Reset();
             ForgetStatics();
