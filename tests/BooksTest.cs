@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game.common;
@@ -13,8 +12,6 @@ namespace Tests
     {
         static BooksEngine Engine() => LevelScreenView.Instance._currentLevel.GetComponent<BooksEngine>();
 
-        static T Private<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // The symbols in the three rows the reels show, reel by reel, bottom row first.
         static List<int> Shown()
@@ -25,15 +22,6 @@ namespace Tests
                 .Where(x => x.y >= 0 && x.y < 330).OrderBy(x => x.y).Select(x => x._type)).ToList();
         }
 
-        // Runs game time until the reels have stopped and the win count has ended.
-        static void WaitUntilCounted(BooksEngine engine)
-        {
-            Game.Do("wait 3");
-            for (int i = 0; i < 60 && (Private<bool>(engine, "_isSpinning") || Private<bool>(engine, "_isCountingWin")); i++)
-            {
-                Game.Do("wait 1");
-            }
-        }
 
         [Fact]
         public void BooksStartFreeSpinsWithTheDrawnFeatureSymbolThatEndInTheFinalWinWindow()
@@ -58,9 +46,9 @@ namespace Tests
                 if (engine._vyhra > 0) Game.Do("click SpinButton", "wait 3", "click CollectButton", "wait 3");
                 int balance = state.SoftCurrency, xp = state.Experience;
                 Game.Do("click SpinButton");
-                WaitUntilCounted(engine);
+                Game.WaitUntilCounted(engine);
                 paidSpins++;
-                prototype = Private<BooksWinPrototypeVo>(engine, "LastPrototype");
+                prototype = Game.Private<BooksWinPrototypeVo>(engine, "LastPrototype");
                 Assert.Equal(balance - 10, state.SoftCurrency);
                 Assert.True(state.Experience > xp);
                 Assert.Equal(prototype.SymbolTypes, Shown());
@@ -74,7 +62,7 @@ namespace Tests
             Game.Do("click SpinButton", "wait 1");
             Assert.True(windows.KnihyWindow.activeInHierarchy);
             Assert.False(engine.ListaBot.gameObject.activeSelf);
-            Assert.Equal(10, Private<int>(engine, "_featureSpins"));
+            Assert.Equal(10, Game.Private<int>(engine, "_featureSpins"));
             Game.Do("wait 3");
             Assert.False(windows.gameObject.activeSelf);
             Assert.True(engine.BooksFreeSpinScript.gameObject.activeSelf);
@@ -89,11 +77,11 @@ namespace Tests
             {
                 int win = engine._vyhra;
                 Game.Do("click SpinButton");
-                WaitUntilCounted(engine);
+                Game.WaitUntilCounted(engine);
                 Assert.True(engine._vyhra >= win);
             }
             Assert.Equal(balanceInFeature, state.SoftCurrency);
-            Assert.Equal(0, Private<int>(engine, "_featureSpins"));
+            Assert.Equal(0, Game.Private<int>(engine, "_featureSpins"));
             Assert.True(windows.FinalWinWindow.activeInHierarchy);
             int total = engine._vyhra;
             Assert.Equal(string.Format("${0:#,##0}", total), windows.WinCreditText.text);

@@ -47,6 +47,19 @@ namespace Tests
             return output;
         }
 
+        public static T Private<T>(object o, string field) =>
+            (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
+        // Runs game time until the reels have stopped and the win count has ended.
+        public static void WaitUntilCounted(object engine)
+        {
+            Do("wait 3");
+            for (int i = 0; i < 60 && (Private<bool>(engine, "_isSpinning") || Private<bool>(engine, "_isCountingWin")); i++)
+            {
+                Do("wait 1");
+            }
+        }
+
         // One test process starts the game many times, and the game's static singletons, queues and
         // store event handlers outlive a start; each start forgets them, as a new process would.
         static void ForgetStatics()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game.common;
@@ -11,8 +10,6 @@ namespace Tests
 {
     public class JokerPlus2Test
     {
-        static T Private<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // The symbols in the three rows the reels show, reel by reel, bottom row first.
         static List<int> Shown()
@@ -45,12 +42,12 @@ namespace Tests
             int balance = state.SoftCurrency, bet = engine._sazka;
             Game.Do("click SpinButton", "wait 3");
             Assert.Equal(balance - bet, state.SoftCurrency);
-            var prototype = Private<WinPrototypeVo>(engine, "LastPrototype");
+            var prototype = Game.Private<WinPrototypeVo>(engine, "LastPrototype");
             Assert.Equal(54f, prototype.BetWinMultiplier);
             Assert.Equal(prototype.SymbolTypes, Shown());
 
             Game.Do("wait 40");
-            Assert.False(Private<bool>(engine, "_isCountingWin"));
+            Assert.False(Game.Private<bool>(engine, "_isCountingWin"));
             Assert.Equal(54f, engine._totalWinMultiplier);
             Assert.Equal(bet * 54, engine._vyhra);
         }

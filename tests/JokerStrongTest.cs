@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game;
@@ -14,8 +13,6 @@ namespace Tests
     {
         static ILevelEngine Engine() => LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>();
 
-        static T Private<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // The symbols in the three rows the reels show, reel by reel, bottom row first.
         static List<int> Shown()
@@ -49,7 +46,7 @@ namespace Tests
                 Game.Do("click SpinButton", "wait 3.5");
                 spins++;
                 Assert.Equal(balance - bet, state.SoftCurrency);
-                prototype = Private<WinPrototypeVo>(engine, "LastPrototype") as JokerStrongWinPrototypeVo;
+                prototype = Game.Private<WinPrototypeVo>(engine, "LastPrototype") as JokerStrongWinPrototypeVo;
                 Assert.Equal(prototype.SymbolTypes, Shown());
                 if (window.gameObject.activeSelf) break;
                 Assert.True(spins < 6, "no walking joker on the sixth spin");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game.common;
@@ -15,8 +14,6 @@ namespace Tests
     {
         static LuckyEngine Engine() => LevelScreenView.Instance._currentLevel.GetComponent<LuckyEngine>();
 
-        static T Private<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // The symbols in the three rows the reels show, reel by reel, bottom row first.
         static List<int> Shown()
@@ -28,15 +25,6 @@ namespace Tests
                 .Where(x => x.y >= 0 && x.y < 330).OrderBy(x => x.y).Select(x => x._type)).ToList();
         }
 
-        // Runs game time until the reels have stopped and the win count has ended.
-        static void WaitUntilCounted(LuckyEngine engine)
-        {
-            Game.Do("wait 3");
-            for (int i = 0; i < 60 && (Private<bool>(engine, "_isSpinning") || Private<bool>(engine, "_isCountingWin")); i++)
-            {
-                Game.Do("wait 1");
-            }
-        }
 
         [Fact]
         public void PaidSpinsLandBrainsPrototypesAndAFeaturePrototypeRunsTheFreeSpinsToTheFinalWinWindow()
@@ -58,12 +46,12 @@ namespace Tests
             int paidSpins = 0;
             do
             {
-                if (Private<bool>(engine, "_isWin")) Game.Do("click SpinButton", "wait 3");
+                if (Game.Private<bool>(engine, "_isWin")) Game.Do("click SpinButton", "wait 3");
                 int balance = state.SoftCurrency, xp = state.Experience;
                 Game.Do("click SpinButton");
-                WaitUntilCounted(engine);
+                Game.WaitUntilCounted(engine);
                 paidSpins++;
-                prototype = Private<LuckyWinPrototypeVo>(engine, "LastPrototype");
+                prototype = Game.Private<LuckyWinPrototypeVo>(engine, "LastPrototype");
                 Assert.Equal(balance - 10, state.SoftCurrency);
                 Assert.True(state.Experience > xp);
                 Assert.Equal(prototype.SymbolTypes, Shown());
@@ -85,8 +73,8 @@ namespace Tests
             {
                 int win = engine._vyhra;
                 Game.Do("click SpinButton");
-                WaitUntilCounted(engine);
-                prototype = Private<LuckyWinPrototypeVo>(engine, "LastPrototype");
+                Game.WaitUntilCounted(engine);
+                prototype = Game.Private<LuckyWinPrototypeVo>(engine, "LastPrototype");
                 Assert.Equal(prototype.SymbolTypes, Shown());
                 Assert.Equal(win + (int)Math.Round(10 * prototype.BetWinMultiplier), engine._vyhra);
                 if (windows.FeatureSpinsWindow.activeInHierarchy) Game.Do("wait 2");

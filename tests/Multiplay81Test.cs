@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game;
@@ -15,8 +14,6 @@ namespace Tests
     {
         static ILevelEngine Engine() => LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>();
 
-        static T Private<T>(object o, string field) =>
-            (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // The symbols in the three rows the reels show, reel by reel, bottom row first.
         static List<int> Shown()
@@ -49,7 +46,7 @@ namespace Tests
                 spins++;
                 Assert.Equal(balance - bet, state.SoftCurrency);
                 Assert.True(state.Experience > xp);
-                var prototype = Private<WinPrototypeVo>(engine, "LastPrototype");
+                var prototype = Game.Private<WinPrototypeVo>(engine, "LastPrototype");
                 Assert.Equal(prototype.SymbolTypes, Shown());
                 Assert.Equal((int)(bet * prototype.BetWinMultiplier), engine._vyhra);
             } while (engine._vyhra == 0 && spins < 40);
