@@ -56,7 +56,7 @@ namespace Tests
 
                 if (engine._vyhra == 0) continue;
                 Game.Do("click SpinButton", "wait 3");
-                if (ScreenHolder.Instance._openedPopups.LastOrDefault()?.ScreenId == "ActionGamesPopup") Game.Do("click CollectButton", "wait 5");
+                if (Game.TopPopup() == "ActionGamesPopup") Game.Do("click CollectButton", "wait 5");
                 Assert.Equal(0, engine._vyhra);
             }
 

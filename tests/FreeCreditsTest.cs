@@ -6,7 +6,6 @@ namespace Tests
 {
     public class FreeCreditsTest
     {
-        static string TopPopup() => ScreenHolder.Instance._openedPopups.LastOrDefault()?.ScreenId;
 
         [Fact]
         public void OfflineTheChestsAskForTheInternetAndPayNothing()
@@ -16,12 +15,12 @@ namespace Tests
             Assert.Equal(new[] { "AdsMetaGamePopup", "NoInternetPopup" }, ScreenHolder.Instance._openedPopups.Select(p => p.ScreenId));
 
             Game.Do("click OkButton", "wait 1");
-            Assert.Equal("AdsMetaGamePopup", TopPopup());
+            Assert.Equal("AdsMetaGamePopup", Game.TopPopup());
             var panel = ScreenHolder.Instance._openedPopups.Last().Screen.transform.Find("Panel");
             Assert.True(panel.Find("Truhla1/CollectButton").gameObject.activeSelf);
             Assert.False(panel.Find("Truhla2/CollectButton").gameObject.activeSelf);
             Game.Do("click Truhla1/CollectButton", "wait 1");
-            Assert.Equal("NoInternetPopup", TopPopup());
+            Assert.Equal("NoInternetPopup", Game.TopPopup());
 
             Game.Do("back", "wait 1", "click CloseButton", "wait 1");
             Assert.Empty(ScreenHolder.Instance._openedPopups);

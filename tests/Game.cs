@@ -47,6 +47,8 @@ namespace Tests
             return output;
         }
 
+        public static string TopPopup() => ScreenHolder.Instance._openedPopups.LastOrDefault()?.ScreenId;
+
         public static T Private<T>(object o, string field) =>
             (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 

@@ -9,7 +9,6 @@ namespace Tests
 {
     public class LuckyWheelTest
     {
-        static string TopPopup() => ScreenHolder.Instance._openedPopups.LastOrDefault()?.ScreenId;
 
         // The prize the wheel landed on, times the multiplier.
         static int Prize(WheelEngine wheel)
@@ -26,7 +25,7 @@ namespace Tests
             Game.Start();
             Game.Do("wait 5", "click LuckyButton", "wait 1");
             var state = GameModel.Instance._GameState;
-            Assert.Equal("KolesoStastiaPopup", TopPopup());
+            Assert.Equal("KolesoStastiaPopup", Game.TopPopup());
             Assert.Equal(1, state.LuckySpins);
 
             var view = ScreenHolder.Instance._openedPopups.Last().Screen.GetComponent<KolesoStastiaPopupView>();
@@ -44,7 +43,7 @@ namespace Tests
             Assert.Equal(0, state.LuckySpins);
 
             Game.Do("click SpinHotButton", "wait 1");
-            Assert.Equal("ShopLuckySpinsPopup", TopPopup());
+            Assert.Equal("ShopLuckySpinsPopup", Game.TopPopup());
             Game.Do("back", "wait 1", "click CloseButton", "wait 1");
             Assert.DoesNotContain(ScreenHolder.Instance._openedPopups, p => p.ScreenId == "KolesoStastiaPopup");
         }

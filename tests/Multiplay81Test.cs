@@ -24,9 +24,9 @@ namespace Tests
                 .Where(x => x.y >= 0 && x.y < 318).OrderBy(x => x.y).Select(x => x._type)).ToList();
         }
 
-        static void OpenMachine1(int coins)
+        static void OpenMachine1(int coins, int seed = 1)
         {
-            Game.Start();
+            Game.Start(seed);
             Game.Do("wait 5");
             if (coins > 0) PaymentsScript.Instance.AddSoftCurrency(coins);
             Game.Do("click PlayButton", "wait 1");
@@ -78,12 +78,22 @@ namespace Tests
         }
 
         [Fact]
-        public void ASpinWithoutCreditOpensNoCash()
+        public void ASpinThatLeavesLittleCreditOffersFreeCreditsAndTheNextWithoutCreditOpensNoCash()
         {
-            OpenMachine1(0);
+            OpenMachine1(15, seed: 3); // its first spin loses
+            Assert.DoesNotContain("AdsButton", Game.Do("show"));
+            Game.Do("click SpinButton");
+            Game.WaitUntilCounted(Engine());
+            Assert.Equal(5, GameModel.Instance._GameState.SoftCurrency);
+            Assert.Contains("AdsButton  [button]", Game.Do("show"));
+            Game.Do("click AdsButton", "wait 1");
+            Assert.Contains(ScreenHolder.Instance._openedPopups, p => p.ScreenId == "AdsMetaGamePopup");
+            while (Game.TopPopup() != null) Game.Do("back", "wait 1");
+            Assert.DoesNotContain("AdsButton", Game.Do("show"));
+
             Game.Do("click SpinButton", "wait 1");
-            Assert.Equal("NoCashPopup", ScreenHolder.Instance._openedPopups.Last().ScreenId);
-            Assert.Equal(0, GameModel.Instance._GameState.SoftCurrency);
+            Assert.Equal("NoCashPopup", Game.TopPopup());
+            Assert.Equal(5, GameModel.Instance._GameState.SoftCurrency);
         }
 
         [Fact]

@@ -8,7 +8,6 @@ namespace Tests
 {
     public class PurchaseRewardTest
     {
-        static string TopPopup() => ScreenHolder.Instance._openedPopups.LastOrDefault()?.ScreenId;
 
         [Fact]
         public void AnUnpaidPurchaseCreditsNothingAPaidOneCreditsThePackAndShowsTheReward()
@@ -17,12 +16,12 @@ namespace Tests
             Game.Do("wait 5", "click BuyCreditsButton", "wait 1", "click BuyButton", "wait 1");
             var state = GameModel.Instance._GameState;
             Assert.Equal(0, state.SoftCurrency);
-            Assert.Equal("ShopPopup", TopPopup());
+            Assert.Equal("ShopPopup", Game.TopPopup());
 
             MarketBilling.PayNextPurchase();
             Game.Do("click BuyButton", "wait 1");
             Assert.Equal(50000, state.SoftCurrency);
-            Assert.Equal("PurchaseRewardPopup", TopPopup());
+            Assert.Equal("PurchaseRewardPopup", Game.TopPopup());
             Assert.Contains("ClaimButton  [button (off)]", Game.Do("show"));
 
             Game.Do("wait 2");

@@ -7,7 +7,6 @@ namespace Tests
 {
     public class RateUsTest
     {
-        static string TopPopup() => ScreenHolder.Instance._openedPopups.LastOrDefault()?.ScreenId;
 
         [Fact]
         public void AfterFiveMinutesBonusGamesEndInRateUsAndCloseCountsANo()
@@ -17,12 +16,12 @@ namespace Tests
             PaymentsScript.Instance.AddSoftCurrency(1000);
             PaymentsScript.Instance.AddActionGames(1);
             Game.Do("click PlayButton", "wait 300", "click SpinButton", "wait 10");
-            Assert.Equal("ActionGamesPopup", TopPopup());
+            Assert.Equal("ActionGamesPopup", Game.TopPopup());
 
             Game.Do("click CollectButton", "wait 5");
-            Assert.Equal("RateUsPopup", TopPopup());
+            Assert.Equal("RateUsPopup", Game.TopPopup());
             Game.Do("click CloseButton", "wait 1");
-            Assert.Null(TopPopup());
+            Assert.Null(Game.TopPopup());
             Assert.Equal(1, GameModel.Instance._GameState.RateUsDialogShowCount);
             Assert.False(GameModel.Instance._GameState.RateUsDialogRated);
             Assert.False(RateUsController.Instance.IsReady());

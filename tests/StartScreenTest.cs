@@ -9,18 +9,17 @@ namespace Tests
 {
     public class StartScreenTest
     {
-        static string TopPopup() => ScreenHolder.Instance._openedPopups.LastOrDefault()?.ScreenId;
 
         [Fact]
         public void LockedMachineAsksForItsLevelAndAnUnlockedOneOpensItsLevel()
         {
             Game.Start();
             Game.Do("wait 5", "click PlayButton4", "wait 1");
-            Assert.Equal("NeedLevelPopup", TopPopup());
+            Assert.Equal("NeedLevelPopup", Game.TopPopup());
             Assert.Equal("Level 30", ScreenHolder.Instance._openedPopups.Last().Screen.GetComponentsInChildren<Text>().Single().text);
 
             Game.Do("back", "wait 1", "click PlayButton", "wait 1");
-            Assert.Null(TopPopup());
+            Assert.Null(Game.TopPopup());
             Assert.Equal("LevelScreen", ScreenHolder.Instance._currentScreenItem.ScreenId);
             Assert.Equal("Levels/Multiplay81", LevelScreenView.Instance._currentLevelID);
         }
@@ -45,9 +44,9 @@ namespace Tests
             Assert.DoesNotContain(Game.Log, l => l.StartsWith("[sound]"));
             Game.Do("click SoundButton", "click InsertCodeButton", "wait 1");
             Assert.Contains("[sound] sfx ButtonClick", Game.Log);
-            Assert.Equal("CouponPopup", TopPopup());
+            Assert.Equal("CouponPopup", Game.TopPopup());
             Game.Do("back", "wait 1");
-            Assert.Equal("OptionsPopup", TopPopup());
+            Assert.Equal("OptionsPopup", Game.TopPopup());
         }
 
         [Fact]
@@ -55,9 +54,9 @@ namespace Tests
         {
             Game.Start();
             Game.Do("wait 5", "back", "wait 1");
-            Assert.Equal("ExitGamePopup", TopPopup());
+            Assert.Equal("ExitGamePopup", Game.TopPopup());
             Game.Do("click NoButton", "wait 1");
-            Assert.Null(TopPopup());
+            Assert.Null(Game.TopPopup());
             Game.Do("back", "wait 1", "click YesButton");
             Assert.True(Engine.QuitRequested);
         }
