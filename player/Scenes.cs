@@ -57,10 +57,14 @@ namespace Player
             Add("EffectHelper", typeof(EffectHelper));
             Add("RateUsController", typeof(RateUsController));
             Add("BonusControllerScript", typeof(BonusControllerScript));
-            // The ad networks of the shipped game: AdMob, with its high-floor video first. Here no ad
-            // ever loads (see stubs/GoogleMobileAds).
+            // The ad networks of the shipped game: AdMob, with its high-floor video first (ads from
+            // stubs/GoogleMobileAds). Both initialise their ads; the plain AdMob video waits for
+            // PriorityAdsManager to start it as the high floor's fallback, so one video component
+            // answers the shared video ad.
             var highFloor = Add("AdmobHFloorAdverts", typeof(AdMobAdverts), typeof(AdMobRewardedVideoAds));
             var admob = Add("AdmobAdverts", typeof(AdMobAdverts), typeof(AdMobBannerAds), typeof(AdMobInterstitialAds), typeof(AdMobRewardedVideoAds));
+            highFloor.GetComponent<AdMobAdverts>().InitializeAds = admob.GetComponent<AdMobAdverts>().InitializeAds = true;
+            admob.GetComponent<AdMobRewardedVideoAds>().DelayedInit = true;
             var ads = Add("AdsManager", typeof(AdsManager)).GetComponent<AdsManager>();
             ads.FirstPriority = new AAdverts[] { highFloor.GetComponent<AdMobAdverts>() };
             ads.MiddleRoundRobin = new AAdverts[] { admob.GetComponent<AdMobAdverts>() };

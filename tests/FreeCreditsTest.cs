@@ -1,17 +1,45 @@
+using System;
 using System.Linq;
 using Assets.Main.src.app.model;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
     public class FreeCreditsTest
     {
+        static void OpenAndClose() => Game.Do("click FreeCreditsButton", "wait 4", "click CloseButton", "wait 1");
+
+        [Fact]
+        public void WatchedVideosOpenTheChestsInTurnAndTheFifthOpensTheMysteryChest()
+        {
+            Game.Start();
+            // The popup plays the first chest's video as it opens.
+            Game.Do("wait 12", "click FreeCreditsButton", "wait 4");
+            var state = GameModel.Instance._GameState;
+            Assert.Equal(1, state.AdsMetagameIndex);
+            Assert.Equal(200, state.SoftCurrency);
+            foreach (var (chest, credit) in new[] { (2, 450), (3, 750), (4, 1100), (5, 1500) })
+            {
+                Game.Do($"click Truhla{chest}/CollectButton", "wait 4");
+                Assert.Equal(chest, state.AdsMetagameIndex);
+                Assert.Equal(credit, state.SoftCurrency);
+            }
+            Assert.Equal(5, Game.Log.Count(l => l.StartsWith("[ads stand-in] rewarded video")));
+
+            Game.Do("wait 12");
+            Assert.Null(Game.TopPopup());
+            int mystery = state.SoftCurrency - 1500;
+            Assert.InRange(mystery, 500, 790);
+            Assert.Equal(0, mystery % 10);
+        }
 
         [Fact]
         public void OfflineTheChestsAskForTheInternetAndPayNothing()
         {
             Game.Start();
-            Game.Do("wait 5", "click FreeCreditsButton", "wait 1");
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Game.Do("wait 12", "click FreeCreditsButton", "wait 1");
             Assert.Equal(new[] { "AdsMetaGamePopup", "NoInternetPopup" }, ScreenHolder.Instance._openedPopups.Select(p => p.ScreenId));
 
             Game.Do("click OkButton", "wait 1");
@@ -26,6 +54,43 @@ namespace Tests
             Assert.Empty(ScreenHolder.Instance._openedPopups);
             Assert.Equal(0, GameModel.Instance._GameState.AdsMetagameIndex);
             Assert.Equal(0, GameModel.Instance._GameState.SoftCurrency);
+        }
+
+        [Fact]
+        public void TheCrossPromoWaitsOutAFirstSessionsStartAndItsInstallPaysOnceOnTheNextStart()
+        {
+            var dir = Game.Start();
+            Game.Do("wait 12");
+            OpenAndClose();
+            Assert.Null(Game.TopPopup());
+            Game.Do("wait 180");
+            OpenAndClose();
+            Assert.Equal("CrossPromoPopUp", Game.TopPopup());
+            Assert.Contains("RewardTittle  \"30000\"", Game.Do("show"));
+            Game.Do("click Install", "wait 1");
+            Assert.Contains("[OpenURL] https://play.google.com/store/apps/details?id=com.example.slot.machines.lucky", Game.Log);
+
+            Environment.SetEnvironmentVariable("GAME_INSTALLED_APPS", "com.example.slot.machines.lucky");
+            try
+            {
+                Game.Start(dataDir: dir);
+                Game.Do("wait 12", "click FreeCreditsButton", "wait 4");
+                var state = GameModel.Instance._GameState;
+                int before = state.SoftCurrency;
+                Game.Do("click CloseButton", "wait 1");
+                Assert.Equal("PurchaseRewardPopup", Game.TopPopup());
+                Assert.Equal(before + 30000, state.SoftCurrency);
+
+                Game.Do("wait 3", "click ClaimButton", "wait 1", "click FreeCreditsButton", "wait 4");
+                before = state.SoftCurrency;
+                Game.Do("click CloseButton", "wait 1");
+                Assert.Null(Game.TopPopup());
+                Assert.Equal(before, state.SoftCurrency);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_INSTALLED_APPS", null);
+            }
         }
     }
 }

@@ -34,6 +34,7 @@ namespace Tests
             }
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             UnityEngine.Engine.Reset();
+            UnityEngine.Application.internetReachability = UnityEngine.NetworkReachability.ReachableViaLocalAreaNetwork;
             ForgetStatics();
             UnityEngine.Random.InitState(seed);
             Host.Boot();

@@ -81,6 +81,7 @@ namespace Tests
         public void ASpinThatLeavesLittleCreditOffersFreeCreditsAndTheNextWithoutCreditOpensNoCash()
         {
             OpenMachine1(15, seed: 3); // its first spin loses
+            Application.internetReachability = NetworkReachability.NotReachable; // no video pays
             Assert.DoesNotContain("AdsButton", Game.Do("show"));
             Game.Do("click SpinButton");
             Game.WaitUntilCounted(Engine());

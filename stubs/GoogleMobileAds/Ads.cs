@@ -1,6 +1,8 @@
 // Stand-in for the Google Mobile Ads Unity plugin (GoogleMobileAds.Api): banner, interstitial and
-// rewarded video ads. There is no ad network here: every load request is answered at once with
-// OnAdFailedToLoad, no ad is ever loaded, so nothing is shown, opened, rewarded or closed.
+// rewarded video ads. There is no ad network here: an interstitial or rewarded video that the game
+// requests loads at once; one that it shows prints a line and is reported opened, watched to its
+// end (a video: started, rewarded) and closed, and must be loaded again. The reward carries no
+// amount: the game decides what a watched video pays. A banner never loads (OnAdFailedToLoad).
 // AdPosition is one of the plugin's enums kept in src/, so a position arrives here as System.Enum.
 using System;
 using UnityEngine;
@@ -39,11 +41,24 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
+        bool m_loaded;
+
         public InterstitialAd(string adUnitId) { }
 
-        public void LoadAd(AdRequest request) => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs(NoFill.Message));
-        public bool IsLoaded() => false;
-        public void Show() { }
+        public void LoadAd(AdRequest request)
+        {
+            m_loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+        public bool IsLoaded() => m_loaded;
+        public void Show()
+        {
+            if (!m_loaded) return;
+            m_loaded = false;
+            Debug.Log("[ads stand-in] interstitial shown");
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
         public void Destroy() { }
     }
 
@@ -74,10 +89,25 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
+        bool m_loaded;
+
         RewardBasedVideoAd() { }
 
-        public void LoadAd(AdRequest request, string adUnitId) => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs(NoFill.Message));
-        public bool IsLoaded() => false;
-        public void Show() { }
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            m_loaded = true;
+            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+        }
+        public bool IsLoaded() => m_loaded;
+        public void Show()
+        {
+            if (!m_loaded) return;
+            m_loaded = false;
+            Debug.Log("[ads stand-in] rewarded video watched to its end");
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdStarted?.Invoke(this, EventArgs.Empty);
+            OnAdRewarded?.Invoke(this, new Reward());
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace GoogleMobileAds.Api
         public string Message { get; }
     }
 
-    /// <summary>Arguments of a rewarded video's reward; never raised here.</summary>
+    /// <summary>Arguments of a rewarded video's reward: no amount, the game decides what it pays.</summary>
     public class Reward : EventArgs { }
 
     /// <summary>Arguments of a loaded custom native ad; never raised here.</summary>

@@ -109,6 +109,7 @@ namespace UnityEngine
             m_url = url;
             var server = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
             if (string.IsNullOrEmpty(server)) { error = "no network"; return; }
+            if (string.IsNullOrEmpty(url)) { error = "no address"; return; }
             var uri = new System.Uri(url);
             m_request = s_client.GetStringAsync(server.TrimEnd('/') + uri.PathAndQuery);
         }

@@ -64,8 +64,8 @@ namespace UnityEngine
     public static class Application
     {
         public static bool runInBackground;
-        /// No network here but the package registries: the internet is never reachable.
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
+        /// The device is online; a test may set it unreachable.
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string version = "1.0";
         public static string persistentDataPath
         {

@@ -162,6 +162,7 @@ namespace Assets.Main.src.app
 			crossPromo._InstallAccepted = false;
 			crossPromo._IsRewarded = false;
 			crossPromo._LastServerReward = serverCrossPromo.Reward;
+			crossPromo._LastServerPictureURL = serverCrossPromo.UrlPicture;
 
 			crossPromo._Impressions = 0;
 
