@@ -65,7 +65,7 @@ namespace Tests
             Game.Do("click SpinButton");
             Game.WaitUntilCounted(engine);
             Assert.Equal("ActionGamesPopup", Game.TopPopup());
-            Assert.Single(Popup("Panel/ItemHolder").GetComponentsInChildren<Image>().Where(i => i.name == "Background"));
+            Assert.Single(Popup("Panel/ItemHolder").GetComponentsInChildren<Image>(), i => i.name == "Background");
             Game.Do("click CollectButton", "wait 5");
 
             // The gamble's stars pulse.

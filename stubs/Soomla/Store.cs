@@ -100,8 +100,7 @@ namespace Soomla.Store
 
         /// <summary>
         /// A market item goes to MarketBilling: unpaid -> cancelled, nothing changes; paid ->
-        /// OnMarketPurchase, one unit credited, OnItemPurchased. An item priced in another item
-        /// takes that price (if the balance covers it), gives one unit, then OnItemPurchased.
+        /// OnMarketPurchase, one unit credited, OnItemPurchased.
         /// </summary>
         public static void BuyItem(string itemId, string payload = "")
         {
@@ -128,17 +127,6 @@ namespace Soomla.Store
                     }
                     Debug.Log("Store: market purchase of '" + market.MarketItem.ProductId + "' paid");
                     StoreEvents.RaiseMarketPurchase(item, payload, new Dictionary<string, string>());
-                    GiveItem(itemId, 1);
-                    StoreEvents.RaiseItemPurchased(item, payload);
-                    break;
-
-                case PurchaseWithVirtualItem withItem:
-                    if (GetItemBalance(withItem.TargetItemId) < withItem.Amount)
-                    {
-                        Debug.Log("Store: not enough '" + withItem.TargetItemId + "' to buy '" + itemId + "'");
-                        return;
-                    }
-                    TakeItem(withItem.TargetItemId, withItem.Amount);
                     GiveItem(itemId, 1);
                     StoreEvents.RaiseItemPurchased(item, payload);
                     break;

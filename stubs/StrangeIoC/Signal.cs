@@ -20,6 +20,5 @@ namespace strange.extensions.signal.impl
     public class Signal : BaseSignal<Action> { public void Dispatch() => Each(a => a()); }
     public class Signal<T> : BaseSignal<Action<T>> { public void Dispatch(T t) => Each(a => a(t)); }
     public class Signal<T, U> : BaseSignal<Action<T, U>> { public void Dispatch(T t, U u) => Each(a => a(t, u)); }
-    public class Signal<T, U, V> : BaseSignal<Action<T, U, V>> { public void Dispatch(T t, U u, V v) => Each(a => a(t, u, v)); }
     public class Signal<T, U, V, W> : BaseSignal<Action<T, U, V, W>> { public void Dispatch(T t, U u, V v, W w) => Each(a => a(t, u, v, w)); }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextureWrapMode { Repeat, Clamp }
+    public enum TextureWrapMode { Repeat }
     public enum TextureFormat { RGB24 }
     public enum RenderTextureFormat { Default }
 
@@ -32,7 +32,6 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public static RenderTexture active;
-        public RenderTexture() { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; }
     }
 
@@ -88,7 +87,6 @@ namespace UnityEngine
             m_scales = new Dictionary<string, Vector2>(source.m_scales);
         }
         public void SetFloat(string name, float value) => m_floats[name] = value;
-        public float GetFloat(string name) => m_floats.TryGetValue(name, out var v) ? v : 0;
         public void SetInt(string name, int value) => m_floats[name] = value;
         public void SetVector(string name, Vector4 value) => m_vectors[name] = value;
         public void SetTexture(string name, Texture value) => m_textures[name] = value;
@@ -123,7 +121,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class MeshRenderer : Renderer { }

@@ -11,7 +11,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour m_owner;
-        internal readonly IEnumerator m_root;
         readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         object m_wait;
         float m_resumeAt;
@@ -20,7 +19,7 @@ namespace UnityEngine
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            m_owner = owner; m_root = routine;
+            m_owner = owner;
             m_stack.Push(routine);
         }
 
@@ -32,7 +31,6 @@ namespace UnityEngine
             bool ready = m_wait switch
             {
                 WaitForSeconds w => Time.time >= m_resumeAt - 1e-5f,
-                WaitForSecondsRealtime w => Time.unscaledTime >= m_resumeAt - 1e-5f,
                 CustomYieldInstruction c => !c.keepWaiting,
                 AsyncOperation a => a.isDone,
                 Coroutine c => c.m_done,
@@ -57,7 +55,6 @@ namespace UnityEngine
                 m_wait = cur;
                 m_frame = Time.frameCount;
                 if (cur is WaitForSeconds w) m_resumeAt = Time.time + w.m_seconds;
-                if (cur is WaitForSecondsRealtime r) m_resumeAt = Time.unscaledTime + r.m_seconds;
                 return;
             }
         }
@@ -67,12 +64,6 @@ namespace UnityEngine
     {
         internal readonly float m_seconds;
         public WaitForSeconds(float seconds) { m_seconds = seconds; }
-    }
-
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float m_seconds;
-        public WaitForSecondsRealtime(float seconds) { m_seconds = seconds; }
     }
 
     public abstract class CustomYieldInstruction : IEnumerator

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> Roots = new List<GameObject>();
         internal static readonly List<Behaviour> Behaviours = new List<Behaviour>();
         internal static readonly List<Coroutine> Coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, float at)> s_destroyQueue = new List<(Object, float)>();
+        static readonly List<Object> s_destroyQueue = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> s_methods = new Dictionary<(Type, string), MethodInfo>();
         internal static bool BuildingTemplate;
 
@@ -69,8 +69,7 @@ namespace UnityEngine
             foreach (var b in Behaviours.ToArray()) if (b.m_on && b.m_started) Call(b, "OnGUI");
             GUI.EndPass();
             Input.EndFrame();
-            foreach (var d in s_destroyQueue.ToArray())
-                if (d.at <= Time.time) { s_destroyQueue.Remove(d); DestroyNow(d.obj); }
+            foreach (var d in s_destroyQueue.ToArray()) { s_destroyQueue.Remove(d); DestroyNow(d); }
             if (s_pendingScene != null) LoadScene();
         }
 
@@ -145,10 +144,10 @@ namespace UnityEngine
             public void Dispose() => m_a();
         }
 
-        internal static void QueueDestroy(Object o, float delay = 0)
+        internal static void QueueDestroy(Object o)
         {
             if (o is null) return;
-            s_destroyQueue.Add((o, Time.time + delay));
+            s_destroyQueue.Add(o);
         }
 
         internal static void DestroyNow(Object o)

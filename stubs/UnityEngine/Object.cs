@@ -33,7 +33,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => IsAlive(o);
 
         public static void Destroy(Object o) => Engine.QueueDestroy(o);
-        public static void Destroy(Object o, float delay) => Engine.QueueDestroy(o, delay);
         public static void DontDestroyOnLoad(Object o)
         {
             var go = o as GameObject ?? (o as Component)?.gameObject;
@@ -48,23 +47,6 @@ namespace UnityEngine
                 .Where(c => t.IsInstanceOfType(c)).Cast<Object>().ToArray();
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)Cloner.Clone(original, parent, worldPositionStays);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var o = (T)Cloner.Clone(original, null, false);
-            var t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-            t.position = position; t.rotation = rotation;
-            return o;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            var o = (T)Cloner.Clone(original, parent, false);
-            var t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-            t.position = position; t.rotation = rotation;
-            return o;
-        }
     }
 
     public class GameObject : Object
@@ -74,8 +56,6 @@ namespace UnityEngine
         internal bool m_isTemplate;       // a prefab asset: never alive, never in the scene
         internal bool m_keepOnLoad;
         internal bool m_wasActive;        // activeInHierarchy as last applied to components
-        public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
@@ -142,7 +122,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => m_components.FirstOrDefault(c => !c.m_destroyed && type.IsInstanceOfType(c));
-        public Component GetComponent(string type) => m_components.FirstOrDefault(c => c.GetType().Name == type);
         public T[] GetComponents<T>() => m_components.Where(c => !c.m_destroyed).OfType<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -177,10 +156,7 @@ namespace UnityEngine
         public GameObject gameObject => m_gameObject;
         public Transform transform => m_gameObject?.transform;
         public override string name { get => m_gameObject?.name; set => m_gameObject.name = value; }
-        public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
@@ -231,11 +207,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)Engine.Find(GetType(), methodName).Invoke(this, null));
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_done = true; }
-        public void StopCoroutine(IEnumerator routine) =>
-            Engine.Coroutines.Where(c => c.m_owner == this && c.m_root == routine).ToList().ForEach(c => c.m_done = true);
         public void StopAllCoroutines() =>
             Engine.Coroutines.Where(c => c.m_owner == this).ToList().ForEach(c => c.m_done = true);
     }
@@ -277,7 +249,6 @@ namespace UnityEngine
         {
             var dst = new GameObject(src.name);
             dst.m_activeSelf = src.m_activeSelf;
-            dst.tag = src.tag;
             map[src] = dst;
             for (int i = 0; i < src.m_components.Count; i++)
             {

@@ -48,12 +48,10 @@ namespace UnityEngine
     {
         public static Action<string> Output = Console.WriteLine;
         public static void Log(object message) => Output($"{message}");
-        public static void Log(object message, Object context) => Log(message);
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Output($"Warning: {message}");
         public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogError(object message) => Output($"Error: {message}");
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Output($"Exception: {e}");
     }
@@ -66,7 +64,6 @@ namespace UnityEngine
         public static bool runInBackground;
         /// The device is online; a test may set it unreachable.
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static string version = "1.0";
         public static string persistentDataPath
         {
             get
@@ -93,7 +90,7 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
     }
 
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen
     {
@@ -101,14 +98,13 @@ namespace UnityEngine
         public static int sleepTimeout;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
         static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>();
         static int s_frame = -1;
         public static Vector3 mousePosition;
-        internal static bool MouseDown, MouseUp;
         /// The host presses a key for the next frame.
         public static void PressKey(KeyCode key) { s_down.Add(key); s_frame = Time.frameCount + 1; }
         static bool Current => Time.frameCount == s_frame;

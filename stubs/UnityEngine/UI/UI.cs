@@ -22,8 +22,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public TextAnchor alignment;
     }
 
     public class Selectable : MonoBehaviour
@@ -59,13 +57,11 @@ namespace UnityEngine
 
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
         public RenderMode renderMode;
     }
 
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1;
         public bool blocksRaycasts = true, interactable = true;
     }
 
@@ -99,10 +95,7 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
     public class BaseEventData { }
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position;
-    }
+    public class PointerEventData : BaseEventData { }
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }

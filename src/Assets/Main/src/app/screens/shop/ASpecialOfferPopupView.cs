@@ -173,13 +173,13 @@ namespace Assets.Main.src.app.screens.shop
    
                 if (oldPrice != null && OldPriceText != null)
                 {
-                if (string.IsNullOrEmpty(((PurchaseWithMarket)oldPrice.PurchaseType).MarketItem.MarketPriceAndCurrency))
+                if (string.IsNullOrEmpty(oldPrice.PurchaseType.MarketItem.MarketPriceAndCurrency))
                 {
-                    OldPriceText.text = ((PurchaseWithMarket)oldPrice.PurchaseType).MarketItem.Price.ToString("F", System.Globalization.CultureInfo.InvariantCulture);
+                    OldPriceText.text = oldPrice.PurchaseType.MarketItem.Price.ToString("F", System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    OldPriceText.text = ((PurchaseWithMarket)oldPrice.PurchaseType).MarketItem.MarketPriceAndCurrency;
+                    OldPriceText.text = oldPrice.PurchaseType.MarketItem.MarketPriceAndCurrency;
                 }
             }
 
@@ -187,13 +187,13 @@ namespace Assets.Main.src.app.screens.shop
 
             if (currentPrice != null && CurrentPriceText != null)
                 {
-                if (string.IsNullOrEmpty(((PurchaseWithMarket)currentPrice.PurchaseType).MarketItem.MarketPriceAndCurrency))
+                if (string.IsNullOrEmpty(currentPrice.PurchaseType.MarketItem.MarketPriceAndCurrency))
                 {
-                    CurrentPriceText.text = ((PurchaseWithMarket)currentPrice.PurchaseType).MarketItem.Price.ToString("F", System.Globalization.CultureInfo.InvariantCulture);
+                    CurrentPriceText.text = currentPrice.PurchaseType.MarketItem.Price.ToString("F", System.Globalization.CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    CurrentPriceText.text = ((PurchaseWithMarket)currentPrice.PurchaseType).MarketItem.MarketPriceAndCurrency;
+                    CurrentPriceText.text = currentPrice.PurchaseType.MarketItem.MarketPriceAndCurrency;
                 }
             }
 

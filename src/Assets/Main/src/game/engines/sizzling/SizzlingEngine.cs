@@ -17,8 +17,8 @@ namespace Assets.Main.src.game.engines.sizzling
     public class SizzlingEngine : MonoBehaviour, ILevelEngine
     {
         /// <summary>
-        /// Compile-time switch. Generuj is never called from the lines here, so prototypes are only
-        /// built when it is run on purpose.
+        /// Compile-time switch: when set, Generuj builds the win data as the level starts, so
+        /// prototypes are only built when it is switched on.
         /// </summary>
         public const bool IS_GENERATOR_MODE = false;
 
