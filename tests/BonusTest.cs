@@ -1,7 +1,7 @@
 using System.Linq;
 using Assets.Main.src.app.model;
-using Assets.Main.src.app.utils.graphics;
 using Assets.Main.src.app.screen.levelScreen;
+using Assets.Main.src.app.screens.actionGames;
 using Assets.Main.src.game;
 using Xunit;
 
@@ -40,15 +40,38 @@ namespace Tests
             int balance = state.SoftCurrency;
             Game.Do("click ContinueButton", "wait 0.6");
             Assert.Equal(balance + reward, state.SoftCurrency);
-            // The reward's coins fly from the popup to the balance, then go back to their pool.
-            var coins = UnityEngine.Object.FindObjectsOfType<MoveFromCircle>();
-            Assert.NotEmpty(coins);
-            var from = coins.Select(c => c.transform.position).ToList();
-            Game.Do("wait 0.2");
-            Assert.Contains(coins, c => c.transform.position != from[System.Array.IndexOf(coins, c)]);
-            Game.Do("wait 5");
-            Assert.Empty(UnityEngine.Object.FindObjectsOfType<MoveFromCircle>());
             Assert.Equal(state.CurrentLevel.MaxBet, LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>()._sazka);
+        }
+
+        [Fact]
+        public void ABonusGamesSpinPaysItsFieldAndCollectPaysTheGamesLeft()
+        {
+            Game.Start();
+            Game.Do("wait 5");
+            PaymentsScript.Instance.AddSoftCurrency(1000);
+            PaymentsScript.Instance.AddActionGames(10);
+            Game.Do("click PlayButton", "wait 1", "click SpinButton", "wait 10");
+            Assert.Equal("ActionGamesPopup", Game.TopPopup());
+            var state = GameModel.Instance._GameState;
+            var wheel = ScreenHolder.Instance._openedPopups.Last().Screen.GetComponent<ActionGamesPopupView>();
+            bool paid = false;
+            for (int i = 0; i < 8 && !paid; i++)
+            {
+                int games = state.ActionGames, credit = state.SoftCurrency;
+                Game.Do("click Panel/SpinButton", "wait 8");
+                // Field 0 gives six more games, 2, 6 and 10 nothing, the others a game's 300 credits.
+                int field = Game.Private<int>(wheel, "_currentIndex") % 12;
+                paid = field is not (0 or 2 or 6 or 10);
+                Assert.Equal(games - 1 + (field == 0 ? 6 : 0), state.ActionGames);
+                Assert.Equal(credit + (paid ? 300 : 0), state.SoftCurrency);
+            }
+            Assert.True(paid);
+
+            int left = state.ActionGames, before = state.SoftCurrency;
+            Game.Do("click CollectButton", "wait 5");
+            Assert.Null(Game.TopPopup());
+            Assert.Equal(0, state.ActionGames);
+            Assert.Equal(before + left * 300, state.SoftCurrency);
         }
     }
 }

@@ -24,17 +24,24 @@ namespace Tests
                 .Where(x => x.y >= 0 && x.y < 318).OrderBy(x => x.y).Select(x => x._type)).ToList();
         }
 
-        [Fact]
-        public void SpinsPayTheChosenPrototypeAndAChipChanceOpensTheWheel()
+        // Machine 4 at its lowest bet, with credit to play.
+        static ILevelEngine OpenMachine4()
         {
             Game.Start();
             Game.Do("wait 5");
             PaymentsScript.Instance.AddSoftCurrency(10000);
-            var state = GameModel.Instance._GameState;
-            state.CurrentLevel = ProfileScript.Instance.PlayerLevelList[29];
+            GameModel.Instance._GameState.CurrentLevel = ProfileScript.Instance.PlayerLevelList[29];
             Game.Do("click PlayButton4", "wait 1");
             var engine = Engine();
             for (int i = 0; i < 30 && engine._sazka > 10; i++) Game.Do("click SazkaMinusButton");
+            return engine;
+        }
+
+        [Fact]
+        public void SpinsPayTheChosenPrototypeAndAChipChanceOpensTheWheel()
+        {
+            var engine = OpenMachine4();
+            var state = GameModel.Instance._GameState;
             int bet = engine._sazka;
             Assert.Equal(10, bet);
 
@@ -72,6 +79,17 @@ namespace Tests
             Assert.Contains((engine._vyhra - 2 * bet) / bet, new[] { 5, 10, 15, 20, 30, 40 });
             Assert.True(engine.ListaBot.SpinButton.interactable);
             Assert.True(engine.ListaBot.RiskButton.interactable);
+        }
+
+        [Fact]
+        public void ATapDuringASpinStopsTheReelsEarlyAndTheSpinStillEnds()
+        {
+            var engine = OpenMachine4();
+            Game.Do("click SpinButton", "wait 0.3", "click SpinButton", "wait 1");
+            Assert.False(Game.Private<bool>(engine, "_isSpinning"));
+            var chosen = StatsScript.Instance.LastGeneratedBetWinStatVO;
+            var stored = WinPrototypes.Instance.ChipRunnerWinPrototypesList.Concat(WinPrototypes.Instance.ChipRunnerLosePrototypesList);
+            Assert.Contains(stored, p => p.SymbolTypes.SequenceEqual(Shown()) && Mathf.Approximately(p.BetWinMultiplier, chosen.WinMultiplier));
         }
     }
 }

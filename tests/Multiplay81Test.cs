@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
+using Assets.Main.src.app.screens.doubleWinCardsPopup;
 using Assets.Main.src.game;
 using Assets.Main.src.game.common;
 using Assets.Main.src.game.engines.multiplay81;
@@ -52,10 +53,43 @@ namespace Tests
             } while (engine._vyhra == 0 && spins < 40);
             Assert.True(engine._vyhra > 0, "no win in 40 spins");
 
-            int win = engine._vyhra, before = state.SoftCurrency + state.ActionGames * ProfileScript.AG_HODNOTA_V_KREDITOCH;
+            int win = engine._vyhra, before = Credit();
             Game.Do("click SpinButton", "wait 3");
             Assert.Equal(0, engine._vyhra);
-            Assert.Equal(before + win, state.SoftCurrency + state.ActionGames * ProfileScript.AG_HODNOTA_V_KREDITOCH);
+            Assert.Equal(before + win, Credit());
+        }
+
+        // Credit with the bonus games counted at their worth: collecting may convert a win into them.
+        static int Credit() => GameModel.Instance._GameState.SoftCurrency + GameModel.Instance._GameState.ActionGames * ProfileScript.AG_HODNOTA_V_KREDITOCH;
+
+        [Fact]
+        public void AGambleGuessDoublesTheWinOrLosesItAndCollectCreditsWhatIsLeft()
+        {
+            OpenMachine1(1000);
+            var engine = Engine();
+            bool hit = false, miss = false;
+            for (int round = 0; round < 10 && !(hit && miss); round++)
+            {
+                // A win that cannot be gambled is collected by the next spin.
+                for (int i = 0; i < 40 && !(engine._vyhra > 0 && engine.ListaBot.RiskButton.interactable); i++)
+                {
+                    Game.Do("click SpinButton");
+                    Game.WaitUntilCounted(engine);
+                    while (Game.TopPopup() != null) Game.Do("back", "wait 1");
+                }
+                int win = engine._vyhra, credit = Credit();
+                Game.Do("click RiskButton", "wait 1");
+                var gamble = ScreenHolder.Instance._openedPopups.Last().Screen.GetComponent<DoubleWinCardsPopup>();
+                Game.Do("click RedButton", "wait 1");
+                bool red = gamble.CardsList[0]._cardType is CardItemScript.RED1 or CardItemScript.RED2;
+                hit |= red; miss |= !red;
+                Assert.Equal(red ? 2 * win : 0, Game.Private<int>(gamble, "_vyhra"));
+                if (red) Game.Do("click CollectButton");
+                Game.Do("wait 3");
+                Assert.Null(Game.TopPopup());
+                Assert.Equal(credit + (red ? 2 * win : 0), Credit());
+            }
+            Assert.True(hit && miss);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
@@ -14,9 +13,6 @@ namespace Tests
     public class SizzlingTest
     {
         static SizzlingEngine Engine() => LevelScreenView.Instance._currentLevel.GetComponent<SizzlingEngine>();
-
-        static bool Private(object o, string field) =>
-            (bool)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         // The symbols in the three rows the reels show, reel by reel, bottom row first.
         static List<int> Shown()
@@ -47,8 +43,8 @@ namespace Tests
             do
             {
                 int balance = state.SoftCurrency, xp = state.Experience;
-                Game.Do("click SpinButton", "wait 3");
-                for (int i = 0; i < 30 && (Private(engine, "_isSpinning") || Private(engine, "_isCountingWin")); i++) Game.Do("wait 1");
+                Game.Do("click SpinButton");
+                Game.WaitUntilCounted(engine);
                 spins++;
                 Assert.Equal(balance - 10, state.SoftCurrency);
                 Assert.True(state.Experience > xp);

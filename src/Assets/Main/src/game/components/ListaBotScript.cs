@@ -168,11 +168,12 @@ namespace Assets.Main.src.game.components
 
         /// <summary>
         /// Undoes the win layout the engines set: bet panel and bet buttons back, the gamble
-        /// button hidden and silent.
+        /// button hidden and silent, ready for the next win (a gamble left it not interactable).
         /// </summary>
         private void RestoreBetLayout()
         {
             SoundManager.StopSFXObject(RiskButton.gameObject);
+            RiskButton.interactable = true;
             RiskButton.GetComponent<GambleButtonScript>().CanBlink = false;
             RiskButton.gameObject.SetActive(false);
             BetPanel.SetActive(true);
