@@ -46,7 +46,7 @@ namespace UnityEngine
             Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.m_components)
                 .Where(c => t.IsInstanceOfType(c)).Cast<Object>().ToArray();
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, false);
+        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original);
     }
 
     public class GameObject : Object
@@ -215,7 +215,7 @@ namespace UnityEngine
     // Instantiate: deep copy of a GameObject tree and its components' serialized fields.
     static class Cloner
     {
-        public static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        public static Object Clone(Object original)
         {
             if (!(original is GameObject) && !(original is Component))
                 return CloneAsset(original);
@@ -226,10 +226,9 @@ namespace UnityEngine
             foreach (var pair in map.ToArray())
                 if (pair.Key is Component sc) CopyFields(sc, (Component)pair.Value, map);
             copy.name = src.name + "(Clone)";
-            // Bring it alive: into the scene (or under its parent), then Awake/OnEnable as active.
+            // Bring it alive: into the scene, then Awake/OnEnable as active.
             foreach (var g in Tree(copy)) g.m_isTemplate = false;
-            if (parent != null) copy.transform.SetParentRaw(parent);
-            else Engine.Roots.Add(copy);
+            Engine.Roots.Add(copy);
             copy.Refresh();
             return original is GameObject ? copy : (Object)map[original];
         }
