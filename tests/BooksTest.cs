@@ -38,6 +38,13 @@ namespace Tests
             var engine = Engine();
             Assert.Equal(10, engine._sazka);
 
+            // A winning line's item pulses up from its normal scale.
+            var item = engine.GetComponentsInChildren<BooksValecItemScript>()[0];
+            item.Animate(item._type, 0, 3, UnityEngine.Color.yellow, false);
+            Game.Do("wait 0.3");
+            Assert.True(item.Image.transform.localScale.x > 1.05f);
+            item.StopAnimation();
+
             // BrainScript gives Books a prototype with books on the fifth paid spin at the latest.
             BooksWinPrototypeVo prototype;
             int paidSpins = 0;

@@ -148,7 +148,7 @@ namespace Assets.Main.src.game.engines.books
             // The pulse length grows with line length. For 3 items each half is 0.6 s, so the yoyo
             // takes 1.2 s in total.
             float timeDeley = itemsCount * 0.1f * 2;
-            _tweenSequence.Insert(time, Image.transform.DOScale(new Vector3(1.0f, 1.0f, 1.0f), timeDeley).SetLoops(2, LoopType.Yoyo));
+            _tweenSequence.Insert(time, Image.transform.DOScale(new Vector3(1.2f, 1.2f, 1.0f), timeDeley).SetLoops(2, LoopType.Yoyo));
             time += timeDeley;
 
             _tweenSequence.OnComplete(new TweenCallback(SequenceComplete));
