@@ -127,7 +127,8 @@ namespace Assets.Main.src.game.components
 
       if (m_ActiveAGAnim)
       {
-        _AGAnimParticleSystem.gameObject.SetActive(true);
+        // Before the timeout the particles stay off, so Update still clears and starts them.
+        _AGAnimParticleSystem.gameObject.SetActive(m_Timeout <= 0f);
         _AGAnimArrows.gameObject.SetActive(true);
       }
     }

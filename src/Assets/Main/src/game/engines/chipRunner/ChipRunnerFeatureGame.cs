@@ -203,7 +203,7 @@ namespace Assets.Main.src.game.engines.chipRunner
         public void Init()
         {
             SpinButton.interactable = false;
-            KolesoBot.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            KolesoBot.transform.localRotation = Quaternion.identity;
             _bet = LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>()._sazka;
 
             WinText.GetComponent<TextHelper>().SetPrefix("$");

@@ -57,14 +57,15 @@ namespace Assets.Main.src.game.engines.chipRunner
             // Hides at 7 s, when the fades that start at 6 s have ended.
             seq.InsertCallback(7, Finish);
 
-            // These fades carry no TweenId, so Kill, Play and Pause by id do not touch them.
+            // These fades carry the TweenId too, so Kill, Play and Pause by id stop and resume them
+            // with the show.
             _InfiniteMoveTop.color = new Color(1, 1, 1, 1);
-            _InfiniteMoveTop.DOColor(new Color(1, 1, 1, 0), 0.5f).SetDelay(6);
+            _InfiniteMoveTop.DOColor(new Color(1, 1, 1, 0), 0.5f).SetDelay(6).SetId(TweenId);
 
             _InfiniteMoveBottom.color = new Color(1, 1, 1, 1);
-            _InfiniteMoveBottom.DOColor(new Color(1, 1, 1, 0), 0.5f).SetDelay(6);
+            _InfiniteMoveBottom.DOColor(new Color(1, 1, 1, 0), 0.5f).SetDelay(6).SetId(TweenId);
 
-            _Title.DOColor(new Color(1, 1, 1, 0), 1f).SetDelay(6);
+            _Title.DOColor(new Color(1, 1, 1, 0), 1f).SetDelay(6).SetId(TweenId);
         }
 
         private void Update()
