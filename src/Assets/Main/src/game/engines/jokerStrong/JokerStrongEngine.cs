@@ -567,6 +567,8 @@ namespace Assets.Main.src.game.engines.jokerStrong
             }
             Valec3.SetLastItems(lastSymbols);
 
+            // The repeat source is seeded with a non-wild so the next reel cannot copy a wild.
+            _prewRandomType = GetRandomTypeNonJoker();
             lastSymbols = new List<int>();
             for (int j = 0; j < 3; j++)
             {
@@ -603,6 +605,13 @@ namespace Assets.Main.src.game.engines.jokerStrong
                 Valec4.SetLastItems(prot.SymbolTypes.GetRange(9,3).ToList());
                 Valec5.SetLastItems(prot.SymbolTypes.GetRange(12,3).ToList());
                 LastPrototype = prot;
+            }
+            else
+            {
+                // The stop sounds then follow the random last items that the reels land on.
+                LastPrototype = new WinPrototypeVo();
+                foreach (var valec in new[] { Valec1, Valec2, Valec3, Valec4, Valec5 })
+                    LastPrototype.SymbolTypes.AddRange(valec._lastItemsTypes.GetRange(0, 3));
             }
         }
 
@@ -1513,6 +1522,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
             }
             Valec3._rotateItemsTypes = tempList;
 
+            _prewRandomType = GetRandomTypeNonJoker();
             tempList = new List<int>();
             for (int j = 0; j < 5; j++)
             {
@@ -1695,6 +1705,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
             }
             Valec3._rotateItemsTypes = tempList;
 
+            _prewRandomType = GetRandomTypeNonJoker();
             tempList = new List<int>();
             for (int j = 0; j < 5; j++)
             {

@@ -55,12 +55,12 @@ namespace Assets.Main.src.game.engines.jokerStrong
                 {
                     // Each flip begins from this fixed rotation so one full 360-degree turn ends
                     // where it started.
-                    Image.transform.rotation = new Quaternion(0, 0, 0, 0);
+                    Image.transform.rotation = Quaternion.identity;
                     Image.transform.DORotate(new Vector3(-360f, 0f, 0f), 0.5f, RotateMode.LocalAxisAdd);
                 }
                 else
                 {
-                    Image.transform.rotation = new Quaternion(0, 0, 0, 0);
+                    Image.transform.rotation = Quaternion.identity;
                     Image.transform.DORotate(new Vector3(360f, 0f, 0), 0.5f, RotateMode.LocalAxisAdd);
                 }
             }
@@ -68,12 +68,12 @@ namespace Assets.Main.src.game.engines.jokerStrong
             {
                 if (direction.x > 0)
                 {
-                    Image.transform.rotation = new Quaternion(0, 0, 0, 0);
+                    Image.transform.rotation = Quaternion.identity;
                     Image.transform.DORotate(new Vector3(0f, -360f, 0f), 0.5f, RotateMode.LocalAxisAdd);
                 }
                 else
                 {
-                    Image.transform.rotation = new Quaternion(0, 0, 0, 0);
+                    Image.transform.rotation = Quaternion.identity;
                     Image.transform.DORotate(new Vector3(0f, 360f, 0), 0.5f, RotateMode.LocalAxisAdd);
                 }
             }
