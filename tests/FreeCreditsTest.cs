@@ -1,6 +1,11 @@
 using System;
 using System.Linq;
+using Assets.Main.src.app.components;
 using Assets.Main.src.app.model;
+using DorlaVia.Adverts;
+using DorlaVia.Adverts.AdMob;
+using DorlaVia.Adverts.Managers;
+using DorlaVia.Utils;
 using UnityEngine;
 using Xunit;
 
@@ -91,6 +96,53 @@ namespace Tests
             {
                 Environment.SetEnvironmentVariable("GAME_INSTALLED_APPS", null);
             }
+        }
+
+        [Fact]
+        public void AVideoAskedForBeforeItsPreloadStartsLoading()
+        {
+            Game.Start();
+            Game.Do("wait 4");
+            var manager = (PriorityAdsManager)Singleton<AAdsManager>.Instance;
+            ((AdMobRewardedVideoAds)manager.AdmobHFloorAdverts.RewardedVideo).TryLoadOnFalseLoadedCheck = true;
+            Assert.False(AdsHelper.Instance.IsUnityVideoReady());
+            Assert.True(AdsHelper.Instance.IsUnityVideoReady());
+        }
+
+        [Fact]
+        public void TheExitPopupsInterstitialIsReloadedAfterItCloses()
+        {
+            Game.Start();
+            Game.Do("wait 50", "back", "wait 1");
+            Assert.Equal("ExitGamePopup", Game.TopPopup());
+            Assert.Contains("[ads stand-in] interstitial shown", Game.Log);
+            Assert.Equal(2, Game.Log.Count(l => l == "[AdMobAds] Interstitial OnLoaded (True)"));
+        }
+
+        [Fact]
+        public void InterstitialsOfTwoMiddleTierNetworksAreShownInTurn()
+        {
+            Game.Start();
+            Game.Do("wait 4");
+            var manager = (PriorityAdsManager)Singleton<AAdsManager>.Instance;
+            var second = new GameObject("SecondAdverts", typeof(AdMobInterstitialAds), typeof(AdMobAdverts));
+            manager.MiddleRoundRobin = new AAdverts[] { manager.MiddleRoundRobin[0], second.GetComponent<AdMobAdverts>() };
+            manager.MuteOnInterstitial = false; // nothing hears the added network's close to unmute
+            Game.Do("wait 6");
+            Assert.True(manager.ShowInterstitialIfReady(null));
+            Game.Do("wait 1");
+            Assert.True(manager.ShowInterstitialIfReady(null));
+            Assert.False(second.GetComponent<AdMobInterstitialAds>().IsLoaded());
+        }
+
+        [Fact]
+        public void AnAdsManagerAwakingBesideTheLiveOneStaysTheInstance()
+        {
+            Game.Start();
+            Game.Do("wait 4");
+            var copy = UnityEngine.Object.Instantiate(Singleton<AAdsManager>.Instance.gameObject);
+            Game.Do("wait 1");
+            Assert.Same(copy.GetComponent<AAdsManager>(), Singleton<AAdsManager>.GetInstance());
         }
     }
 }

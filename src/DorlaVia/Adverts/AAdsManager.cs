@@ -142,9 +142,6 @@ namespace DorlaVia.Adverts
 
         private Signal<bool> _onBannerVisibilityChangeSignal = new Signal<bool>();
 
-        /// <summary>
-        /// The banner visibility signal is not cleared in OnDestroy, unlike the other signals.
-        /// </summary>
         public Signal<bool> OnBannerVisibilityChangSignal { get { return _onBannerVisibilityChangeSignal; } }
 
         protected virtual void OnBannerVisibilityChange( bool visible )
@@ -163,6 +160,7 @@ namespace DorlaVia.Adverts
             _onRewardedVideoPlayingChangeSignal.RemoveListenerAll();
             _onInterstitialLoadedSignal.RemoveListenerAll();
             _onInterstitialClosedSignal.RemoveListenerAll();
+            _onBannerVisibilityChangeSignal.RemoveListenerAll();
 
             // Any dispatch through these signals after destruction will throw a null reference.
             _onRewardedVideoAvailabilityChangeSignal = null;
@@ -170,6 +168,7 @@ namespace DorlaVia.Adverts
             _onRewardedVideoPlayingChangeSignal = null;
             _onInterstitialLoadedSignal = null;
             _onInterstitialClosedSignal = null;
+            _onBannerVisibilityChangeSignal = null;
 
             base.OnDestroy();
         }

@@ -16,6 +16,7 @@ namespace DorlaVia.Adverts.AdMob
         public int BannerReloadFrequency = 30;
 
         private BannerView _bannerView;
+        private string _adUnitId;
         private BannerView _largeBannerView;
 
         // flag getting rest every time the banner is shown ('_isShown' flag is reset by user as well as BannerView 'Hide')
@@ -102,7 +103,10 @@ namespace DorlaVia.Adverts.AdMob
 
                 if( _bannerTimeStamp != null && _bannerTimeStamp < Time.time - BannerReloadFrequency )
                 {
-                    _bannerView.Destroy();
+                    // A new view (placed at the top) replaces the destroyed one and loads afresh.
+                    InitializeAds( _adUnitId );
+                    _isLoaded = false;
+                    _currentAdPosition = BannerPosition.None;
                     _bannerTimeStamp = null;
                     Load();
                 }
@@ -220,6 +224,7 @@ namespace DorlaVia.Adverts.AdMob
 
             DisposeBannerAd( _bannerView );
 
+            _adUnitId = adUnitId;
             _bannerView = new BannerView( adUnitId, AdSize.SmartBanner, AdPosition.Top );
 
             // Called when an ad request has successfully loaded.

@@ -119,6 +119,9 @@ namespace DorlaVia.Adverts.AdMob
             // arriving twice before the next Update collapses into a single handler call.
             if (_callbackTrigger)
             {
+                // Cleared before the per-event flags are read, so a callback that lands while
+                // they are handled sets it again and is handled on the next frame.
+                _callbackTrigger = false;
                 if (_onAdLoadedTriggered)
                 {
                     DelayedHandleOnAdLoaded();
@@ -144,11 +147,6 @@ namespace DorlaVia.Adverts.AdMob
                     DelayedHandleOnAdLeavingApplication();
                     _onAdLeavingApplicationTriggered = false;
                 }
-
-                // Cleared after the per-event flags; a callback landing during this block can have
-                // its flag set but the master flag cleared, so it waits until another event sets
-                // the master flag again.
-                _callbackTrigger = false;
             }
         }
 

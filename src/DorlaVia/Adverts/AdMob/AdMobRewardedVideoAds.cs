@@ -161,6 +161,7 @@ namespace DorlaVia.Adverts.AdMob
         {
             if (_callbackTrigger)
             {
+                _callbackTrigger = false;
                 if (_onVideoLoadedTriggered)
                 {
                     DelayedHandleRewardBasedVideoLoaded();
@@ -196,8 +197,6 @@ namespace DorlaVia.Adverts.AdMob
                     DelayedHandleRewardBasedVideoLeftApplication();
                     _onVideoLeftApplicationTriggered = false;
                 }
-
-                _callbackTrigger = false;
             }
         }
 
@@ -241,7 +240,7 @@ namespace DorlaVia.Adverts.AdMob
 
         /// <summary>
         /// forceReload skips the already-loaded check so ForceTestAds can replace a loaded ad.
-        /// adTag affects only the IsLoaded check.
+        /// adTag is not used: the check asks the plugin directly, since IsLoaded may call Load.
         /// </summary>
         private void LoadInternal(string adTag = null, bool forceReload = false)
         {
@@ -258,7 +257,7 @@ namespace DorlaVia.Adverts.AdMob
             }
             else
             {
-                if (!forceReload && IsLoaded(adTag))
+                if (!forceReload && _rewardBasedVideo.IsLoaded())
                 {
                     Debug.LogWarning("[AdMobAds] Video already loaded");
                     return;

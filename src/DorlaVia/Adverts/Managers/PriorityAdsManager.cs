@@ -106,6 +106,10 @@ namespace DorlaVia.Adverts.Managers
 			if (interstitialAds != null)
 			{
 				bool shown = interstitialAds.ShowIfReady();
+				if (shown)
+				{
+					_roundRobinInterstitialIndex++;
+				}
 				if (shown && MuteOnInterstitial)
 				{
 					MuteSoundsAndMusic();
@@ -127,6 +131,7 @@ namespace DorlaVia.Adverts.Managers
 				bool shown = rewardedVideoAds.ShowIfReady(locationID);
 				if (shown)
 				{
+					_roundRobinVideoIndex++;
 					MuteSoundsAndMusic();
 				}
 				return shown;
@@ -165,6 +170,7 @@ namespace DorlaVia.Adverts.Managers
 				_currentBannerAds.Hide(position);
 				if (_bannerVisible)
 				{
+					_bannerVisible = false;
 					OnBannerVisibilityChange(false);
 				}
 			}
@@ -243,8 +249,8 @@ namespace DorlaVia.Adverts.Managers
 			// MiddleRoundRobin
 			for (int i = 0; i < MiddleRoundRobin.Length; i++)
 			{
-				// Rotating start, e.g. index 1 with 3 entries checks 1, 2, 0; nothing in this
-				// class changes the index, so it stays at its starting value.
+				// Rotating start, e.g. index 1 with 3 entries checks 1, 2, 0; each shown ad moves
+				// the index on by one.
 				var index = (_roundRobinInterstitialIndex + i) % MiddleRoundRobin.Length;
 				var advert = MiddleRoundRobin[index];
 				if (advert != null)

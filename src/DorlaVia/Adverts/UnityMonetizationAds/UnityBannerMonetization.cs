@@ -4,7 +4,8 @@ using UnityEngine.Advertisements;
 namespace DorlaVia.Adverts.UnityMonetizationAds
 {
 	/// <summary>
-	/// Unity Ads banner; ignores position and size, and reloads only once at Start.
+	/// Unity Ads banner; ignores position and size, loads at Start and again once Hide has
+	/// destroyed it.
 	/// </summary>
 	public class UnityBannerMonetization : MonoBehaviour, IBannerAds
 	{
@@ -57,8 +58,10 @@ namespace DorlaVia.Adverts.UnityMonetizationAds
 
 		public void Hide(BannerPosition position = BannerPosition.All)
 		{
-			// The flag passed to Hide becomes true once the reload window has elapsed.
+			// The flag passed to Hide becomes true once the reload window has elapsed; the banner
+			// it destroys is then loaded again.
 			Advertisement.Banner.Hide(IsResetTime());
+			LoadBanner();
 		}
 
 		public bool IsShown { get; private set; }
