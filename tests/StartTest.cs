@@ -1,4 +1,5 @@
 using System.Linq;
+using Assets.DorlaVia.Utils;
 using Assets.Main.src.app.model;
 using Player;
 using UnityEngine;
@@ -32,6 +33,17 @@ namespace Tests
             Assert.Equal(1234, state.SoftCurrency);
             Assert.Equal(1, state.CurrentLevel.LevelID);
             Assert.Contains("SoftCurrencyText  \"1,234\"", Host.Show());
+        }
+
+        [Fact]
+        public void AnObjectOffOnlyOnAndroidOrIosStaysOnHere()
+        {
+            Game.Start();
+            var go = new GameObject("Panel");
+            var disabler = go.AddComponent<PlatformObjectDisabler>();
+            disabler.DisableInAndroid = disabler.DisableInIos = true;
+            Game.Do("wait 1");
+            Assert.True(go.activeSelf);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for Unity's static services: Time (fixed step, driven by Engine), Random (System.Random,
-// InitState makes a run repeatable), Debug (one printed line each), Application, Physics (the gravity
+// InitState makes a run repeatable), Debug (one printed line each; this is a release build),
+// Application (a Linux player), Physics (the gravity
 // setting only), Screen, Input
 // (keys and mouse set by the host), Camera and the immediate-mode GUI (buttons listed and clicked by
 // label).
@@ -47,6 +48,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static Action<string> Output = Console.WriteLine;
+        public static bool isDebugBuild => false;
         public static void Log(object message) => Output($"{message}");
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Output($"Warning: {message}");
@@ -59,9 +61,12 @@ namespace UnityEngine
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
+    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+
     public static class Application
     {
         public static bool runInBackground;
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         /// The device is online; a test may set it unreachable.
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string persistentDataPath

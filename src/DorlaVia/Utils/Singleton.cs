@@ -106,12 +106,12 @@ namespace DorlaVia.Utils
     }
 
     /// <summary>
-    /// Any destruction not started through DestroyTemporarily counts as quitting and blocks further
-    /// creation.
+    /// Destroying the current instance other than through DestroyTemporarily counts as quitting and
+    /// blocks further creation; a component that a newer one replaced in Awake does not.
     /// </summary>
     public virtual void OnDestroy()
     {
-      if (!_temporaryDestroy)
+      if (!_temporaryDestroy && _instance == this)
       {
         _applicationIsQuitting = true;
       }

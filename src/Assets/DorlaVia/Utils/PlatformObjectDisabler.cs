@@ -9,14 +9,16 @@ namespace Assets.DorlaVia.Utils
         public bool DisableInRelease; 
 
         /// <summary>
-        /// If either flag is set, the whole GameObject is deactivated, along with its children.
+        /// If a flag matches the platform (iOS, Android) or a release build, the whole GameObject is
+        /// deactivated, along with its children.
         /// </summary>
         private void Start()
         {
             // Start runs once, so the object stays off unless something reactivates it.
             bool disable = false;
-            if (DisableInAndroid) { disable = true; }
-            if (DisableInRelease) { disable = true; }
+            if (DisableInIos && Application.platform == RuntimePlatform.IPhonePlayer) { disable = true; }
+            if (DisableInAndroid && Application.platform == RuntimePlatform.Android) { disable = true; }
+            if (DisableInRelease && !Debug.isDebugBuild) { disable = true; }
 
             if (disable)
             {
@@ -27,8 +29,9 @@ namespace Assets.DorlaVia.Utils
         private void OnEnabled()
         {
             bool disable = false;
-            if (DisableInAndroid) { disable = true; }
-            if (DisableInRelease) { disable = true; }
+            if (DisableInIos && Application.platform == RuntimePlatform.IPhonePlayer) { disable = true; }
+            if (DisableInAndroid && Application.platform == RuntimePlatform.Android) { disable = true; }
+            if (DisableInRelease && !Debug.isDebugBuild) { disable = true; }
 
             if (disable)
             {
