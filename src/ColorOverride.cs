@@ -314,10 +314,13 @@ public class ColorOverride : UpdateInEditor {
 
     /// <summary>
     /// Restores the default look when the component goes away, so the renderer does not keep the
-    /// effect material.
+    /// effect material, and destroys this instance's own materials.
     /// </summary>
     void OnDestroy() {
         SetMaterialDefault();
+        DestroyImmediate(m_materialShinyMultiply);
+        DestroyImmediate(m_materialShinySingle);
+        DestroyImmediate(m_materialLight);
     }
 
     protected override void OnDisable() {

@@ -54,7 +54,7 @@ public class Highlight : UpdateInEditor {
     public int _highlightType = 0;
     [Range(-1, 1)]
     public float Light = 0f;
-    [Range(-0.02f, 3f)]
+    [Range(0.02f, 3f)]
     public float _autoSpeedHightlight = 1f;
     public int _timesHighlight = -1;
 
@@ -261,11 +261,12 @@ public class Highlight : UpdateInEditor {
         if (HighlightEffect) {
             if (_autoAnimationHighlight) {
                 if (m_hightlightSequence.IsCompleted()) {
-                    // A finished highlight sequence leaves no glow, whatever LightV.x is.
-                    Light = 0f;
+                    // A finished highlight sequence rests at LightV.x, where each cycle ends.
+                    Light = LightV.x;
                 } else {
                     float deltaTime = GetDeltaTime();
-                    // A zero _autoSpeedHightlight, allowed by its range, divides by zero here.
+                    // _autoSpeedHightlight is the cycle's length in seconds; its range keeps it
+                    // above zero.
                     float sine = m_hightlightSequence.Update(deltaTime / _autoSpeedHightlight,deltaTime);
                     // Type 0 rises and falls over one cycle (half sine); other types start at
                     // LightV.y and fade to LightV.x (quarter cosine).
@@ -276,8 +277,8 @@ public class Highlight : UpdateInEditor {
                     }
 
                 }
-                UpdateHighlightEffect();
             }
+            UpdateHighlightEffect();
         } else {
             if (Light != 0) {
                 Light = 0;
@@ -315,6 +316,9 @@ public class Highlight : UpdateInEditor {
 
     void OnDestroy() {
         SetMaterialDefault();
+        DestroyImmediate(m_materialShinyMultiply);
+        DestroyImmediate(m_materialShinySingle);
+        DestroyImmediate(m_materialLight);
     }
 
     protected override void OnDisable() {

@@ -57,7 +57,7 @@ public class Highlight2 : UpdateInEditor
     public Vector2 LightV = new Vector2(0, 1);
 
     public bool _autoAnimationHighlight = false;
-    [Range(-0.02f, 3)]
+    [Range(0.02f, 3)]
     public float _autoSpeedHightlight = 1.0f;
 
     public float _firstDelayHighlight = 0;
@@ -318,7 +318,7 @@ public class Highlight2 : UpdateInEditor
             {
                 if (m_hightlightSequence.IsCompleted())
                 {
-                    Light = 0;
+                    Light = LightV.x;
                 }
                 else
                 {
@@ -339,9 +339,9 @@ public class Highlight2 : UpdateInEditor
                         Light = Mathf.Lerp(LightV.x, LightV.y, Mathf.Cos(progress * 1.57079f));
                     }
                 }
-
-                UpdateHighlightEffect();
             }
+
+            UpdateHighlightEffect();
         }
         else if (Light != 0)
         {
@@ -385,11 +385,15 @@ public class Highlight2 : UpdateInEditor
     }
 
     /// <summary>
-    /// The renderer is put back on the default material so no per-instance material is left on it.
+    /// The renderer is put back on the default material, and this instance's own materials are
+    /// destroyed with it.
     /// </summary>
     void OnDestroy()
     {
         SetMaterialDefault();
+        DestroyImmediate(m_materialShinyMultiply);
+        DestroyImmediate(m_materialShinySingle);
+        DestroyImmediate(m_materialLight);
     }
     protected override void OnDisable()
     {

@@ -27,7 +27,10 @@ public class ProgressItem : MonoBehaviour
 
 	void OnValidate()
 	{
-		SetFulll(isFull);
+		if (emptyBig != null && fullBig != null && emptySmall != null && fullSmall != null)
+		{
+			SetFulll(isFull);
+		}
 	}
 
 	/// <summary>

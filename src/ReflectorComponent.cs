@@ -19,6 +19,10 @@ public class ReflectorComponent : UpdateInEditor
     /// </summary>
     void OnValidate()
     {
+        if (target == null)
+        {
+            target = GetComponent<Transform>();
+        }
         m_Time = _TimeStart;
         target.eulerAngles = new Vector3(0, 0, _ShiftAngle + _Angle.x);
     }

@@ -12,7 +12,7 @@ public class RendererSortingLayer : MonoBehaviour
     /// <summary>
     /// Computed when the instance is created; it holds the layer ID, not the layer name.
     /// </summary>
-    public int SortingLayerID = SortingLayer.GetLayerValueFromName("Default");
+    public int SortingLayerID = SortingLayer.NameToID("Default");
 
     // Use this for initialization
     void Start()

@@ -48,15 +48,15 @@ public class ScaleComponent : UpdateInEditor
 
             if (scaleX && scaleY)
             {
-                target.localScale = new Vector2(s, s);
+                target.localScale = new Vector3(s, s, target.localScale.z);
             }
             else if (scaleX)
             {
-                target.localScale = new Vector2(s, target.localScale.y);
+                target.localScale = new Vector3(s, target.localScale.y, target.localScale.z);
             }
             else if (scaleY)
             {
-                target.localScale = new Vector2(target.localScale.x, s);
+                target.localScale = new Vector3(target.localScale.x, s, target.localScale.z);
             }
         }
 

@@ -111,9 +111,9 @@ public class StarAnimationImage : MonoBehaviour
 					// 1.
 					time.spriteRenderer.transform.localScale = new Vector3(1f + val * 0.1f, 1f + val * 0.1f);
                     time.spriteRenderer.color = new Color(1f, 1f, 1f, 1f + val * 1.5f);
-                    // currentDelay is still 0 only on the first frame of each pulse, so the
-                    // animator restarts once per pulse.
-                    if (time.currentDelay == 0)
+                    // currentTime is 1 once in each pulse (the first pulse counts from 0, later
+                    // ones from 1), so the animator restarts once per pulse.
+                    if (time.currentTime == 1)
                     {
                         time.spriteRenderer.gameObject.GetComponent<DynamicMaterialAnimator>().enabled = true;
                         time.spriteRenderer.gameObject.GetComponent<DynamicMaterialAnimator>().ResetBrightnessAnimation();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Assets.DORDELIX;
 using Assets.Main.src.app.model;
@@ -21,6 +22,12 @@ namespace Tests
             // The chests, the progress bar and the treasure flash once as the popup opens.
             foreach (var path in new[] { "Panel/Truhla1/Truhla1Image", "Panel/ProgressBarLine", "Panel/PokladTransforme" })
                 Assert.True(Popup(path).GetComponent<Highlight>().Light > 0, path);
+            // Without its auto animation, a highlight shows the light it is given.
+            var bar = Popup("Panel/ProgressBarLine").GetComponent<Highlight>();
+            bar._autoAnimationHighlight = false;
+            bar.Light = 0.5f;
+            Game.Do("wait 0.1");
+            Assert.Equal(0.5f * bar.HighLightStrong, Game.Private<Dictionary<string, float>>(bar.GetComponent<Image>().material, "m_floats")["_Light"]);
             Game.Do("wait 1", "click CloseButton", "wait 1", "click BuyCreditsButton", "wait 0.1");
 
             // The shop reveals its coins one at a time, and the selected pack's colour pulses.
@@ -46,8 +53,10 @@ namespace Tests
             var fire = Popup("Panel/SwitchToHotWheelButton/FireSheet").GetComponent<Image>();
             float angle = rotator.localEulerAngles.z;
             string frame = fire.sprite.name;
+            rotator.GetComponent<ScaleComponent>().animateScale = true;
             Game.Do("wait 0.2");
             Assert.NotEqual(angle, rotator.localEulerAngles.z);
+            Assert.Equal(1, rotator.localScale.z);
             Assert.NotEqual(frame, fire.sprite.name);
             Game.Do("click CloseButton", "wait 1");
 
@@ -60,6 +69,11 @@ namespace Tests
             var from = particle.position;
             Game.Do("wait 0.2");
             Assert.NotEqual(from, particle.position);
+            // A particle may start at the last point: it jumps there.
+            var points = particle.GetComponent<PointsMove>();
+            points._IndexStart = points._Positions.Length - 1;
+            points.Reset();
+            Assert.Equal(points._Positions.Last().transform.position, particle.position);
 
             // The bonus games wheel opens with only its current field lit.
             Game.Do("click SpinButton");
@@ -74,9 +88,11 @@ namespace Tests
                 Game.Do("click SpinButton");
                 Game.WaitUntilCounted(engine);
             }
-            Game.Do("click RiskButton", "wait 1.5");
+            Game.Do("click RiskButton", "wait 1.2");
             Assert.Equal("DoubleWinCardsPopup", Game.TopPopup());
             Assert.True(Popup("Panel/Stars/Star1").localScale.x > 1);
+            // Each pulse also flashes the star's brightness.
+            Assert.True(Game.Private<float>(Popup("Panel/Stars/Star1").GetComponent<DynamicMaterialAnimator>(), "m_flashTime") > 0.1f);
         }
     }
 }

@@ -111,10 +111,10 @@ namespace UnityEngine
         public Material[] materials => material == null ? new Material[0] : new[] { material };
     }
 
-    /// Only the Default layer exists headless.
+    /// Only the Default layer exists headless; its ID is 0.
     public static class SortingLayer
     {
-        public static int GetLayerValueFromName(string name) => 0;
+        public static int NameToID(string name) => 0;
     }
 
     public class SpriteRenderer : Renderer

@@ -33,6 +33,7 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => IsAlive(o);
 
         public static void Destroy(Object o) => Engine.QueueDestroy(o);
+        public static void DestroyImmediate(Object o) => Engine.DestroyNow(o);
         public static void DontDestroyOnLoad(Object o)
         {
             var go = o as GameObject ?? (o as Component)?.gameObject;

@@ -67,6 +67,8 @@ namespace UnityEngine
     {
         public static bool runInBackground;
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        /// The player always plays; there is no edit mode here.
+        public static bool isPlaying => true;
         /// The device is online; a test may set it unreachable.
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static string persistentDataPath

@@ -29,10 +29,10 @@ namespace Assets.DORDELIX
 
                 if (_FistPositionSet && _Positions.Length > 1)
                 {
-                    // Jumps to the start point and targets the next one. This needs _IndexStart+1
-                    // to be inside the array.
+                    // Jumps to the start point and targets the next one; from the last point it
+                    // targets the start point itself, and Update2 then ends or wraps the path.
                     m_Index = _IndexStart + 1;
-                    m_TargetPoint = _Positions[m_Index].transform.position;
+                    m_TargetPoint = _Positions[Mathf.Min(m_Index, _Positions.Length - 1)].transform.position;
                     transform.position = _Positions[_IndexStart].transform.position;
                 }
             }

@@ -59,8 +59,9 @@ namespace Assets.Main.src.app.components
         {
         	Renderer r = this.GetComponent<Renderer>();
 
-        	// Clears the material on disable; OnEnable assigns it again through Refresh.
-        	r.sharedMaterial = null;
+        	// Clears the material on disable; OnEnable assigns it again through Refresh, which
+        	// does so only with a texture.
+        	if(_Texture != null) r.sharedMaterial = null;
         }
 
         void OnDestroy()
@@ -144,7 +145,7 @@ namespace Assets.Main.src.app.components
         }
 
 		public void Update () {
-            bool condition = true;
+            bool condition = Application.isPlaying;
 
             if (condition)
             {
