@@ -114,9 +114,9 @@ public class MainMenuScroller : MonoBehaviour
 		if (isSlot)
 		{
 			position = new Vector2(-menuItem.transform.localPosition.x, -menuItem.transform.localPosition.y);
-			// For slot levels this also moves the panel directly, as a side effect of computing
-			// the position.
-			panel.anchoredPosition = position;
+			// For slot levels this also moves the panel across directly, keeping its y, as a side
+			// effect of computing the position.
+			panel.anchoredPosition = new Vector2(position.x, panel.anchoredPosition.y);
 		}
 		else
 		{

@@ -48,6 +48,12 @@ public class PaymentsScript : MonoBehaviour
     {
         SignalGoodBallanceChanged.Dispatch(good.ID);
 
+        // Only a rise in the special pack's balance grants; taking a unit away grants nothing.
+        if (amountAdded <= 0)
+        {
+            return;
+        }
+
         switch (good.ID)
         {
             case "soft_currency_pack_special_1_new":

@@ -298,11 +298,11 @@ public class ScreenHolder : MonoBehaviour {
     
     /// <summary>
     /// Returns "/" alone for every screen but LevelScreen, which appends the name of the current
-    /// level.
+    /// level when one is loaded.
     /// </summary>
     private string GetAdditionalScreenParam(ScreenItem screenItem) {
         var param = "/";
-        if (screenItem.ScreenId == "LevelScreen") {
+        if (screenItem.ScreenId == "LevelScreen" && Assets.Main.src.app.screen.levelScreen.LevelScreenView.Instance._currentLevel != null) {
             param += Assets.Main.src.app.screen.levelScreen.LevelScreenView.Instance._currentLevel.name;
         }
 
@@ -337,17 +337,18 @@ public class ScreenHolder : MonoBehaviour {
         if (_openedPopups.Count > 0) {
             _openedPopups[_openedPopups.Count-1].Screen.GetComponent<IScreenView>().FadeOut();
             _openedPopups[_openedPopups.Count-1].Screen.SetActive(false);
-            _openedPopups.Remove(_openedPopups[_openedPopups.Count-1]);
+            _openedPopups.RemoveAt(_openedPopups.Count-1);
             SIGNAL_CHANGE_POPUP.Dispatch();
         }
 
         // The new top popup is shown again because opening a later popup with HideScreensUnder may
-        // have deactivated it.
+        // have deactivated it; so is the current screen unless a remaining popup hides it.
         if (_openedPopups.Count > 0) {
             
             _openedPopups[_openedPopups.Count-1].Screen.SetActive(true);
             
-        } else {
+        }
+        if (!_openedPopups.Any(x => x.HideScreensUnder)) {
 
             _currentScreenItem.Screen.SetActive(true);
            

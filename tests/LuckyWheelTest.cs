@@ -47,5 +47,22 @@ namespace Tests
             Game.Do("back", "wait 1", "click CloseButton", "wait 1");
             Assert.DoesNotContain(ScreenHolder.Instance._openedPopups, p => p.ScreenId == "KolesoStastiaPopup");
         }
+
+        [Fact]
+        public void TheMultiplierBounces130UpFromWhereItSitsInTheWheel()
+        {
+            Game.Start();
+            Game.Do("wait 5", "click LuckyButton", "wait 1");
+            var wheel = ScreenHolder.Instance._openedPopups.Last().Screen.GetComponent<KolesoStastiaPopupView>()._LuckyWheelEngine;
+            wheel.transform.localPosition = new UnityEngine.Vector3(0, -200, 0);
+            Game.Do("click SpinLuckyButton");
+            float top = 0;
+            for (int frame = 0; frame < 300; frame++)
+            {
+                Game.Do("wait 0.034");
+                top = System.Math.Max(top, wheel.Multiplier.transform.localPosition.y);
+            }
+            Assert.InRange(top, 120, 130);
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
+using Assets.Main.src.app.screens.startScreen;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -47,6 +48,33 @@ namespace Tests
             Assert.Equal("CouponPopup", Game.TopPopup());
             Game.Do("back", "wait 1");
             Assert.Equal("OptionsPopup", Game.TopPopup());
+        }
+
+        [Fact]
+        public void SelectingASectionLevelMovesTheMapAcrossOnly()
+        {
+            Game.Start();
+            Game.Do("wait 5");
+            var scroller = ScreenHolder.Instance._currentScreenItem.Screen.GetComponent<StartScreenView>().mainMenuScrollerScript;
+            scroller.panel.anchoredPosition = new Vector2(0, 40);
+            scroller.menuItems[1].transform.localPosition = new Vector3(900, 120, 0);
+            scroller.SelectLevel(10);
+            Assert.Equal(-900, scroller.panel.anchoredPosition.x);
+            Assert.Equal(40, scroller.panel.anchoredPosition.y);
+        }
+
+        [Fact]
+        public void ClosingAPopupOpenedOverABigWinShowsTheLevelUnderTheBigWinAgain()
+        {
+            Game.Start();
+            Game.Do("wait 5");
+            PaymentsScript.Instance.AddSoftCurrency(1000);
+            Game.Do("click PlayButton", "wait 1");
+            ScreenHolder.Instance.ShowScreen("BigWinPopup");
+            ScreenHolder.Instance.ShowScreen("NoCashPopup");
+            Game.Do("wait 0.5", "back");
+            Assert.Equal("BigWinPopup", Game.TopPopup());
+            Assert.True(ScreenHolder.Instance._currentScreenItem.Screen.activeSelf);
         }
 
         [Fact]

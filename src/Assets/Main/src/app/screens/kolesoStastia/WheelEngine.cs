@@ -67,7 +67,7 @@ namespace Assets.Main.src.app.screens.kolesoStastia
             seq.Insert(0.0f, WinGraphics.gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.4f));
             seq.Insert(0.0f, Title.gameObject.transform.DOScale(new Vector3(0, 0, 0), 0.3f));
             seq.Insert(0.3f, WinText.gameObject.transform.DOScale(new Vector3(1, 1, 1), 0.4f));
-            seq.Insert(0.7f, Multiplier.transform.DOMoveY(Multiplier.transform.localPosition.y + 130, 0.3f).SetLoops(2, LoopType.Yoyo));
+            seq.Insert(0.7f, Multiplier.transform.DOLocalMoveY(Multiplier.transform.localPosition.y + 130, 0.3f).SetLoops(2, LoopType.Yoyo));
             seq.InsertCallback(0.5f, () => 
                 {
                     _ParticleSystem.Clear();

@@ -99,9 +99,9 @@ namespace Assets.Main.src.app.screens.shop
 					shopitem.GetComponent<ShopItemScriptSpecial>().SetButtonText(((PurchaseWithMarket)vg.PurchaseType).MarketItem.MarketPriceAndCurrency);
 				}
 			}
-			// Visibility is decided by vgOld alone: a missing regular pack hides the tile even
-			// when the offer exists, and a present one shows it even when the offer is missing.
-			if (vgOld != null)
+			// The tile shows only when both the offer and its regular pack exist; either one missing
+			// hides it.
+			if (vg != null && vgOld != null)
 			{
 				shopitem.SetActive(true);
 				// Fallback rule matches the buy price: raw price with two decimals in invariant
