@@ -194,9 +194,9 @@ namespace Assets.Main.src.app.screens.doubleWinCardsPopup
 
         void ZalogujStatistikuDouble(int c2)
         {
-            // Keeps a running total of what doubling added, and a loss takes away the whole stake
-            // it had reached.
-            StatsScript.Instance.DoubleUpBallanceChange = (StatsScript.Instance.DoubleUpBallanceChange + c2);
+            // Keeps a running total of what doubling added (the new win less the stake), and a loss
+            // takes away the whole stake it had reached.
+            StatsScript.Instance.DoubleUpBallanceChange = (StatsScript.Instance.DoubleUpBallanceChange + c2 - _vyhra);
         }
 
         void TrafilSomNespravne() {

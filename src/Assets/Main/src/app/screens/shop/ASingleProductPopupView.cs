@@ -168,7 +168,7 @@ namespace Assets.Main.src.app.screens.shop
 
             // Without a current pack but with an old one, the current price shows as zero in the
             // old price's currency, for example "$ 0" or "0 €".
-            if (currentPrice == null && oldPrice != null && CurrentPriceText != null)
+            if (currentPrice == null && oldPrice != null && CurrentPriceText != null && OldPriceText != null)
             {
                 string currencySymbol = StringHelper.GetCurrencySymbol(OldPriceText.text);
                 bool isLeading = StringHelper.IsCurrencyLeading(OldPriceText.text);

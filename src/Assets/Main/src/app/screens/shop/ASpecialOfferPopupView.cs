@@ -197,7 +197,7 @@ namespace Assets.Main.src.app.screens.shop
                 }
             }
 
-            if (currentPrice == null && oldPrice != null && CurrentPriceText != null)
+            if (currentPrice == null && oldPrice != null && CurrentPriceText != null && OldPriceText != null)
             {
                 string currencySymbol = StringHelper.GetCurrencySymbol(OldPriceText.text);
                 bool isLeading = StringHelper.IsCurrencyLeading(OldPriceText.text);

@@ -93,16 +93,16 @@ namespace Assets.Main.src.app.screens.shop {
       }
 
       /// <summary>
-      /// Only pages 0 and 1 change the arrows; on later pages they keep their last state.
+      /// The previous arrow shows after page 0, the next arrow before the last page.
       /// </summary>
       private void UpdateButtons() {
          if (_currentPage == 0) {
             PrewButton.gameObject.SetActive (false);
             NextButton.gameObject.SetActive (true);
          }
-         if (_currentPage == 1) {
+         if (_currentPage > 0) {
             PrewButton.gameObject.SetActive (true);
-            NextButton.gameObject.SetActive (false);
+            NextButton.gameObject.SetActive (_currentPage < _screenScrollValue.Length - 1);
          }
       }
 
