@@ -40,6 +40,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ClosedWhileTheFifthChestOpensTheMysteryChestStillPaysAndLeavesTheNextPopupOpen()
+        {
+            Game.Start();
+            Game.Do("wait 12");
+            GameModel.Instance._GameState.AdsMetagameIndex = 4;
+            Game.Do("click FreeCreditsButton", "wait 1", "click CloseButton", "wait 1", "click BuyCreditsButton", "wait 14");
+            Assert.Equal("ShopPopup", Game.TopPopup());
+            Assert.InRange(GameModel.Instance._GameState.SoftCurrency, 400 + 500, 400 + 790);
+        }
+
+        [Fact]
         public void OfflineTheChestsAskForTheInternetAndPayNothing()
         {
             Game.Start();

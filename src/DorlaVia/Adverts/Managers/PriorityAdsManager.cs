@@ -125,14 +125,18 @@ namespace DorlaVia.Adverts.Managers
 			IRewardedVideoAds rewardedVideoAds = GetHighestPriorityLoadedVideo();
 			if (rewardedVideoAds != null)
 			{
-				// Playing state is raised before ShowIfReady and is only cleared by the watch
-				// result, so a failed show leaves it set.
+				// Playing state is raised before ShowIfReady and is cleared by the watch result,
+				// or at once when the show fails.
 				OnRewardedVideoPlayingChange(true);
 				bool shown = rewardedVideoAds.ShowIfReady(locationID);
 				if (shown)
 				{
 					_roundRobinVideoIndex++;
 					MuteSoundsAndMusic();
+				}
+				else
+				{
+					OnRewardedVideoPlayingChange(false);
 				}
 				return shown;
 			}

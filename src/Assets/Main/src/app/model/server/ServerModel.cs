@@ -104,6 +104,7 @@ namespace Assets.Main.src.app.model.server
 					DecodeServerResponse (www.text);
 				} 
 			}
+			www.Dispose();
 		}
 
 		private void DecodeServerResponse(string value)

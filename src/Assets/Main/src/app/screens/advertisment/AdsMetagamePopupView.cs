@@ -265,7 +265,8 @@ namespace Assets.Main.src.app.screens.advertisment
 			});
 			animation.InsertCallback(sequenceTime, () => {
 				AdsHelper.Instance.SignalRewardedAdFinished.RemoveListener(HandlerSignalRewardedAdFinished);
-				ScreenHolder.Instance.CloseLastPopup();
+				// Closed during the last chest's opening, the popup is gone and another may be on top.
+				if (gameObject.activeSelf) ScreenHolder.Instance.CloseLastPopup();
 			});
 		}
 
