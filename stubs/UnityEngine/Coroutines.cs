@@ -88,7 +88,7 @@ namespace UnityEngine
     /// Unity's WWW on .NET's HTTP client. There is no network here: the URL's scheme and host are
     /// replaced by $GAME_SERVER_URL (a server on this machine); when that is unset the request
     /// fails at once with an error, as it would offline.
-    public class WWW : CustomYieldInstruction, System.IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly System.Net.Http.HttpClient s_client = new System.Net.Http.HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
         readonly System.Threading.Tasks.Task<string> m_request;
