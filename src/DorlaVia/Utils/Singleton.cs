@@ -48,10 +48,10 @@ namespace DorlaVia.Utils
           if (_instance == null)
           {
             Debug.LogFormat("[Singleton] An instance of \"{0}\" is being created.", typeof (T).Name);
-            GameObject local_1 = new GameObject {
+            GameObject singleton = new GameObject {
                                                  name = "(singleton) " + typeof (T).Name 
                                                  };
-            _instance = local_1.AddComponent < T > ();
+            _instance = singleton.AddComponent < T > ();
             DontDestroyOnLoad(_instance.gameObject);
             Debug.LogFormat("[Singleton] An instance of \"{0}\" was protected with DontDestroyOnLoad.", typeof (T).Name);
           }
