@@ -111,9 +111,9 @@ namespace DorlaVia.Adverts
 
         public Signal<bool> OnRewardedVideoPlayingChangeSignal { get { return _onRewardedVideoPlayingChangeSignal; } }
 
-        protected void OnRewardedVideoPlayingChange( bool loaded )
+        protected void OnRewardedVideoPlayingChange( bool playing )
         {
-            _onRewardedVideoPlayingChangeSignal.Dispatch( loaded );
+            _onRewardedVideoPlayingChangeSignal.Dispatch( playing );
         }
 
         //--------------------
