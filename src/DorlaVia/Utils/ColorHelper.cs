@@ -22,7 +22,7 @@ namespace DorlaVia.Utils
       if (hex.Length == 8)
         a = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
       // Each byte is scaled to 0..1, for example 0x80 = 128 gives about 0.502.
-      return new Color(OneOver255 * (float) r, OneOver255 * (float) g, OneOver255 * (float) b, OneOver255 * (float) a);
+      return new Color(OneOver255 * r, OneOver255 * g, OneOver255 * b, OneOver255 * a);
     }
   }
 }
