@@ -192,11 +192,11 @@ namespace Assets.Main.src.app.screens.doubleWinCardsPopup
             }
         }
 
-        void ZalogujStatistikuDouble(int c2)
+        void ZalogujStatistikuDouble(int newWin)
         {
             // Keeps a running total of what doubling added (the new win less the stake), and a loss
             // takes away the whole stake it had reached.
-            StatsScript.Instance.DoubleUpBallanceChange = (StatsScript.Instance.DoubleUpBallanceChange + c2 - _vyhra);
+            StatsScript.Instance.DoubleUpBallanceChange = (StatsScript.Instance.DoubleUpBallanceChange + newWin - _vyhra);
         }
 
         void TrafilSomNespravne() {
@@ -228,14 +228,14 @@ namespace Assets.Main.src.app.screens.doubleWinCardsPopup
 
             // 1 forces a card of the chosen colour, 0 forces the other colour, and any other value
             // keeps the plain random card.
-            int currentVyhra = BrainScript.Instance.GetRiskChanceToWin(nextWinValue, _pokusNumber);
+            int riskChanceToWin = BrainScript.Instance.GetRiskChanceToWin(nextWinValue, _pokusNumber);
 
-            if (currentVyhra == 1)
+            if (riskChanceToWin == 1)
             {
                 _alwaysWin = true;
                 _alwaysLoose = false;
             }
-            else if (currentVyhra == 0)
+            else if (riskChanceToWin == 0)
             {
                 _alwaysWin = false;
                 _alwaysLoose = true;

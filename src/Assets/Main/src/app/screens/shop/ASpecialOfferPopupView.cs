@@ -25,7 +25,7 @@ namespace Assets.Main.src.app.screens.shop
         public Text CurrentPriceText;
         private string CURRENT_PRICE;
         private string OLD_PRICE;
-        protected OfferDefinition m_DefinicDefinition;
+        protected OfferDefinition m_OfferDefinition;
         #region METODY
 
         protected override void Awake()
@@ -53,7 +53,7 @@ namespace Assets.Main.src.app.screens.shop
                 throw new System.IO.IOException("nieje setnuta hodnota metoda set Settings");
             }
 
-            m_DefinicDefinition = SpecialOfferManager.Instance.GetOfferDefinitionByOfferId(offerId);
+            m_OfferDefinition = SpecialOfferManager.Instance.GetOfferDefinitionByOfferId(offerId);
             var variant = SpecialOfferManager.Instance.GetOfferCurrentVariant();
 
 
@@ -94,8 +94,8 @@ namespace Assets.Main.src.app.screens.shop
 
             // Purchase ids come from the offer definition; a null current id makes the buy click
             // buy by offer id instead.
-            CURRENT_PRICE = m_DefinicDefinition._PurchaseId;
-            OLD_PRICE = m_DefinicDefinition._PurchaseIdOldPrice;
+            CURRENT_PRICE = m_OfferDefinition._PurchaseId;
+            OLD_PRICE = m_OfferDefinition._PurchaseIdOldPrice;
         }
 
         protected override void Start()
@@ -120,7 +120,7 @@ namespace Assets.Main.src.app.screens.shop
             if (CURRENT_PRICE == null)
             {
                 // The true flag goes with an offer id rather than a store product id.
-                PaymentsScript.Instance.BuyItem(m_DefinicDefinition._OfferId, true);
+                PaymentsScript.Instance.BuyItem(m_OfferDefinition._OfferId, true);
             }
             else
             {
