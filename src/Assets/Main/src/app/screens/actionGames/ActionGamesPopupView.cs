@@ -130,7 +130,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 _ParticleSystemHG.gameObject.SetActive(true);
                 Panel.GetComponent<Image>().sprite = PanelBgMg;
                 KolesoTop.GetComponent<Image>().sprite = KolesoBgMg;
-                _gameType = 4;
+                _gameType = ActionGameItem.GAME_TYPE_MG;
                 foreach (ActionGameItem item in ItemList)
                 {
                     item.SetGameType(_gameType);
@@ -142,7 +142,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 {
                     Panel.GetComponent<Image>().sprite = PanelBgHg;
                     KolesoTop.GetComponent<Image>().sprite = KolesoBgHg;
-                    _gameType = 3;
+                    _gameType = ActionGameItem.GAME_TYPE_HG;
                     foreach (ActionGameItem item in ItemList)
                     {
                         item.SetGameType(_gameType);
@@ -154,7 +154,7 @@ namespace Assets.Main.src.app.screens.actionGames
                     {
                         Panel.GetComponent<Image>().sprite = PanelBgSg;
                         KolesoTop.GetComponent<Image>().sprite = KolesoBgSg;
-                        _gameType = 2;
+                        _gameType = ActionGameItem.GAME_TYPE_SG;
                         foreach (ActionGameItem item in ItemList)
                         {
                             item.SetGameType(_gameType);
@@ -166,7 +166,7 @@ namespace Assets.Main.src.app.screens.actionGames
                         {
                             Panel.GetComponent<Image>().sprite = PanelBgAg;
                             KolesoTop.GetComponent<Image>().sprite = KolesoBgAg;
-                            _gameType = 1;
+                            _gameType = ActionGameItem.GAME_TYPE_AG;
                             foreach (ActionGameItem item in ItemList)
                             {
                                 item.SetGameType(_gameType);
@@ -207,7 +207,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 CreditText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.SoftCurrency, 0.8f, 0.9f);
             }
             float TEXT_ANIM_TIME = 0f;
-            if (_gameType == 4)
+            if (_gameType == ActionGameItem.GAME_TYPE_MG)
             {
                 AgText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.MegaGames, TEXT_ANIM_TIME, 0f);
                 AgText.color = ColorDef.COLOR_MG;
@@ -217,7 +217,7 @@ namespace Assets.Main.src.app.screens.actionGames
             }
             else
             {
-                if (_gameType == 3)
+                if (_gameType == ActionGameItem.GAME_TYPE_HG)
                 {
                     AgText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.HyperGames, TEXT_ANIM_TIME, 0f);
                     AgText.color = ColorDef.COLOR_HG;
@@ -225,7 +225,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 }
                 else
                 {
-                    if (_gameType == 2)
+                    if (_gameType == ActionGameItem.GAME_TYPE_SG)
                     {
                         AgText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.SuperGames, TEXT_ANIM_TIME, 0f);
                         AgText.color = ColorDef.COLOR_SG;
@@ -233,7 +233,7 @@ namespace Assets.Main.src.app.screens.actionGames
                     }
                     else
                     {
-                        if (_gameType == 1)
+                        if (_gameType == ActionGameItem.GAME_TYPE_AG)
                         {
                             AgText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.ActionGames, TEXT_ANIM_TIME, 0f);
                             AgText.color = ColorDef.COLOR_AG;
@@ -256,28 +256,28 @@ namespace Assets.Main.src.app.screens.actionGames
 
             // Must run while the balances are still unpaid, because `RecountNextIndex` reads them.
             RecountNextIndex();
-            if (_gameType == 4 && GameModel.Instance._GameState.MegaGames > 0)
+            if (_gameType == ActionGameItem.GAME_TYPE_MG && GameModel.Instance._GameState.MegaGames > 0)
             {
                 PaymentsScript.Instance.AddMegaGames(-1);
                 StatsScript.Instance.ActionGamesBallanceChange -= 300000;
             }
             else
             {
-                if (_gameType == 3 && GameModel.Instance._GameState.HyperGames > 0)
+                if (_gameType == ActionGameItem.GAME_TYPE_HG && GameModel.Instance._GameState.HyperGames > 0)
                 {
                     PaymentsScript.Instance.AddHyperGames(-1);
                     StatsScript.Instance.ActionGamesBallanceChange -= 30000;
                 }
                 else
                 {
-                    if (_gameType == 2 && GameModel.Instance._GameState.SuperGames > 0)
+                    if (_gameType == ActionGameItem.GAME_TYPE_SG && GameModel.Instance._GameState.SuperGames > 0)
                     {
                         PaymentsScript.Instance.AddSuperGames(-1);
                         StatsScript.Instance.ActionGamesBallanceChange -= 3000;
                     }
                     else
                     {
-                        if (_gameType == 1 && GameModel.Instance._GameState.ActionGames > 0)
+                        if (_gameType == ActionGameItem.GAME_TYPE_AG && GameModel.Instance._GameState.ActionGames > 0)
                         {
                             PaymentsScript.Instance.AddActionGames(-1);
                             StatsScript.Instance.ActionGamesBallanceChange -= 300;
@@ -379,7 +379,7 @@ namespace Assets.Main.src.app.screens.actionGames
         private void PridajWin(ActionGameItem actionGameItem)
         {
             int currency = 0;
-            if (_gameType == 4)
+            if (_gameType == ActionGameItem.GAME_TYPE_MG)
             {
                 StatsScript.Instance.ActionGamesBallanceChange += 300000;
                 currency = 300000;
@@ -387,7 +387,7 @@ namespace Assets.Main.src.app.screens.actionGames
             }
             else
             {
-                if (_gameType == 3)
+                if (_gameType == ActionGameItem.GAME_TYPE_HG)
                 {
                     StatsScript.Instance.ActionGamesBallanceChange += 30000;
                     currency = 30000;
@@ -395,7 +395,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 }
                 else
                 {
-                    if (_gameType == 2)
+                    if (_gameType == ActionGameItem.GAME_TYPE_SG)
                     {
                         StatsScript.Instance.ActionGamesBallanceChange += 3000;
                         currency = 3000;
@@ -403,7 +403,7 @@ namespace Assets.Main.src.app.screens.actionGames
                     }
                     else
                     {
-                        if (_gameType == 1)
+                        if (_gameType == ActionGameItem.GAME_TYPE_AG)
                         {
                             StatsScript.Instance.ActionGamesBallanceChange += 300;
                             currency = 300;
@@ -432,7 +432,7 @@ namespace Assets.Main.src.app.screens.actionGames
         /// </summary>
         private void PridajWinSpins(ActionGameItem actionGameItem)
         {
-            if (_gameType == 4)
+            if (_gameType == ActionGameItem.GAME_TYPE_MG)
             {
                 PaymentsScript.Instance.AddMegaGames(6);
 
@@ -443,7 +443,7 @@ namespace Assets.Main.src.app.screens.actionGames
             }
             else
             {
-                if (_gameType == 3)
+                if (_gameType == ActionGameItem.GAME_TYPE_HG)
                 {
                     PaymentsScript.Instance.AddHyperGames(6);
                     StatsScript.Instance.ActionGamesBallanceChange += 180000;
@@ -452,7 +452,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 }
                 else
                 {
-                    if (_gameType == 2)
+                    if (_gameType == ActionGameItem.GAME_TYPE_SG)
                     {
                         PaymentsScript.Instance.AddSuperGames(6);
                         StatsScript.Instance.ActionGamesBallanceChange += 18000;
@@ -462,7 +462,7 @@ namespace Assets.Main.src.app.screens.actionGames
                     }
                     else
                     {
-                        if (_gameType == 1)
+                        if (_gameType == ActionGameItem.GAME_TYPE_AG)
                         {
                             PaymentsScript.Instance.AddActionGames(6);
                             StatsScript.Instance.ActionGamesBallanceChange += 1800;
@@ -483,7 +483,7 @@ namespace Assets.Main.src.app.screens.actionGames
         private void SpinComplete2()
         {
             _isSpining = false;
-            if (_gameType == 4 && GameModel.Instance._GameState.MegaGames <= 0)
+            if (_gameType == ActionGameItem.GAME_TYPE_MG && GameModel.Instance._GameState.MegaGames <= 0)
             {
                 SpinButton.gameObject.GetComponent<AgSpinButtonScript>().SetState(AgSpinButtonScript.STATE_SPIN);
                 SpinButton.interactable = false;
@@ -494,7 +494,7 @@ namespace Assets.Main.src.app.screens.actionGames
             }
             else
             {
-                if (_gameType == 3 && GameModel.Instance._GameState.HyperGames <= 0)
+                if (_gameType == ActionGameItem.GAME_TYPE_HG && GameModel.Instance._GameState.HyperGames <= 0)
                 {
                     SpinButton.gameObject.GetComponent<AgSpinButtonScript>().SetState(AgSpinButtonScript.STATE_SPIN);
                     SpinButton.interactable = false;
@@ -505,7 +505,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 }
                 else
                 {
-                    if (_gameType == 2 && GameModel.Instance._GameState.SuperGames <= 0)
+                    if (_gameType == ActionGameItem.GAME_TYPE_SG && GameModel.Instance._GameState.SuperGames <= 0)
                     {
                         SpinButton.gameObject.GetComponent<AgSpinButtonScript>().SetState(AgSpinButtonScript.STATE_SPIN);
                         SpinButton.interactable = false;
@@ -516,7 +516,7 @@ namespace Assets.Main.src.app.screens.actionGames
                     }
                     else
                     {
-                        if (_gameType == 1 && GameModel.Instance._GameState.ActionGames <= 0)
+                        if (_gameType == ActionGameItem.GAME_TYPE_AG && GameModel.Instance._GameState.ActionGames <= 0)
                         {
                             SpinButton.gameObject.GetComponent<AgSpinButtonScript>().SetState(AgSpinButtonScript.STATE_SPIN);
                             SpinButton.interactable = false;
@@ -571,28 +571,28 @@ namespace Assets.Main.src.app.screens.actionGames
             CollectButton.interactable = false;
             SpinButton.interactable = false;
             MainContext.Instance.LogEvent("Button - Click", "ActionGames - Collect", "collect");
-            if (_gameType == 4)
+            if (_gameType == ActionGameItem.GAME_TYPE_MG)
             {
                 PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.MegaGames * 300000);
                 PaymentsScript.Instance.SetMegaGames(0);
 
             }
 
-            if (_gameType == 3)
+            if (_gameType == ActionGameItem.GAME_TYPE_HG)
             {
                 PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.HyperGames * 30000);
                 PaymentsScript.Instance.SetHyperGames(0);
             }
             else
             {
-                if (_gameType == 2)
+                if (_gameType == ActionGameItem.GAME_TYPE_SG)
                 {
                     PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.SuperGames * 3000);
                     PaymentsScript.Instance.SetSuperGames(0);
                 }
                 else
                 {
-                    if (_gameType == 1)
+                    if (_gameType == ActionGameItem.GAME_TYPE_AG)
                     {
                         PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.ActionGames * 300);
                         PaymentsScript.Instance.SetActionGames(0);
@@ -637,25 +637,25 @@ namespace Assets.Main.src.app.screens.actionGames
             _currentSix = 0;
 
             int pocetGier = 0;
-            if (_gameType == 4 && GameModel.Instance._GameState.MegaGames > 0)
+            if (_gameType == ActionGameItem.GAME_TYPE_MG && GameModel.Instance._GameState.MegaGames > 0)
             {
                 pocetGier = GameModel.Instance._GameState.MegaGames;
             }
             else
             {
-                if (_gameType == 3 && GameModel.Instance._GameState.HyperGames > 0)
+                if (_gameType == ActionGameItem.GAME_TYPE_HG && GameModel.Instance._GameState.HyperGames > 0)
                 {
                     pocetGier = GameModel.Instance._GameState.HyperGames;
                 }
                 else
                 {
-                    if (_gameType == 2 && GameModel.Instance._GameState.SuperGames > 0)
+                    if (_gameType == ActionGameItem.GAME_TYPE_SG && GameModel.Instance._GameState.SuperGames > 0)
                     {
                         pocetGier = GameModel.Instance._GameState.SuperGames;
                     }
                     else
                     {
-                        if (_gameType == 1 && GameModel.Instance._GameState.ActionGames > 0)
+                        if (_gameType == ActionGameItem.GAME_TYPE_AG && GameModel.Instance._GameState.ActionGames > 0)
                         {
                             pocetGier = GameModel.Instance._GameState.ActionGames;
                         }
