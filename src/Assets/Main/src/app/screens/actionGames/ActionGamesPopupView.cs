@@ -213,7 +213,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 AgText.color = ColorDef.COLOR_MG;
                 // Shows what Collect would pay: one spin of each tier is worth 300, 3,000, 30,000
                 // or 300,000. For example, 4 hyper spins show as $120,000.
-                TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.MegaGames * 300000);
+                TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.MegaGames * ProfileScript.MG_HODNOTA_V_KREDITOCH);
             }
             else
             {
@@ -221,7 +221,7 @@ namespace Assets.Main.src.app.screens.actionGames
                 {
                     AgText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.HyperGames, TEXT_ANIM_TIME, 0f);
                     AgText.color = ColorDef.COLOR_HG;
-                    TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.HyperGames * 30000);
+                    TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.HyperGames * ProfileScript.HG_HODNOTA_V_KREDITOCH);
                 }
                 else
                 {
@@ -229,7 +229,7 @@ namespace Assets.Main.src.app.screens.actionGames
                     {
                         AgText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.SuperGames, TEXT_ANIM_TIME, 0f);
                         AgText.color = ColorDef.COLOR_SG;
-                        TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.SuperGames * 3000);
+                        TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.SuperGames * ProfileScript.SG_HODNOTA_V_KREDITOCH);
                     }
                     else
                     {
@@ -237,7 +237,7 @@ namespace Assets.Main.src.app.screens.actionGames
                         {
                             AgText.GetComponent<Assets.External_Assets.Utils.TextHelper>().SetNumberWithAnimation(GameModel.Instance._GameState.ActionGames, TEXT_ANIM_TIME, 0f);
                             AgText.color = ColorDef.COLOR_AG;
-                            TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.ActionGames * 300);
+                            TakeText.text = string.Format("${0:#,##0}", GameModel.Instance._GameState.ActionGames * ProfileScript.AG_HODNOTA_V_KREDITOCH);
                         }
                     }
                 }
@@ -259,28 +259,28 @@ namespace Assets.Main.src.app.screens.actionGames
             if (_gameType == ActionGameItem.GAME_TYPE_MG && GameModel.Instance._GameState.MegaGames > 0)
             {
                 PaymentsScript.Instance.AddMegaGames(-1);
-                StatsScript.Instance.ActionGamesBallanceChange -= 300000;
+                StatsScript.Instance.ActionGamesBallanceChange -= ProfileScript.MG_HODNOTA_V_KREDITOCH;
             }
             else
             {
                 if (_gameType == ActionGameItem.GAME_TYPE_HG && GameModel.Instance._GameState.HyperGames > 0)
                 {
                     PaymentsScript.Instance.AddHyperGames(-1);
-                    StatsScript.Instance.ActionGamesBallanceChange -= 30000;
+                    StatsScript.Instance.ActionGamesBallanceChange -= ProfileScript.HG_HODNOTA_V_KREDITOCH;
                 }
                 else
                 {
                     if (_gameType == ActionGameItem.GAME_TYPE_SG && GameModel.Instance._GameState.SuperGames > 0)
                     {
                         PaymentsScript.Instance.AddSuperGames(-1);
-                        StatsScript.Instance.ActionGamesBallanceChange -= 3000;
+                        StatsScript.Instance.ActionGamesBallanceChange -= ProfileScript.SG_HODNOTA_V_KREDITOCH;
                     }
                     else
                     {
                         if (_gameType == ActionGameItem.GAME_TYPE_AG && GameModel.Instance._GameState.ActionGames > 0)
                         {
                             PaymentsScript.Instance.AddActionGames(-1);
-                            StatsScript.Instance.ActionGamesBallanceChange -= 300;
+                            StatsScript.Instance.ActionGamesBallanceChange -= ProfileScript.AG_HODNOTA_V_KREDITOCH;
                         }
                         else
                         {
@@ -381,32 +381,32 @@ namespace Assets.Main.src.app.screens.actionGames
             int currency = 0;
             if (_gameType == ActionGameItem.GAME_TYPE_MG)
             {
-                StatsScript.Instance.ActionGamesBallanceChange += 300000;
-                currency = 300000;
+                StatsScript.Instance.ActionGamesBallanceChange += ProfileScript.MG_HODNOTA_V_KREDITOCH;
+                currency = ProfileScript.MG_HODNOTA_V_KREDITOCH;
                 EffectHelper.Instance.ShowParticlesWinAG(actionGameItem.gameObject.transform.position, new Color(0.15f, 1f, 0.4f, 1f));
             }
             else
             {
                 if (_gameType == ActionGameItem.GAME_TYPE_HG)
                 {
-                    StatsScript.Instance.ActionGamesBallanceChange += 30000;
-                    currency = 30000;
+                    StatsScript.Instance.ActionGamesBallanceChange += ProfileScript.HG_HODNOTA_V_KREDITOCH;
+                    currency = ProfileScript.HG_HODNOTA_V_KREDITOCH;
                     EffectHelper.Instance.ShowParticlesWinAG(actionGameItem.gameObject.transform.position, new Color(0.4f, 1f, 0.95f, 1f));
                 }
                 else
                 {
                     if (_gameType == ActionGameItem.GAME_TYPE_SG)
                     {
-                        StatsScript.Instance.ActionGamesBallanceChange += 3000;
-                        currency = 3000;
+                        StatsScript.Instance.ActionGamesBallanceChange += ProfileScript.SG_HODNOTA_V_KREDITOCH;
+                        currency = ProfileScript.SG_HODNOTA_V_KREDITOCH;
                         EffectHelper.Instance.ShowParticlesWinAG(actionGameItem.gameObject.transform.position, new Color(1f, 1f, 0f, 1f));
                     }
                     else
                     {
                         if (_gameType == ActionGameItem.GAME_TYPE_AG)
                         {
-                            StatsScript.Instance.ActionGamesBallanceChange += 300;
-                            currency = 300;
+                            StatsScript.Instance.ActionGamesBallanceChange += ProfileScript.AG_HODNOTA_V_KREDITOCH;
+                            currency = ProfileScript.AG_HODNOTA_V_KREDITOCH;
                             EffectHelper.Instance.ShowParticlesWinAG(actionGameItem.gameObject.transform.position, new Color(1f, 0f, 0f, 1f));
 
                         }
@@ -573,28 +573,28 @@ namespace Assets.Main.src.app.screens.actionGames
             MainContext.Instance.LogEvent("Button - Click", "ActionGames - Collect", "collect");
             if (_gameType == ActionGameItem.GAME_TYPE_MG)
             {
-                PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.MegaGames * 300000);
+                PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.MegaGames * ProfileScript.MG_HODNOTA_V_KREDITOCH);
                 PaymentsScript.Instance.SetMegaGames(0);
 
             }
 
             if (_gameType == ActionGameItem.GAME_TYPE_HG)
             {
-                PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.HyperGames * 30000);
+                PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.HyperGames * ProfileScript.HG_HODNOTA_V_KREDITOCH);
                 PaymentsScript.Instance.SetHyperGames(0);
             }
             else
             {
                 if (_gameType == ActionGameItem.GAME_TYPE_SG)
                 {
-                    PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.SuperGames * 3000);
+                    PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.SuperGames * ProfileScript.SG_HODNOTA_V_KREDITOCH);
                     PaymentsScript.Instance.SetSuperGames(0);
                 }
                 else
                 {
                     if (_gameType == ActionGameItem.GAME_TYPE_AG)
                     {
-                        PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.ActionGames * 300);
+                        PaymentsScript.Instance.AddSoftCurrency(GameModel.Instance._GameState.ActionGames * ProfileScript.AG_HODNOTA_V_KREDITOCH);
                         PaymentsScript.Instance.SetActionGames(0);
 
                     }
