@@ -59,12 +59,12 @@ namespace Assets.Main.src.app.screens.bigWinPopup
 			var win = LevelScreenView.Instance._currentLevel.GetComponent<ILevelEngine>()._totalWin;
 			// Multiplier 10 up to 20 is big, 20 and above is mega; below 10 the sprite is left as
 			// set and no sound plays.
-			if(mult >= 10f && mult < 20f)
+			if(mult >= ProfileScript.BIG_WIN_MULTIPLIER_MIN && mult < ProfileScript.MEGA_WIN_MULTIPLIER_MIN)
 			{
 				ImageRenderer.sprite = BigwinSprite;
 				SoundManager.PlaySFX(SoundModel.Instance.BigWin);
 			}
-			else if(mult >= 20)
+			else if(mult >= ProfileScript.MEGA_WIN_MULTIPLIER_MIN)
 			{
 				ImageRenderer.sprite = MegawinSprite;
 				SoundManager.PlaySFX(SoundModel.Instance.MegaWin);

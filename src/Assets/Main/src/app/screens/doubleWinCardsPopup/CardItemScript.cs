@@ -24,7 +24,7 @@ namespace Assets.Main.src.app.screens.doubleWinCardsPopup
         public const int BLACK1 = 3;
         public const int BLACK2 = 4;
 
-        public int _cardType = 0;
+        public int _cardType = BACK;
         public bool _isBlinking;
         bool blinkState;
         float blinkTimer;

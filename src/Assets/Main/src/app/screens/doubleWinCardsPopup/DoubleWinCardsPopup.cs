@@ -230,12 +230,12 @@ namespace Assets.Main.src.app.screens.doubleWinCardsPopup
             // keeps the plain random card.
             int riskChanceToWin = BrainScript.Instance.GetRiskChanceToWin(nextWinValue, _pokusNumber);
 
-            if (riskChanceToWin == 1)
+            if (riskChanceToWin == BrainScript.RISK_ALWAS_WIN)
             {
                 _alwaysWin = true;
                 _alwaysLoose = false;
             }
-            else if (riskChanceToWin == 0)
+            else if (riskChanceToWin == BrainScript.RISK_ALWAS_LOSE)
             {
                 _alwaysWin = false;
                 _alwaysLoose = true;

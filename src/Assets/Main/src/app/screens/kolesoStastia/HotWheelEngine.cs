@@ -27,7 +27,7 @@ namespace Assets.Main.src.app.screens.kolesoStastia
         {
             _winList = new List<int> { 5500, 15000, 7500, 12500, 3500, 10000, 4500, 16500, 6000, 11000, 12500, 15000 };
 
-            m_CostSpin = 10;
+            m_CostSpin = KolesoStastiaPopupView.HOT_WHEEL_COST;
             m_rotationTimeCoef = 0.1f;
             m_timesRotation = 8;
         }
