@@ -176,11 +176,9 @@ public class MainMenuScroller : MonoBehaviour
 					progressItem.SetFulll(false);
 				}
 			}
-			int localLevel = level;
-			int longLocalLvl = i * 10;
 			// Section i unlocks once the level reaches i*10, e.g. level 20 unlocks sections 0 to
 			// 2.
-			componentMenuItem.SetLocked(longLocalLvl > localLevel);
+			componentMenuItem.SetLocked(i * 10 > level);
 		}
 		SelectLevelWithSelector((uint)level);
 	}

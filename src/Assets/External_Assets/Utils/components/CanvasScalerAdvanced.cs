@@ -23,8 +23,7 @@ namespace Assets.External_Assets.Utils.components
 
         public void Refresh()
         {
-            bool condition = _CanvasScaler;
-            if (condition)
+            if (_CanvasScaler)
             {
                 for (int idx = 0; idx < _ScrollItems.Length; ++idx)
                 {
