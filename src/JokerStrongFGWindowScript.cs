@@ -66,7 +66,7 @@ public class JokerStrongFGWindowScript : MonoBehaviour {
         tweenSequence.SetId("LuckyTweensId");
         // Starts from scale 0, so the panel bounces open over 0.5 s; the credit count starts once
         // it is fully open.
-        tweenSequence.Insert(0, PanelEnd.transform.transform.DOScale(new Vector3(1,1,1), 0.5f).SetEase(Ease.OutBounce));
+        tweenSequence.Insert(0, PanelEnd.transform.DOScale(new Vector3(1,1,1), 0.5f).SetEase(Ease.OutBounce));
         tweenSequence.InsertCallback(0.5f, ()=> { SetFinalWinCredit(winCredit); });
         // The panel closes 3 s after it opens, whether or not the credit count has finished.
         tweenSequence.InsertCallback(3.0f, ()=>ShowFinalWinWindowComplete());
@@ -107,7 +107,7 @@ public class JokerStrongFGWindowScript : MonoBehaviour {
         PanelStart.transform.localScale = new Vector3(0, 0, 0);
         Sequence tweenSequence = DOTween.Sequence();
         tweenSequence.SetId("LuckyTweensId");
-        tweenSequence.Insert(0, PanelStart.transform.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBounce));
+        tweenSequence.Insert(0, PanelStart.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBounce));
         // The panel closes 3 s after it opens; LevelEngine is told the start is done only after
         // that.
         tweenSequence.InsertCallback(3.0f, () => ShowPanelStartComplete());
