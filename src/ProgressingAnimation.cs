@@ -99,20 +99,20 @@ public class ProgressingAnimation : MonoBehaviour
     /// The count is clamped to at least 2, then to at most pairs.Length - 1, so the last sprite is
     /// never launched.
     /// </summary>
-    public void Animate(int sprites)
+    public void Animate(int spriteCount)
     {
     
-        if (sprites < 2)
-            sprites = 2;
+        if (spriteCount < 2)
+            spriteCount = 2;
 
-        if (sprites > pairs.Length - 1)
-            sprites = pairs.Length - 1;
+        if (spriteCount > pairs.Length - 1)
+            spriteCount = pairs.Length - 1;
 
-        for (int i = 0; i < sprites; i++)
+        for (int i = 0; i < spriteCount; i++)
         {
             Pair pair = pairs[i];
             // Delays are spread evenly over 0.4 s. For example, 4 sprites get 0, 0.1, 0.2 and 0.3.
-            pair._startDelay = ((float) i/sprites)*0.4f;
+            pair._startDelay = ((float) i/spriteCount)*0.4f;
             pair._sprite.transform.localPosition = beziers[pair._wayIndex]._waypoints[0];
             pair._speed = Random.Range(0.3f, 0.45f);
             pair._t = 0;

@@ -11,7 +11,7 @@ public class ShaderTest : UpdateInEditor
     public const string K_CLIP = "CLIP";
     public const string CLIP = "_Clip";
 
-    private Material m;
+    private Material m_material;
 
     public float posX;
     public int angle = 30;
@@ -22,13 +22,13 @@ public class ShaderTest : UpdateInEditor
     void Start ()
     {
         // The shared material is used, so the offset scrolls on every renderer that shares it.
-        m = GetComponent<SpriteRenderer>().sharedMaterial;
+        m_material = GetComponent<SpriteRenderer>().sharedMaterial;
     }
 
     // Update is called once per frame
     protected override void Update2 ()
     {
         posX += GetDeltaTime() * speed;
-        m.SetTextureOffset("_Splat0", new Vector2(posX, 0));
+        m_material.SetTextureOffset("_Splat0", new Vector2(posX, 0));
     }
 }
