@@ -255,7 +255,7 @@ namespace Assets.Main.src.app
 			{
 				// Impressions are bucketed by fives. For example, 7 impressions log "Chlievik -
 				// 1:" followed by the reward.
-				string comma = "Chlievik - " + ((int)(item._Impressions / 5)).ToString() + ':';
+				string comma = "Chlievik - " + (item._Impressions / 5).ToString() + ':';
 				MainContext.Instance.LogEvent(CROSS_PROMO, info + ':' + item._PackageName, comma + item._LastServerReward, 0);
 
 			}

@@ -104,7 +104,7 @@ namespace Assets.Main.src.app.screen.levelScreen
            // Win data for the id is prepared before the prefab is instantiated, so the level's
            // engine can use it.
            Main.src.game.common.WinPrototypes.Instance.InitWinData(levelId);
-            _currentLevel = GameObject.Instantiate(Resources.Load<GameObject>(levelId)) as GameObject;
+            _currentLevel = GameObject.Instantiate(Resources.Load<GameObject>(levelId));
            _currentLevel.GetComponent<Main.src.game.ILevelEngine>().MenuButton=MenuButton;
            _currentLevel.GetComponent<Main.src.game.ILevelEngine>().BackButton = BackButton;
            
