@@ -255,8 +255,8 @@ namespace Assets.Main.src.app
 			{
 				// Impressions are bucketed by fives. For example, 7 impressions log "Chlievik -
 				// 1:" followed by the reward.
-				string comma = "Chlievik - " + (item._Impressions / 5).ToString() + ':';
-				MainContext.Instance.LogEvent(CROSS_PROMO, info + ':' + item._PackageName, comma + item._LastServerReward, 0);
+				string impressionBucket = "Chlievik - " + (item._Impressions / 5).ToString() + ':';
+				MainContext.Instance.LogEvent(CROSS_PROMO, info + ':' + item._PackageName, impressionBucket + item._LastServerReward, 0);
 
 			}
 

@@ -117,9 +117,9 @@ namespace Assets.Main.src.app.components
 			{
 				BrainSpinsLeft--;
 				
-				int recentScenarioKey = GameModel.Instance._GameState.LuckyWheelMultiplier;
+				int luckyWheelMultiplier = GameModel.Instance._GameState.LuckyWheelMultiplier;
 				
-				switch(recentScenarioKey)
+				switch(luckyWheelMultiplier)
 				{
 				case 1:
 					LastRandomCreditMultiplier = Random.Range(BRAIN_CREDIT_MIN_BONUS_MULTIPLIER_SPINS_1, BRAIN_CREDIT_MAX_BONUS_MULTIPLIER_SPINS_1);

@@ -67,7 +67,7 @@ namespace Assets.Main.src.app.components
         {
             // Integer bucket of the current level in tens, e.g. LevelID 37 gives 3.7 truncated to
             // 3.
-            string kidLevel = "Chlievik - " + ((int)(GameModel.Instance._GameState.CurrentLevel.LevelID / 10.0f)).ToString();
+            string levelBucket = "Chlievik - " + ((int)(GameModel.Instance._GameState.CurrentLevel.LevelID / 10.0f)).ToString();
 
             // Strict greater-than, so on a tie the earlier slot wins, and if every count is zero
             // this default is reported.
@@ -110,35 +110,35 @@ namespace Assets.Main.src.app.components
             }
 
             // Logged once per Start, even when no slot was spun this session.
-            MainContext.Instance.LogEvent("SLOT - najhranejsi mat", kidLevel, mostPopularGame, 1);
+            MainContext.Instance.LogEvent("SLOT - najhranejsi mat", levelBucket, mostPopularGame, 1);
 
             if (GameModel.Instance._GameState.SpinsOnSlot1CountCurrentSession > 0)
             {
-                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", kidLevel, "Levels/Multiplay81", GameModel.Instance._GameState.SpinsOnSlot1CountCurrentSession);
+                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", levelBucket, "Levels/Multiplay81", GameModel.Instance._GameState.SpinsOnSlot1CountCurrentSession);
             }
             if (GameModel.Instance._GameState.SpinsOnSlot2CountCurrentSession > 0)
             {
-                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", kidLevel, "Levels/Books", GameModel.Instance._GameState.SpinsOnSlot2CountCurrentSession);
+                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", levelBucket, "Levels/Books", GameModel.Instance._GameState.SpinsOnSlot2CountCurrentSession);
             }
             if (GameModel.Instance._GameState.SpinsOnSlot3CountCurrentSession > 0)
             {
-                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", kidLevel, "Levels/Sizzling", GameModel.Instance._GameState.SpinsOnSlot3CountCurrentSession);
+                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", levelBucket, "Levels/Sizzling", GameModel.Instance._GameState.SpinsOnSlot3CountCurrentSession);
             }
             if (GameModel.Instance._GameState.SpinsOnSlot4CountCurrentSession > 0)
             {
-                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", kidLevel, "Levels/ChipRunner", GameModel.Instance._GameState.SpinsOnSlot4CountCurrentSession);
+                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", levelBucket, "Levels/ChipRunner", GameModel.Instance._GameState.SpinsOnSlot4CountCurrentSession);
             }
             if (GameModel.Instance._GameState.SpinsOnSlot5CountCurrentSession > 0)
             {
-                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", kidLevel, "Levels/Lucky", GameModel.Instance._GameState.SpinsOnSlot5CountCurrentSession);
+                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", levelBucket, "Levels/Lucky", GameModel.Instance._GameState.SpinsOnSlot5CountCurrentSession);
             }
             if (GameModel.Instance._GameState.SpinsOnSlot6CountCurrentSession > 0)
             {
-                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", kidLevel, "Levels/JokerPlus2", GameModel.Instance._GameState.SpinsOnSlot6CountCurrentSession);
+                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", levelBucket, "Levels/JokerPlus2", GameModel.Instance._GameState.SpinsOnSlot6CountCurrentSession);
             }
             if (GameModel.Instance._GameState.SpinsOnSlot7CountCurrentSession > 0)
             {
-                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", kidLevel, "Levels/JokerStrong", GameModel.Instance._GameState.SpinsOnSlot7CountCurrentSession);
+                MainContext.Instance.LogEvent("SLOT - pocet otocov na mate", levelBucket, "Levels/JokerStrong", GameModel.Instance._GameState.SpinsOnSlot7CountCurrentSession);
             }
 
             // The counters are zeroed only after they are logged, and then saved, so each

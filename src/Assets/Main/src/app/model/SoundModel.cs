@@ -174,8 +174,8 @@ namespace Assets.Main.src.app.model
 		{
 			Instance = this;
 
-			Type fooType = GetType();
-			FieldInfo[] fields = fooType.GetFields();
+			Type type = GetType();
+			FieldInfo[] fields = type.GetFields();
 			foreach (FieldInfo field in fields)
 			{
 				if ( field.FieldType == typeof( AudioClip ) && !_IgnoreListOnBuild.Contains( field.GetValue( this ) as AudioClip ) )
@@ -197,8 +197,8 @@ namespace Assets.Main.src.app.model
 		{
 			string url = m_EmptyAudioAndUrl[audio];
 			int index = m_AudioUrl.IndexOf(url);
-			Type fooType = GetType();
-			FieldInfo field = fooType.GetField(m_AudioPropertyName[index]);
+			Type type = GetType();
+			FieldInfo field = type.GetField(m_AudioPropertyName[index]);
 
 			audio = Resources.Load<AudioClip>(url);
 			field.SetValue(this, audio);
