@@ -145,9 +145,7 @@ namespace Assets.Main.src.app.components
         }
 
 		public void Update () {
-            bool condition = Application.isPlaying;
-
-            if (condition)
+            if (Application.isPlaying)
             {
             	if(_AutoDestroy)
             	{
