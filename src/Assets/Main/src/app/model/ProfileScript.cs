@@ -44,9 +44,8 @@ namespace Assets.Main.src.app.model
 			// Instance is set first because the level setup below runs during Awake.
 			Instance = this;
 
-			// The first two bets reuse the win multiplier constants only for their values 10 and
-			// 20. These bets match the MaxBet steps in the level table.
-			BetList = new List<int> { BIG_WIN_MULTIPLIER_MIN, MEGA_WIN_MULTIPLIER_MIN, 30, 40, 50, AG_HORNA_HRANICA_STAVKY, 200, 300, 400, 500, SG_HORNA_HRANICA_STAVKY, 2000, 3000, 4000, 5000, HG_HORNA_HRANICA_STAVKY, 20000, 30000, 40000, 50000, 100000 };
+			// These bets match the MaxBet steps in the level table.
+			BetList = new List<int> { 10, 20, 30, 40, 50, AG_HORNA_HRANICA_STAVKY, 200, 300, 400, 500, SG_HORNA_HRANICA_STAVKY, 2000, 3000, 4000, 5000, HG_HORNA_HRANICA_STAVKY, 20000, 30000, 40000, 50000, 100000 };
 
 			InitPlayerLevelList();
 
@@ -109,12 +108,12 @@ namespace Assets.Main.src.app.model
 			// Any bet missing from this table earns the default of 250 before the cap.
 			var reward = 250;
 
-			if (bet == BIG_WIN_MULTIPLIER_MIN)
-				reward = BIG_WIN_MULTIPLIER_MIN;
-			else if (bet == MEGA_WIN_MULTIPLIER_MIN)
+			if (bet == 10)
+				reward = 10;
+			else if (bet == 20)
 				reward = 15;
 			else if (bet == 30)
-				reward = MEGA_WIN_MULTIPLIER_MIN;
+				reward = 20;
 			else if (bet == 40)
 				reward = 25;
 			else if (bet == 50)
@@ -310,8 +309,8 @@ namespace Assets.Main.src.app.model
 			// Entries must stay in ascending LevelID and NeedXp order with IDs 1 to N matching
 			// position + 1, because lookups index by LevelID - 1 and LevelID.
 			PlayerLevelList = new List<PlayerLevelVO>();
-			PlayerLevelList.Add(new PlayerLevelVO(1, 0, 0, 1, BIG_WIN_MULTIPLIER_MIN, false));//bet 10
-			PlayerLevelList.Add(new PlayerLevelVO(2, 50, 400, 1, MEGA_WIN_MULTIPLIER_MIN, false));
+			PlayerLevelList.Add(new PlayerLevelVO(1, 0, 0, 1, 10, false));//bet 10
+			PlayerLevelList.Add(new PlayerLevelVO(2, 50, 400, 1, 20, false));
 			PlayerLevelList.Add(new PlayerLevelVO(3, 140, 450, 1, 30, false));
 			PlayerLevelList.Add(new PlayerLevelVO(4, 300, 500, 1, 40, false));
 			PlayerLevelList.Add(new PlayerLevelVO(5, 600, 550, 1, 50, false));
