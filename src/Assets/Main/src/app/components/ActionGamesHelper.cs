@@ -1,3 +1,5 @@
+using Assets.Main.src.app.model;
+
 namespace Assets.Main.src.app.components
 {
     public static class ActionGamesHelper
@@ -18,35 +20,35 @@ namespace Assets.Main.src.app.components
         public static void RecountBonusGames(int bet, ref int winCredit, ref int winAg, ref int winSg, ref int winHg, ref int winMg)
         {
             // Tiers are inclusive upper bounds; each tier's rate is ten times the previous one.
-            if (bet <= 100)
+            if (bet <= ProfileScript.AG_HORNA_HRANICA_STAVKY)
             {
-                while (winCredit >= 300)
+                while (winCredit >= ProfileScript.AG_HODNOTA_V_KREDITOCH)
                 {
-                    winCredit -= 300;
+                    winCredit -= ProfileScript.AG_HODNOTA_V_KREDITOCH;
                     winAg += 1;
                 }
             }
-            else if (bet <= 1000)
+            else if (bet <= ProfileScript.SG_HORNA_HRANICA_STAVKY)
             {
-                while (winCredit >= 3000)
+                while (winCredit >= ProfileScript.SG_HODNOTA_V_KREDITOCH)
                 {
-                    winCredit -= 3000;
+                    winCredit -= ProfileScript.SG_HODNOTA_V_KREDITOCH;
                     winSg += 1;
                 }
             }
-            else if (bet <= 10000)
+            else if (bet <= ProfileScript.HG_HORNA_HRANICA_STAVKY)
             {
-                while (winCredit >= 30000)
+                while (winCredit >= ProfileScript.HG_HODNOTA_V_KREDITOCH)
                 {
-                    winCredit -= 30000;
+                    winCredit -= ProfileScript.HG_HODNOTA_V_KREDITOCH;
                     winHg += 1;
                 }
             }
             else
             {
-                while (winCredit >= 300000)
+                while (winCredit >= ProfileScript.MG_HODNOTA_V_KREDITOCH)
                 {
-                    winCredit -= 300000;
+                    winCredit -= ProfileScript.MG_HODNOTA_V_KREDITOCH;
                     winMg += 1;
                 }
 
