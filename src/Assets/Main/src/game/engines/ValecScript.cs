@@ -54,7 +54,7 @@ namespace Assets.Main.src.game.engines
       // to valecHeight * itemHeight, so wrapping happens off screen.
       for (int i = 0; i < valecHeight + 2; i++)
       {
-        var item = ((PoolableItemGO)ObjectFactoryGO._getNewObject(_prefabId)).gameObject.GetComponent<IValecItemScript>();
+        var item = ObjectFactoryGO._getNewObject(_prefabId).gameObject.GetComponent<IValecItemScript>();
 
         item.Item.transform.SetParent(this.gameObject.transform, false);
         item.Item.transform.localPosition = new Vector3(0, i * _itemHeight - _itemHeight, 0);
@@ -72,7 +72,7 @@ namespace Assets.Main.src.game.engines
         // over the spinning items.
         for (int i = 0; i < valecHeight; i++)
         {
-          var item = ((PoolableItemGO)ObjectFactoryGO._getNewObject(_prefabId)).gameObject.GetComponent<IValecItemScript>();
+          var item = ObjectFactoryGO._getNewObject(_prefabId).gameObject.GetComponent<IValecItemScript>();
 
           item.Item.transform.SetParent(StaticItemsHolder.transform, false);
           item.Item.transform.localPosition = new Vector3(0, i * _itemHeight, 0);

@@ -45,13 +45,11 @@ namespace Assets.Main.src.game.engines.books
       m_indexParticle = 0;
       for (int i = 0; i < _BookSelector.Length; i++)
       {
-        GameObject go = _BookSelector[i] as GameObject;
-        go.SetActive(false);
+        _BookSelector[i].SetActive(false);
       }
       for (int i = 0; i < _BookParticle.Length; i++)
       {
-        GameObject go = _BookParticle[i].gameObject as GameObject;
-        go.SetActive(false);
+        _BookParticle[i].gameObject.SetActive(false);
       }
     }
   }

@@ -549,7 +549,7 @@ namespace Assets.Main.src.game.engines.multiplay81
             int pravdepodoobnostZmeny = Random.Range(80, 90);
             for (var i = 0; i < maxType; i++)
             {
-                var valecItem = ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem")).gameObject;
+                var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec1.transform, false);
                 valecItem.transform.localPosition = new Vector3(0, _valec1LastPosition, 0);
                 _valec1LastPosition += _itemHeight;
@@ -558,7 +558,7 @@ namespace Assets.Main.src.game.engines.multiplay81
             }
             for (var i = 0; i < maxType; i++)
             {
-                var valecItem = ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem")).gameObject;
+                var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec2.transform, false);
                 valecItem.transform.localPosition = new Vector3(0, _valec2LastPosition, 0);
                 _valec2LastPosition += _itemHeight;
@@ -567,7 +567,7 @@ namespace Assets.Main.src.game.engines.multiplay81
             }
             for (var i = 0; i < maxType; i++)
             {
-                var valecItem = ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem")).gameObject;
+                var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec3.transform, false);
                 valecItem.transform.localPosition = new Vector3(0, _valec3LastPosition, 0);
                 _valec3LastPosition += _itemHeight;
@@ -576,7 +576,7 @@ namespace Assets.Main.src.game.engines.multiplay81
             }
             for (var i = 0; i < maxType; i++)
             {
-                var valecItem = ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem")).gameObject;
+                var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec4.transform, false);
                 valecItem.transform.localPosition = new Vector3(0, _valec4LastPosition, 0);
                 _valec4LastPosition += _itemHeight;
@@ -592,8 +592,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci1; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec1.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec1LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
@@ -605,8 +605,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci2; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec2.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec2LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
@@ -618,8 +618,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci3; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec3.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec3LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
@@ -631,8 +631,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci4; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec4.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec4LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
@@ -646,8 +646,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci1 - 4; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec1.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec1LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
@@ -658,8 +658,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci2 - 4; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec2.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec2LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
@@ -671,8 +671,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci3 - 4; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec3.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec3LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
@@ -684,8 +684,8 @@ namespace Assets.Main.src.game.engines.multiplay81
                 for (var i = 0; i < _pocetVoValci4 - 4; i++)
                 {
                     var valecItem =
-                        ((Component) Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
-                            "ValecItems/Multiplay81ValecItem")).gameObject;
+                        Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject(
+                            "ValecItems/Multiplay81ValecItem").gameObject;
                     valecItem.transform.SetParent(Valec4.transform, false);
                     valecItem.transform.localPosition = new Vector3(0, _valec4LastPosition, 0);
                     valecItem.transform.localScale = new UnityEngine.Vector3(1, 1, 1);

@@ -871,7 +871,7 @@ namespace Assets.Main.src.game.engines.sizzling
             // The prototype must hold at least 15 symbol types.
             WinPrototypeVo winPrototype = BrainScript.Instance.GetWinPrototypeVoByBet(_sazka, "Levels/Sizzling") as WinPrototypeVo;
 
-            StatsScript.Instance.AddBetWinStatVO(_sazka, (winPrototype as WinPrototypeVo));
+            StatsScript.Instance.AddBetWinStatVO(_sazka, winPrototype);
 
             _valec1Items[_valec1Items.Count - 4].GetComponent<SizzlingValecItemScript>().SetType(winPrototype.SymbolTypes[0]);
             _valec1Items[_valec1Items.Count - 3].GetComponent<SizzlingValecItemScript>().SetType(winPrototype.SymbolTypes[1]);
