@@ -170,7 +170,7 @@ namespace Assets.Main.src.game.engines.books
                 GameModel.Instance._GameState.MegaGames > 0)
             {
                 _isWin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
 
             ListaBot.RefreshWin(false, 0.4f);
@@ -197,13 +197,13 @@ namespace Assets.Main.src.game.engines.books
             if (ListaBot.SpinButton.interactable == true)
             {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
                 SpinButtonClick();
             }
             else
             {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
             }
         }
 
@@ -212,11 +212,11 @@ namespace Assets.Main.src.game.engines.books
             _isAutoSpin = false;
             if (_isWin && !_isFeautureSpin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
 
             RefreshButtons();
@@ -375,11 +375,11 @@ namespace Assets.Main.src.game.engines.books
                     
 					if (_isAutoSpin)
                     {
-                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
                     }
                     else
                     {
-                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
                     }
                     _isWin = false;
                     
@@ -414,11 +414,11 @@ namespace Assets.Main.src.game.engines.books
 
             if (_isAutoSpin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
 
             if (GameModel.Instance._GameState.ActionGames > 0 ||
@@ -1208,7 +1208,7 @@ namespace Assets.Main.src.game.engines.books
                 {
                     if (_isAutoSpin == false)
                     {
-                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                     }
                     ListaBot.RiskButton.gameObject.SetActive(true);
                 }
@@ -1761,7 +1761,7 @@ namespace Assets.Main.src.game.engines.books
                 {
                     if (_isAutoSpin == false)
                     {
-                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                     }
                     ListaBot.RiskButton.gameObject.SetActive(true);
                 }
@@ -1905,7 +1905,7 @@ namespace Assets.Main.src.game.engines.books
 					
                     if (!_isAutoSpin)
                     {
-                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                     }
 
                     ListaBot.SpinButton.interactable = false;

@@ -130,7 +130,7 @@ namespace Assets.Main.src.game.engines.chipRunner {
           GameModel.Instance._GameState.HyperGames > 0 ||
           GameModel.Instance._GameState.MegaGames > 0) {
         _isWin = true;
-        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3); // Collect
+        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT); // Collect
       }
 
       ListaBot.RefreshWin(false, 0.4f);
@@ -160,22 +160,22 @@ namespace Assets.Main.src.game.engines.chipRunner {
     public void StartAutoSpin() {
       if (ListaBot.SpinButton.interactable) {
         _isAutoSpin = true;
-        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2); // Auto Spin On
+        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN); // Auto Spin On
         SpinButtonClick();
       }
       else {
         _isAutoSpin = true;
-        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2); // Auto Spin On
+        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN); // Auto Spin On
       }
     }
 
     public void StopAutoSpin() {
       _isAutoSpin = false;
       if (_isWin) {
-        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
       }
       else {
-        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1); // Auto Spin Off
+        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN); // Auto Spin Off
       }
 
       RefreshButtons();
@@ -328,10 +328,10 @@ namespace Assets.Main.src.game.engines.chipRunner {
       RefreshButtons();
 
       if (_isAutoSpin) {
-        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2); // Auto Spin On
+        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN); // Auto Spin On
       }
       else {
-        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1); // Auto Spin Off
+        ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN); // Auto Spin Off
       }
 
       // When action games are pending, their popup takes over, and ActionGamesComplete resumes
@@ -655,7 +655,7 @@ namespace Assets.Main.src.game.engines.chipRunner {
       if (_totalWin > 0) {
         _isWin = true;
         if (!_isAutoSpin) {
-          ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3); // Collect
+          ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT); // Collect
         }
 
         ListaBot.RiskButton.gameObject.SetActive(true);

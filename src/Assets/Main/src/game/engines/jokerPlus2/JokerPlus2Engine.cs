@@ -116,7 +116,7 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 			if (GameModel.Instance._GameState.ActionGames > 0 || GameModel.Instance._GameState.SuperGames > 0 || GameModel.Instance._GameState.HyperGames > 0 || GameModel.Instance._GameState.MegaGames > 0)
 			{
 				_isWin = true;
-				ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);//spin button sa sam kliknutim zmeni na collect
+				ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);//spin button sa sam kliknutim zmeni na collect
 			}
 			
 			ListaBot.RefreshWin(false, 0.4f);
@@ -155,13 +155,13 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 			if (ListaBot.SpinButton.interactable)
 			{
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
                 SpinButtonClick();
             }
             else
             {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
             }
 		}
 		
@@ -170,11 +170,11 @@ namespace Assets.Main.src.game.engines.jokerPlus2
             _isAutoSpin = false;
             if (_isWin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
 			RefreshButtons();
 		}
@@ -365,11 +365,11 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 			
 			if (_isAutoSpin)
 			{
-				ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+				ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
 			}
 			else
 			{
-				ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+				ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
 			}
 			
 			if (GameModel.Instance._GameState.ActionGames > 0 || GameModel.Instance._GameState.SuperGames > 0 || GameModel.Instance._GameState.HyperGames > 0 || GameModel.Instance._GameState.MegaGames > 0)
@@ -692,7 +692,7 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 				_isWin = true;
 				if (!_isAutoSpin)
 				{
-					ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+					ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
 				}
 				
 				ListaBot.RiskButton.gameObject.SetActive(true);

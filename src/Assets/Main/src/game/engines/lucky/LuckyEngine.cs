@@ -113,7 +113,7 @@ namespace Assets.Main.src.game.engines.lucky
                 GameModel.Instance._GameState.HyperGames > 0 || GameModel.Instance._GameState.MegaGames > 0)
             {
                 _isWin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
 
             ListaBot.RefreshWin(false, 0.4f);
@@ -136,7 +136,7 @@ namespace Assets.Main.src.game.engines.lucky
         public void StartAutoSpin()
         {
             _isAutoSpin = true;
-            ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+            ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
             // A locked button (a popup or a feature window is up) only keeps the state; the spin
             // follows when play goes on.
             if (ListaBot.SpinButton.interactable)
@@ -150,11 +150,11 @@ namespace Assets.Main.src.game.engines.lucky
             _isAutoSpin = false;
             if (_isWin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
             RefreshButtons();
         }
@@ -317,11 +317,11 @@ namespace Assets.Main.src.game.engines.lucky
             RefreshButtons();
             if (_isAutoSpin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
             if (GameModel.Instance._GameState.ActionGames > 0 || GameModel.Instance._GameState.SuperGames > 0 ||
                 GameModel.Instance._GameState.HyperGames > 0 || GameModel.Instance._GameState.MegaGames > 0)
@@ -611,7 +611,7 @@ namespace Assets.Main.src.game.engines.lucky
                 _isWin = true;
                 if (!_isAutoSpin)
                 {
-                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                 }
                 ListaBot.RiskButton.gameObject.SetActive(true);
             }
@@ -989,7 +989,7 @@ namespace Assets.Main.src.game.engines.lucky
                 _isWin = true;
                 if (!_isAutoSpin)
                 {
-                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                 }
                 ListaBot.RiskButton.gameObject.SetActive(true);
                 SoundManager.PlaySFX(ListaBot.RiskButton.gameObject, SoundModel.Instance.CollectOrGamble, true);

@@ -118,7 +118,7 @@ namespace Assets.Main.src.game.engines.multiplay81
                 GameModel.Instance._GameState.HyperGames > 0 || GameModel.Instance._GameState.MegaGames > 0)
             {
                 _isWin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
 
             ListaBot.RefreshWin();
@@ -146,13 +146,13 @@ namespace Assets.Main.src.game.engines.multiplay81
             if (ListaBot.SpinButton.interactable)
             {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
                 SpinButtonClick();
             }
             else
             {
                 _isAutoSpin = true;
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
             }
         }
 
@@ -161,11 +161,11 @@ namespace Assets.Main.src.game.engines.multiplay81
             _isAutoSpin = false;
             if(_isWin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
 
             RefreshButtons();
@@ -336,11 +336,11 @@ namespace Assets.Main.src.game.engines.multiplay81
             RefreshButtons();
             if (_isAutoSpin)
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(2);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_AUTOSPIN);
             }
             else
             {
-                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(1);
+                ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_SPIN);
             }
             //action games
             if (GameModel.Instance._GameState.ActionGames > 0 || GameModel.Instance._GameState.SuperGames > 0 ||
@@ -800,7 +800,7 @@ namespace Assets.Main.src.game.engines.multiplay81
                 _isWin = true;
                     
                 if(!_isAutoSpin)
-                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(3);
+                    ListaBot.SpinButton.gameObject.GetComponent<SpinButtonScript>().SetState(SpinButtonScript.STATE_COLLECT);
                 
                 ListaBot.RiskButton.gameObject.SetActive(true);
                 ListaBot.BetPanel.SetActive(false);
