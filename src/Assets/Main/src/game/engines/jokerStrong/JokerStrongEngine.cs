@@ -717,7 +717,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
                 // multiplier 2 gives 30, and bet 5 with multipliers 1 and 1 gives 5 + 5 = 10.
                 _totalWin += (int)(_sazka * vyherna._betWinMultiplier);
                 _totalWinMultiplier += vyherna._betWinMultiplier;
-                if (vyherna._lineNumber == -3)
+                if (vyherna._lineNumber == JokerStrongWinLineVo.LINE_NUMBER_JOKER)
                 {
                     isFeatureGame = true;
                 }
@@ -1049,7 +1049,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
         private void SpocitajScatters()
         {
             JokerStrongWinLineVo vyherna = new JokerStrongWinLineVo();
-            vyherna._lineNumber = -2;
+            vyherna._lineNumber = JokerStrongWinLineVo.LINE_NUMBER_SCATTER;
             vyherna._symbolType = 8;
             foreach (var valec in _valce)
             {
@@ -1107,7 +1107,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
                     && valecItem15._type == typVyherneho)
                 {//15 rovnakych
                     vyherna._jokerCount = 0;
-                    vyherna._lineNumber = -1;
+                    vyherna._lineNumber = JokerStrongWinLineVo.LINE_NUMBER_PLNKA;
                     vyherna._items.Add(valecItem1);
                     vyherna._items.Add(valecItem2);
                     vyherna._items.Add(valecItem3);
@@ -1141,7 +1141,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
                 {
                     JokerStrongWinLineVo vyherna = new JokerStrongWinLineVo();
                     vyherna._jokerIndex = i;
-                    vyherna._lineNumber = -3;
+                    vyherna._lineNumber = JokerStrongWinLineVo.LINE_NUMBER_JOKER;
                     vyherna._betWinMultiplier = 0;
                     // Each step first adds a one-item entry with line number -3 for the position
                     // being visited. The payline wins recounted for that step follow it, tagged
@@ -1286,11 +1286,11 @@ namespace Assets.Main.src.game.engines.jokerStrong
                     animTime += 0.7f;
                 }
 
-                if (_vyherneKombinacie[i]._lineNumber == -1)
+                if (_vyherneKombinacie[i]._lineNumber == JokerStrongWinLineVo.LINE_NUMBER_PLNKA)
                 {
                     animTime += 1.5f;
                 }
-                if (_vyherneKombinacie[i]._lineNumber == -3)
+                if (_vyherneKombinacie[i]._lineNumber == JokerStrongWinLineVo.LINE_NUMBER_JOKER)
                 {
                     isFeature = true;
                 }
@@ -1303,7 +1303,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
                 {
                     timeSum += 0.7f;
                 }
-                if (_vyherneKombinacie[i]._lineNumber == -1)
+                if (_vyherneKombinacie[i]._lineNumber == JokerStrongWinLineVo.LINE_NUMBER_PLNKA)
                 {
                     timeSum += 1.5f;
                 }
@@ -1315,7 +1315,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
                 {
                     timeSum += 5f;
                 }
-                if (_vyherneKombinacie[i]._items.Count == 1 && _vyherneKombinacie[i]._lineNumber == -3)
+                if (_vyherneKombinacie[i]._items.Count == 1 && _vyherneKombinacie[i]._lineNumber == JokerStrongWinLineVo.LINE_NUMBER_JOKER)
                 {
                     timeSum += 0.5f;
                 }
@@ -1374,7 +1374,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
                 }
             }
             //joker button effect
-            if (winLine._lineNumber == -3)
+            if (winLine._lineNumber == JokerStrongWinLineVo.LINE_NUMBER_JOKER)
             {
                 // On the first bonus step the joker animation is placed on the centre cell, then
                 // moved to each visited cell in turn.
@@ -1390,7 +1390,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
 
             // A connecting line is drawn only for payline wins. The full screen (-1), scatters
             // (type 8) and bonus steps (-3) have no path in linesList.
-            if (winLine._lineNumber != -1 && winLine._symbolType != 8 && winLine._lineNumber != -3)
+            if (winLine._lineNumber != JokerStrongWinLineVo.LINE_NUMBER_PLNKA && winLine._symbolType != 8 && winLine._lineNumber != JokerStrongWinLineVo.LINE_NUMBER_JOKER)
             {
                 // Line points are offsets from the bottom-left visible cell, in steps of 130 by
                 // 107. Half a cell is added at each end so the line extends past the reels. For
@@ -1793,7 +1793,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
             foreach (var vyherna in _vyherneKombinacie)
             {
                 prot.BetWinMultiplier += vyherna._betWinMultiplier;
-                if (vyherna._lineNumber == -3)
+                if (vyherna._lineNumber == JokerStrongWinLineVo.LINE_NUMBER_JOKER)
                 {
                     isFeature = true;
                 }
