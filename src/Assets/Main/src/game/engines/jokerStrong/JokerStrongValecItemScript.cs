@@ -352,11 +352,11 @@ namespace Assets.Main.src.game.engines.jokerStrong
         {
             if (isDisabled)
             {
-                ShortcutExtensions43.DOColor(ImageRenderer, ColorDef.COLOR_DISABLED, 0.1f);
+                ImageRenderer.DOColor(ColorDef.COLOR_DISABLED, 0.1f);
             }
             else
             {
-                ShortcutExtensions43.DOColor(ImageRenderer, ColorDef.COLOR_WHITE, 0.1f);
+                ImageRenderer.DOColor(ColorDef.COLOR_WHITE, 0.1f);
             }
         }
 

@@ -92,7 +92,7 @@ void Update()
 		// The shared id lets all of these sequences be killed together through DOTween's id-based
 		// calls.
 		mySequence.SetId("LuckyTweensId");
-        mySequence.Insert(0, FeatureSpinsWindow.transform.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
+        mySequence.Insert(0, FeatureSpinsWindow.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
         // The engine takes over at 2s, well after the 0.5s pop-in.
         mySequence.InsertCallback(2f, ShowFeatureSpinsWindowComplete);
     }
@@ -119,7 +119,7 @@ void Update()
 
         Sequence mySequence = DOTween.Sequence();
 		mySequence.SetId("LuckyTweensId");
-        mySequence.Insert(0, FinalWinWindow.transform.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
+        mySequence.Insert(0, FinalWinWindow.transform.DOScale(new Vector3(1, 1, 1), 0.5f).SetEase(Ease.OutBack));
 
         mySequence.InsertCallback(1f, ShowFinalWinWindowComplete);
     }
