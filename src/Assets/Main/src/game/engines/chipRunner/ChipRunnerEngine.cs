@@ -404,7 +404,6 @@ namespace Assets.Main.src.game.engines.chipRunner {
       sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - a, _pocetVoValci1 * 0.05f).SetEase(Ease.InCirc));
       sequence1.AppendCallback(() => {
         SpinValecSequenceComplete(Valec1);
-        ;
       });
       sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight, 0.12f).SetEase(Ease.Linear));
 
@@ -413,7 +412,6 @@ namespace Assets.Main.src.game.engines.chipRunner {
       sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - a, _pocetVoValci2 * 0.05f).SetEase(Ease.InCirc));
       sequence2.AppendCallback(() => {
         SpinValecSequenceComplete(Valec2);
-        ;
       });
       sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight, 0.12f).SetEase(Ease.Linear));
 
@@ -422,7 +420,6 @@ namespace Assets.Main.src.game.engines.chipRunner {
       sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - a, _pocetVoValci3 * 0.05f).SetEase(Ease.InCirc));
       sequence3.AppendCallback(() => {
         SpinValecSequenceComplete(Valec3);
-        ;
       });
       sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight, 0.12f).SetEase(Ease.Linear));
       // Reel 3 always runs the longest, so only its completion starts the win count. If the item
