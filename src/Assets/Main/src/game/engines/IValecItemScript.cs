@@ -14,6 +14,6 @@ namespace Assets.Main.src.game.engines
         void SetType(int type, params object[] initParams);
 
         bool _isStatic { get; set; }
-        void SetIsStatic(bool tyisStatic);
+        void SetIsStatic(bool isStatic);
     }
 }

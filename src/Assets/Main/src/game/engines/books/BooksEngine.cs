@@ -535,40 +535,40 @@ namespace Assets.Main.src.game.engines.books
             
             // The reel overshoots by this many units in the linear move, then bounces back to its
             // resting place.
-            int a = 20;
+            int overshoot = 20;
 
             sequence1 = DOTween.Sequence();
             sequence1.SetId(TweensId);
             // Duration grows with reel length (0.05 s per item), so later reels run longer and
             // stop later.
-            sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - a, _pocetVoValci1 * 0.05f).SetEase(Ease.Linear));
+            sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - overshoot, _pocetVoValci1 * 0.05f).SetEase(Ease.Linear));
             sequence1.AppendCallback(() => {SpinValecSequenceComplete(Valec1);});
             sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight, 0.12f).SetEase(Ease.OutBounce));
 
             sequence2 = DOTween.Sequence();
             sequence2.SetId(TweensId);
-            sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - a, _pocetVoValci2 * 0.05f).SetEase(Ease.Linear));
+            sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - overshoot, _pocetVoValci2 * 0.05f).SetEase(Ease.Linear));
             sequence2.AppendCallback(() => {SpinValecSequenceComplete(Valec2);});
             
             sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight, 0.12f).SetEase(Ease.OutBounce));
 
             sequence3 = DOTween.Sequence();
             sequence3.SetId(TweensId);
-            sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - a, _pocetVoValci3 * 0.05f).SetEase(Ease.Linear));
+            sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - overshoot, _pocetVoValci3 * 0.05f).SetEase(Ease.Linear));
             sequence3.AppendCallback(() => {SpinValecSequenceComplete(Valec3);});
             
             sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight, 0.12f).SetEase(Ease.OutBounce));
 
             sequence4 = DOTween.Sequence();
             sequence4.SetId(TweensId);
-            sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight - a, _pocetVoValci4 * 0.05f).SetEase(Ease.Linear));
+            sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight - overshoot, _pocetVoValci4 * 0.05f).SetEase(Ease.Linear));
             sequence4.AppendCallback(() => {SpinValecSequenceComplete(Valec4);});
             
             sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight, 0.12f).SetEase(Ease.OutBounce));
 
             sequence5 = DOTween.Sequence();
             sequence5.SetId(TweensId);
-            sequence5.Append(Valec5.transform.DOLocalMoveY(Valec5.transform.localPosition.y - (_pocetVoValci5 - 4) * _itemHeight - a, _pocetVoValci5 * 0.05f).SetEase(Ease.Linear));
+            sequence5.Append(Valec5.transform.DOLocalMoveY(Valec5.transform.localPosition.y - (_pocetVoValci5 - 4) * _itemHeight - overshoot, _pocetVoValci5 * 0.05f).SetEase(Ease.Linear));
             sequence5.AppendCallback(() => {SpinValecSequenceComplete(Valec5);});
             
             sequence5.Append(Valec5.transform.DOLocalMoveY(Valec5.transform.localPosition.y - (_pocetVoValci5 - 4) * _itemHeight, 0.12f).SetEase(Ease.OutBounce));
@@ -1282,53 +1282,53 @@ namespace Assets.Main.src.game.engines.books
                 BooksValecItemScript item3 = _valec3Items[linesList[lineIndex].Path[2]].GetComponent<BooksValecItemScript>();
                 BooksValecItemScript item4 = _valec4Items[linesList[lineIndex].Path[3]].GetComponent<BooksValecItemScript>();
                 BooksValecItemScript item5 = _valec5Items[linesList[lineIndex].Path[4]].GetComponent<BooksValecItemScript>();
-                int japo = 0;
-                int br = 0;
+                int symbolType = 0;
+                int bookCountFromStart = 0;
 
                 BooksWinLineVo winLine = new BooksWinLineVo();
-                // The line symbol is the first non-book on the line; br counts the books before
-                // it, and all books gives symbol 10 with br 5.
+                // The line symbol is the first non-book on the line; bookCountFromStart counts the
+                // books before it, and all books gives symbol 10 with bookCountFromStart 5.
                 if (item1._type != 10)
                 {
-                    japo = item1._type;
-                    br = 0;
+                    symbolType = item1._type;
+                    bookCountFromStart = 0;
                 }
                 else if (item2._type != 10)
                 {
-                    japo = item2._type;
-                    br = 1;
+                    symbolType = item2._type;
+                    bookCountFromStart = 1;
                 }
                 else if (item3._type != 10)
                 {
-                    japo = item3._type;
-                    br = 2;
+                    symbolType = item3._type;
+                    bookCountFromStart = 2;
                 }
                 else if (item4._type != 10)
                 {
-                    japo = item4._type;
-                    br = 3;
+                    symbolType = item4._type;
+                    bookCountFromStart = 3;
                 }
                 else if (item5._type != 10)
                 {
-                    japo = item5._type;
-                    br = 4;
+                    symbolType = item5._type;
+                    bookCountFromStart = 4;
                 }
                 else
                 {
-                    japo = 10;
-                    br = 5;
+                    symbolType = 10;
+                    bookCountFromStart = 5;
                 }
 
-                winLine._bookCountFromStart = br;
-                winLine._symbolType = japo;
+                winLine._bookCountFromStart = bookCountFromStart;
+                winLine._symbolType = symbolType;
 
                 // Longest match is tried first and each branch continues, so a line is added at
                 // most once with its longest run from reel 1; books count as wild.
-                if ((item1._type == japo || item1._type == 10) &&
-                    (item2._type == japo || item2._type == 10) &&
-                    (item3._type == japo || item3._type == 10) &&
-                    (item4._type == japo || item4._type == 10) &&
-                    (item5._type == japo || item5._type == 10))
+                if ((item1._type == symbolType || item1._type == 10) &&
+                    (item2._type == symbolType || item2._type == 10) &&
+                    (item3._type == symbolType || item3._type == 10) &&
+                    (item4._type == symbolType || item4._type == 10) &&
+                    (item5._type == symbolType || item5._type == 10))
                 {
                     winLine._lineNumber = lineIndex;
                     winLine._items.Add(item1);
@@ -1340,10 +1340,10 @@ namespace Assets.Main.src.game.engines.books
                     continue;
                 }
 
-                if ((item1._type == japo || item1._type == 10) &&
-                    (item2._type == japo || item2._type == 10) &&
-                    (item3._type == japo || item3._type == 10) &&
-                    (item4._type == japo || item4._type == 10))
+                if ((item1._type == symbolType || item1._type == 10) &&
+                    (item2._type == symbolType || item2._type == 10) &&
+                    (item3._type == symbolType || item3._type == 10) &&
+                    (item4._type == symbolType || item4._type == 10))
                 {
                     winLine._lineNumber = lineIndex;
                     winLine._items.Add(item1);
@@ -1354,9 +1354,9 @@ namespace Assets.Main.src.game.engines.books
                     continue;
                 }
 
-                if ((item1._type == japo || item1._type == 10) &&
-                    (item2._type == japo || item2._type == 10) &&
-                    (item3._type == japo || item3._type == 10))
+                if ((item1._type == symbolType || item1._type == 10) &&
+                    (item2._type == symbolType || item2._type == 10) &&
+                    (item3._type == symbolType || item3._type == 10))
                 {
                     winLine._lineNumber = lineIndex;
                     winLine._items.Add(item1);
@@ -1366,12 +1366,12 @@ namespace Assets.Main.src.game.engines.books
                     continue;
                 }
 
-                if ((item1._type == japo || item1._type == 10) &&
-                    (item2._type == japo || item2._type == 10))
+                if ((item1._type == symbolType || item1._type == 10) &&
+                    (item2._type == symbolType || item2._type == 10))
                 {
                     // Two-symbol wins are kept only for symbols 6 to 9; lower symbols need at
                     // least three.
-                    if (japo == 6 || japo == 7 || japo == 9 || japo == 8)
+                    if (symbolType == 6 || symbolType == 7 || symbolType == 9 || symbolType == 8)
                     {
                         winLine._lineNumber = lineIndex;
                         winLine._items.Add(item1);

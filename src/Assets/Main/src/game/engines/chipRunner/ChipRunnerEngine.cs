@@ -393,15 +393,15 @@ namespace Assets.Main.src.game.engines.chipRunner {
 
       SoundManager.PlaySFX(Valec3, SoundModel.Instance.ValecSpining);
 
-      int a = 20;
+      int overshoot = 20;
 
       // Each reel first drops by all of its freshly added items, (count - 4) * _itemHeight, plus
-      // an overshoot of a = 20, and then settles back by those 20 px. Reel 1 moves 11 * 106 + 20 =
+      // an overshoot of 20, and then settles back by those 20 px. Reel 1 moves 11 * 106 + 20 =
       // 1186 px in 0.75 s, reel 2 moves 1802 px in 1.05 s and reel 3 moves 2438 px in 1.35 s. This
       // is why the reels stop left to right.
       sequence1 = DOTween.Sequence();
       sequence1.SetId(TweensId);
-      sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - a, _pocetVoValci1 * 0.05f).SetEase(Ease.InCirc));
+      sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - overshoot, _pocetVoValci1 * 0.05f).SetEase(Ease.InCirc));
       sequence1.AppendCallback(() => {
         SpinValecSequenceComplete(Valec1);
       });
@@ -409,7 +409,7 @@ namespace Assets.Main.src.game.engines.chipRunner {
 
       sequence2 = DOTween.Sequence();
       sequence2.SetId(TweensId);
-      sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - a, _pocetVoValci2 * 0.05f).SetEase(Ease.InCirc));
+      sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - overshoot, _pocetVoValci2 * 0.05f).SetEase(Ease.InCirc));
       sequence2.AppendCallback(() => {
         SpinValecSequenceComplete(Valec2);
       });
@@ -417,7 +417,7 @@ namespace Assets.Main.src.game.engines.chipRunner {
 
       sequence3 = DOTween.Sequence();
       sequence3.SetId(TweensId);
-      sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - a, _pocetVoValci3 * 0.05f).SetEase(Ease.InCirc));
+      sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - overshoot, _pocetVoValci3 * 0.05f).SetEase(Ease.InCirc));
       sequence3.AppendCallback(() => {
         SpinValecSequenceComplete(Valec3);
       });

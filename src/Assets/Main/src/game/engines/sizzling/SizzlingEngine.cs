@@ -492,16 +492,16 @@ namespace Assets.Main.src.game.engines.sizzling
 
 
             SoundManager.PlaySFX(Valec5, SoundModel.Instance.ValecSpining, false, 0, float.MaxValue, float.MaxValue);
-            // Overshoot in local units. Each reel first drops h past its stop and then settles
-            // back up in 0.12 s.
-            int h = 20;
+            // Overshoot in local units. Each reel first drops that far past its stop and then
+            // settles back up in 0.12 s.
+            int overshoot = 20;
             
             sequence1 = DOTween.Sequence();
             sequence1.SetId<Sequence>(TweensId);
 
             // Run time scales with reel length: 9 * 0.05 = 0.45 s for reel 1 and 33 * 0.05 = 1.65
             // s for reel 5.
-            sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - h, _pocetVoValci1 * 0.05f)
+            sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - overshoot, _pocetVoValci1 * 0.05f)
                 .SetEase(Ease.InQuad));
             // The stop sound plays at the overshoot point, before the settle-back.
             sequence1.AppendCallback(() =>
@@ -515,7 +515,7 @@ namespace Assets.Main.src.game.engines.sizzling
             sequence2 = DOTween.Sequence();
             sequence2.SetId<Sequence>(TweensId);
 
-            sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - h, _pocetVoValci2 * 0.05f)
+            sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - overshoot, _pocetVoValci2 * 0.05f)
                 .SetEase(Ease.InQuad));
             sequence2.AppendCallback(() =>
             {
@@ -528,7 +528,7 @@ namespace Assets.Main.src.game.engines.sizzling
             sequence3 = DOTween.Sequence();
             sequence3.SetId<Sequence>(TweensId);
 
-            sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - h, _pocetVoValci3 * 0.05f)
+            sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - overshoot, _pocetVoValci3 * 0.05f)
                 .SetEase(Ease.InQuad));
             sequence3.AppendCallback(() =>
             {
@@ -541,7 +541,7 @@ namespace Assets.Main.src.game.engines.sizzling
             sequence4 = DOTween.Sequence();
             sequence4.SetId<Sequence>(TweensId);
 
-            sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight - h, _pocetVoValci4 * 0.05f)
+            sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight - overshoot, _pocetVoValci4 * 0.05f)
                 .SetEase(Ease.InQuad));
             sequence4.AppendCallback(() =>
             {
@@ -554,7 +554,7 @@ namespace Assets.Main.src.game.engines.sizzling
             sequence5 = DOTween.Sequence();
             sequence5.SetId<Sequence>(TweensId);
 
-            sequence5.Append(Valec5.transform.DOLocalMoveY(Valec5.transform.localPosition.y - (_pocetVoValci5 - 4) * _itemHeight - h, _pocetVoValci5 * 0.05f)
+            sequence5.Append(Valec5.transform.DOLocalMoveY(Valec5.transform.localPosition.y - (_pocetVoValci5 - 4) * _itemHeight - overshoot, _pocetVoValci5 * 0.05f)
                 .SetEase(Ease.InQuad));
             sequence5.AppendCallback(() =>
             {
@@ -920,35 +920,35 @@ namespace Assets.Main.src.game.engines.sizzling
                 type = GetRandomType();
             }
 
-            bool wilDimenshon = true;
+            bool repeat = true;
 
             // Runs again as long as a 9 is already on the reel. Once the type drops to 1–7 the
             // loop ends.
-            while (wilDimenshon && type == 9)
+            while (repeat && type == 9)
             {
-                wilDimenshon = false;
+                repeat = false;
 
                 foreach (GameObject go in valecItems)
                 {
                     if (go.GetComponent<SizzlingValecItemScript>()._type == 9)
                     {
-                        wilDimenshon = true;
+                        repeat = true;
                         type = GetRandomFruitType();
                     }
                 }
             }
 
-            wilDimenshon = true;
+            repeat = true;
 
-            while (wilDimenshon && type == 8)
+            while (repeat && type == 8)
             {
-                wilDimenshon = false;
+                repeat = false;
 
                 foreach (GameObject go in valecItems)
                 {
                     if (go.GetComponent<SizzlingValecItemScript>()._type == 8)
                     {
-                        wilDimenshon = true;
+                        repeat = true;
                         type = GetRandomFruitType();
                     }
                 }
