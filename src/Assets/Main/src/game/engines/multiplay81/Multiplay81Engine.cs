@@ -400,30 +400,30 @@ namespace Assets.Main.src.game.engines.multiplay81
             // LastPrototype for the joker sounds. It also has to run before OnSpinComplete trims
             // the reels.
             SoundManager.PlaySFX(Valec4, SoundModel.Instance.ValecSpining);
-            int multiplier = 20;
+            int overshoot = 20;
             sequence1 = DOTween.Sequence();
             sequence1.SetId(TweensId);
             // Each reel first slides down by (pocet - 4) item heights plus 20 px of overshoot,
             // then settles back in 0.12 s. The slide takes pocet * 0.05 s, so the reels stop in
             // turn after 0.45, 0.75, 1.05 and 1.35 s.
-            sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - multiplier, _pocetVoValci1 * 0.05f).SetEase(Ease.InSine));
+            sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight - overshoot, _pocetVoValci1 * 0.05f).SetEase(Ease.InSine));
             // The stop sound and joker sound play at the end of the overshoot, not after the
             // settle.
             sequence1.AppendCallback(() => SpinValecSequenceComplete(Valec1));
             sequence1.Append(Valec1.transform.DOLocalMoveY(Valec1.transform.localPosition.y - (_pocetVoValci1 - 4) * _itemHeight, 0.12f).SetEase(Ease.Linear));
             sequence2 = DOTween.Sequence();
             sequence2.SetId(TweensId);
-            sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - multiplier, _pocetVoValci2 * 0.05f).SetEase(Ease.InSine));
+            sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight - overshoot, _pocetVoValci2 * 0.05f).SetEase(Ease.InSine));
             sequence2.AppendCallback(() => SpinValecSequenceComplete(Valec2));
             sequence2.Append(Valec2.transform.DOLocalMoveY(Valec2.transform.localPosition.y - (_pocetVoValci2 - 4) * _itemHeight, 0.12f).SetEase(Ease.Linear));
             sequence3 = DOTween.Sequence();
             sequence3.SetId(TweensId);
-            sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - multiplier, _pocetVoValci3 * 0.05f).SetEase(Ease.InSine));
+            sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight - overshoot, _pocetVoValci3 * 0.05f).SetEase(Ease.InSine));
             sequence3.AppendCallback(() => SpinValecSequenceComplete(Valec3));
             sequence3.Append(Valec3.transform.DOLocalMoveY(Valec3.transform.localPosition.y - (_pocetVoValci3 - 4) * _itemHeight, 0.12f).SetEase(Ease.Linear));
             sequence4 = DOTween.Sequence();
             sequence4.SetId(TweensId);
-            sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight - multiplier, _pocetVoValci4 * 0.05f).SetEase(Ease.InSine));
+            sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight - overshoot, _pocetVoValci4 * 0.05f).SetEase(Ease.InSine));
             sequence4.AppendCallback(() => SpinValecSequenceComplete(Valec4));
             sequence4.Append(Valec4.transform.DOLocalMoveY(Valec4.transform.localPosition.y - (_pocetVoValci4 - 4) * _itemHeight, 0.12f).SetEase(Ease.Linear));
             // Only the fourth sequence finishes the spin, because it is the longest. With equal
@@ -545,9 +545,9 @@ namespace Assets.Main.src.game.engines.multiplay81
         {
             VymazValce();
             _prewRandomType = 7;
-            int maxType = 3;
+            int pocetPridanych = 3;
             int pravdepodoobnostZmeny = Random.Range(80, 90);
-            for (var i = 0; i < maxType; i++)
+            for (var i = 0; i < pocetPridanych; i++)
             {
                 var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec1.transform, false);
@@ -556,7 +556,7 @@ namespace Assets.Main.src.game.engines.multiplay81
                 valecItem.GetComponent<Multiplay81ValecItemScript>().SetType(GetRandomSelectedType(_valec1Items, pravdepodoobnostZmeny));
                 _valec1Items.Add(valecItem);
             }
-            for (var i = 0; i < maxType; i++)
+            for (var i = 0; i < pocetPridanych; i++)
             {
                 var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec2.transform, false);
@@ -565,7 +565,7 @@ namespace Assets.Main.src.game.engines.multiplay81
                 valecItem.GetComponent<Multiplay81ValecItemScript>().SetType(GetRandomSelectedType(_valec2Items, pravdepodoobnostZmeny));
                 _valec2Items.Add(valecItem);
             }
-            for (var i = 0; i < maxType; i++)
+            for (var i = 0; i < pocetPridanych; i++)
             {
                 var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec3.transform, false);
@@ -574,7 +574,7 @@ namespace Assets.Main.src.game.engines.multiplay81
                 valecItem.GetComponent<Multiplay81ValecItemScript>().SetType(GetRandomSelectedType(_valec3Items, pravdepodoobnostZmeny));
                 _valec3Items.Add(valecItem);
             }
-            for (var i = 0; i < maxType; i++)
+            for (var i = 0; i < pocetPridanych; i++)
             {
                 var valecItem = Assets.External_Assets.Utils.pool.gameObject.ObjectFactoryGO._getNewObject("ValecItems/Multiplay81ValecItem").gameObject;
                 valecItem.transform.SetParent(Valec4.transform, false);
@@ -756,17 +756,17 @@ namespace Assets.Main.src.game.engines.multiplay81
                 result = GetRandomType();
             }
 
-            var ret = true; 
+            var repeat = true; 
             // This allows at most one joker per reel list. If the list already has one, a
             // non-joker is drawn instead, which also ends the loop.
-            while (ret && result == 8)
+            while (repeat && result == 8)
             {
-                ret = false;
+                repeat = false;
                 foreach (var item in valecItems)
                 {
                     if (item.GetComponent<Multiplay81ValecItemScript>()._type == 8)
                     {
-                        ret = true;
+                        repeat = true;
                         result = GetRandomFruitType();
                     }
                 }
@@ -1050,16 +1050,16 @@ namespace Assets.Main.src.game.engines.multiplay81
         private void AnimateWinLine(int lineNumber)
         {
             ClearWinlines();
-            var item = _vyherneKombinacie[lineNumber];
-            for (int j = 0; j < item._items.Count; j++)
+            var winLine = _vyherneKombinacie[lineNumber];
+            for (int j = 0; j < winLine._items.Count; j++)
             {
-                item._items[j].Animate(item._symbolType, (int)item._jokerMultiplier, j, item._items.Count);
+                winLine._items[j].Animate(winLine._symbolType, (int)winLine._jokerMultiplier, j, winLine._items.Count);
             }
 
             // The displayed win only goes up while counting, one line at a time.
             if (_isCountingWin)
             {
-                _vyhra += (int)(_sazka * item._betWinMultiplier);
+                _vyhra += (int)(_sazka * winLine._betWinMultiplier);
                 ListaBot.RefreshWin(true, 0.4f);
             }
         }
