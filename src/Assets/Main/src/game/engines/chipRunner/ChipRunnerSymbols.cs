@@ -17,27 +17,26 @@ namespace Assets.Main.src.game.engines.chipRunner
 
         public static string GetSymbolString(int symbol)
         {
-            // Case labels repeat the constant values and must stay in step with them; unknown ids
-            // yield a text, not an exception.
+            // Unknown ids yield a text, not an exception.
             switch (symbol)
             {
-                case 1:
+                case Ceresna:
                     return "Ceresna";
-                case 2:
+                case Slivka:
                     return "Slivka";
-                case 3:
+                case Hruska:
                     return "Hruska";
-                case 4:
+                case Zvonec:
                     return "Zvonec";
-                case 5:
+                case Melon:
                     return "Melon";
-                case 6:
+                case Bar:
                     return "Bar";
-                case 7:
+                case Sedma:
                     return "Sedma";
-                case 8:
+                case BlueChip:
                     return "BlueChip";
-                case 9:
+                case RedChip:
                     return "RedChip";
                 default:
                     return "invalid symbol";

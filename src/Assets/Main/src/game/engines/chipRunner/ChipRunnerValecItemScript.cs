@@ -112,27 +112,27 @@ namespace Assets.Main.src.game.engines.chipRunner
             // share clips in pairs, and ids outside 1–9 stay silent.
             if (itemOrder == itemsCount - 1)
             {
-                if (type == 1 || type == 2)
+                if (type == ChipRunnerSymbols.Ceresna || type == ChipRunnerSymbols.Slivka)
                 {
                     SoundManager.PlaySFX(SoundModel.Instance.ChipChanceCeresneSlivky3);
                 }
                 else
-                if (type == 4 || type == 3)
+                if (type == ChipRunnerSymbols.Zvonec || type == ChipRunnerSymbols.Hruska)
                 {
                     SoundManager.PlaySFX(SoundModel.Instance.ChipChanceZvonceHrusky3);
                 }
                 else
-                if (type == 5 || type == 6)
+                if (type == ChipRunnerSymbols.Melon || type == ChipRunnerSymbols.Bar)
                 {
                     SoundManager.PlaySFX(SoundModel.Instance.ChipChanceMelonyBary3);
                 }
                 else
-                if (type == 7)
+                if (type == ChipRunnerSymbols.Sedma)
                 {
                     SoundManager.PlaySFX(SoundModel.Instance.ChipChanceSedma3);
                 }
                 else
-                if (type == 8 || type == 9)
+                if (type == ChipRunnerSymbols.BlueChip || type == ChipRunnerSymbols.RedChip)
                 {
                     SoundManager.PlaySFX(SoundModel.Instance.ChipChanceChips3);
                 }
