@@ -1219,7 +1219,7 @@ namespace Assets.Main.src.game.engines.books
             }
 
             //Klepanie krytok
-            if (_totalWinMultiplier >= 10 && _isFeautureSpin == false)
+            if (_totalWinMultiplier >= ProfileScript.BIG_WIN_MULTIPLIER_MIN && _isFeautureSpin == false)
             {
                 Sequence sequence1 = DOTween.Sequence();
                 sequence1.SetId(TweensId);

@@ -704,7 +704,7 @@ namespace Assets.Main.src.game.engines.jokerPlus2
 			
 			// A multiplier sum of 10 or more first plays the shake, the coin fall and the big-win
 			// popup. The line display then starts at 2.6 s, after that intro.
-			if (_totalWinMultiplier >= 10)
+			if (_totalWinMultiplier >= ProfileScript.BIG_WIN_MULTIPLIER_MIN)
 			{
 				Sequence seq = DOTween.Sequence();
 				seq.SetId(TweensId);

@@ -739,7 +739,7 @@ namespace Assets.Main.src.game.engines.jokerStrong
             // A big win requires a multiplier sum of at least 10 (10x the bet) and no joker bonus.
             // The bonus has its own start panel, and its win lines are shown after
             // ShowPanelStartBonusGameComplete.
-            if (_totalWinMultiplier >= 10f && !isFeatureGame)
+            if (_totalWinMultiplier >= ProfileScript.BIG_WIN_MULTIPLIER_MIN && !isFeatureGame)
             {
                 Sequence BigWinSequence = DOTween.Sequence();
                 BigWinSequence.SetId(TweensId);

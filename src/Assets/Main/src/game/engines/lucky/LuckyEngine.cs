@@ -616,7 +616,7 @@ namespace Assets.Main.src.game.engines.lucky
                 ListaBot.RiskButton.gameObject.SetActive(true);
             }
 
-            if (_totalWinMultiplier >= 10f && !_isFeatureSpin)
+            if (_totalWinMultiplier >= ProfileScript.BIG_WIN_MULTIPLIER_MIN && !_isFeatureSpin)
             {
                 Sequence bigWinSequence = DOTween.Sequence();
                 bigWinSequence.SetId(TweensId);

@@ -813,7 +813,7 @@ namespace Assets.Main.src.game.engines.multiplay81
 
             // A total of 10 times the bet or more shakes the screen, shows coins and the big-win
             // popup, and only starts the line animation after 2.6 s.
-            if (_totalWinMultiplier >= 10)
+            if (_totalWinMultiplier >= ProfileScript.BIG_WIN_MULTIPLIER_MIN)
             {
                 var blinkSequence = DOTween.Sequence();
                 blinkSequence.SetId(TweensId);

@@ -997,7 +997,7 @@ namespace Assets.Main.src.game.engines.sizzling
 
             // Wins of 10× the bet or more get the shake, coins and big-win popup. The line
             // animation is held back 2.6 s so it starts after the popup.
-            if(_totalWinMultiplier >= 10)
+            if(_totalWinMultiplier >= ProfileScript.BIG_WIN_MULTIPLIER_MIN)
             {
                 Sequence seq = DOTween.Sequence();
                 seq.SetId<Sequence>(TweensId);
