@@ -86,7 +86,7 @@ public class CoinShowAnimation : MonoBehaviour
 					// Each frame moves alpha halfway to 1. Starting at 2.5, that gives 1.75, then
 					// 1.375, and so on.
 					alpha += (1 - alpha) / 2;
-					m.color = new Color(1f, 1f, 1f, alpha);;
+					m.color = new Color(1f, 1f, 1f, alpha);
 				}
 			}
 		}

@@ -95,7 +95,7 @@ public class StarAnimation : MonoBehaviour
 				{
 					float alpha = m.color.a;
 					alpha += (1 - alpha) / 2;
-					m.color = new Color(1f, 1f, 1f, alpha);;
+					m.color = new Color(1f, 1f, 1f, alpha);
 				}
 			}
 		}
